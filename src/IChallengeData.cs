@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class IChallengeData : MonoBehaviour
+{
+
+	void Start()
+	{
+	
+	}
+
+
+	void Update()
+	{
+	
+	}
+}

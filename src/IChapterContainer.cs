@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class IChapterContainer : MonoBehaviour
+{
+
+	void Start()
+	{
+	
+	}
+
+
+	void Update()
+	{
+	
+	}
+}

@@ -1,0 +1,12 @@
+namespace MelriRia.Bonuses
+{
+    /// <summary>
+    /// Kinds of bonus box.
+    /// </summary>
+    public enum BONUS_BOX_TYPE
+    {
+        REGULAR,
+        QUICK,
+        THEMED
+    }
+}

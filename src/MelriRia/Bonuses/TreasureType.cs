@@ -1,0 +1,12 @@
+namespace MelriRia.Bonuses
+{
+    /// <summary>
+    /// END finishes the round.
+    /// </summary>
+    public enum TreasureType
+    {
+        SCORE,
+        AGAIN,
+        END
+    }
+}

@@ -1,0 +1,12 @@
+namespace MelriRia.Bonuses
+{
+    /// <summary>
+    /// Choices in the bonus game.
+    /// </summary>
+    public enum WeaponTypes
+    {
+        ROCK,
+        PAPER,
+        SCISSORS
+    }
+}

@@ -1,0 +1,12 @@
+namespace MelriRia.Bonuses
+{
+    /// <summary>
+    /// Tracks from left to right.
+    /// </summary>
+    public enum eTrack
+    {
+        LeftMostTrack,
+        MiddleTrack,
+        RightTrack
+    }
+}

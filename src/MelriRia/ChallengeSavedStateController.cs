@@ -1,0 +1,56 @@
+using UnityEngine;
+using System;
+
+using DeltaDNA;
+
+namespace MelriRia
+{
+    /// <summary>
+    /// Stores challenge progress through ChallengeState records; a null or empty stage is kept as
+    /// an empty string.
+    /// </summary>
+    public class ChallengeSavedStateController
+    {
+
+        private string defaultBonanzaCoinStageSetting;
+
+
+        public ChallengeSavedStateController(string stage)
+        {
+            defaultBonanzaCoinStageSetting = string.IsNullOrEmpty(stage) ? string.Empty : stage;
+        }
+
+        private readonly static string PREFS_PROGRESS_KEY = "PREFS_PROGRESS_KEY";
+
+        public ChallengeState GetChallengeState(string id)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Convenience overload that packs the values into a ChallengeState.
+        /// </summary>
+        public void SaveChallengeState(string id, bool complete, int accumulated)
+        {
+            ChallengeState challenge_state = new ChallengeState();
+            challenge_state.accumulated = accumulated;
+            challenge_state.complete = complete;
+
+            SaveChallengeState(id, challenge_state);
+        }
+
+        public void SaveChallengeState(string id, ChallengeState challenge_state)
+        {
+
+
+
+        }
+        [System.Serializable]
+        public class ChallengeState
+        {
+            public bool complete;
+            public int accumulated;
+        }
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// Tells which concrete stage data a stage receives.
+    /// </summary>
+    public interface IStageData
+    {
+        eStageDataType getStageDataType();
+    }
+}

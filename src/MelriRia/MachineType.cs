@@ -1,0 +1,12 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// Basic way a machine resolves its spins.
+    /// </summary>
+    public enum MachineType
+    {
+        SPIN,
+        CASCADE,
+        CLASSIC
+    }
+}

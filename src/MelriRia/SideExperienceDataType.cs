@@ -1,0 +1,37 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// Feature kinds used for result and symbol data and for odds parsing.
+    /// </summary>
+    public enum SideExperienceDataType
+    {
+        PUZZLE_EXPERIENCE,
+        WILD_DRAGON_EXPERIENCE,
+        SYMBOL_SIDE_BAR_EXPERIENCE,
+        COIN_RAIN,
+        EXPANDED_WILD_EXPERIENCE,
+        CASCADE_MACHINE,
+        BURSTING_MACHINE,
+        WILD_MULTIPLIER_EXPERIENCE,
+        SCATTER_CHANGE_REEL_EXPERIENCE,
+        MATCH_ANY_EXPERIENCE,
+        GENIE_SIDE_EXPERIENCE,
+        ALL_WAYS_WILD_EXPERIENCE,
+        STICKY_SYMBOLS_EXPERIENCE,
+        SYMBOL_SWAPPING_EXPERIENCE,
+        RESPIN_EXPERIENCE,
+        SYMBOL_ODDS_SCATTER_CHANGE,
+        CHALLENGE_EXPERIENCE,
+        WILD_PATH_EXPERIENCE,
+        JACKPOT_ELIGIBILITY,
+        FREE_SPIN_NUMBER_GENERATOR,
+        ON_REELS_WILD,
+        ADDITIONAL_FREESPINS_FROM_SYMBOL,
+        JUMPING_WILDS_EXPERIENCE,
+        SYMBOLS_TO_WILD_EXPERIENCE,
+        CONSECUTIVE_WINS,
+        ENFORCED_ODDS_DATA,
+        SELECT_CONST_REEL,
+        SYMBOLS_REWARD_FREE_SPINS
+    }
+}

@@ -1,0 +1,11 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// The two store currencies.
+    /// </summary>
+    public enum StoreCurrencyType
+    {
+        COINS,
+        PREMIUM_COINS
+    }
+}

@@ -1,0 +1,11 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// Values used by a repeating bonus.
+    /// </summary>
+    public enum UnlimitedLengthEnum
+    {
+        AGAIN,
+        X2
+    }
+}

@@ -1,0 +1,12 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// Kinds of card pile.
+    /// </summary>
+    public enum eCardPileType
+    {
+        PILE,
+        STOCK,
+        FOUNDATION
+    }
+}

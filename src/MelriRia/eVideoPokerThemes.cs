@@ -1,0 +1,11 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// Video poker variants.
+    /// </summary>
+    public enum eVideoPokerThemes
+    {
+        JACKS_OR_BETTER,
+        DUCES_WILD
+    }
+}

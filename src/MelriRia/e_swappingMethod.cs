@@ -1,0 +1,13 @@
+namespace MelriRia
+{
+    /// <summary>
+    /// NONE disables swapping.
+    /// </summary>
+    public enum e_swappingMethod
+    {
+        NONE,
+        UNIFORM,
+        NON_UNIFORM,
+        SINGULAR
+    }
+}

@@ -1,0 +1,13 @@
+namespace Spine
+{
+    /// <summary>
+    /// Blend modes for slots.
+    /// </summary>
+    public enum BlendMode
+    {
+        normal,
+        additive,
+        multiply,
+        screen
+    }
+}

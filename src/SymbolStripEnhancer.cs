@@ -1,0 +1,18 @@
+using UnityEngine;
+using MelriRia;
+
+/// <summary>
+/// This component has no behaviour of its own.
+/// </summary>
+public class SymbolStripEnhancer : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
