@@ -887,7 +887,7 @@ public class MachineGUI : MonoBehaviour
         m_levelComponent.setScore(score, currentLevel);
     }
 
-    public void setLevel(int level)
+    public void setLevel(long level)
     {
         m_levelComponent.setLevel(level);
     }

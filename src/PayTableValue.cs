@@ -9,7 +9,8 @@ public class PayTableValue
     {
         SPECIAL = 0,
         BET_MULTIPLIER,
-        MIN_MATCH
+        MIN_MATCH,
+        FINAL_VALUE
     }
 
     private PayTableValue.PayTableValueType _type;

@@ -76,7 +76,7 @@ public class RespinEndScreen : MonoBehaviour
         get { return m_WinAmount; }
         set {
             m_WinAmount = value;
-            string formatString = MelriRia.Tools.getNumericFormatString(m_WinAmount);
+            string formatString = Tools.getNumericFormatString(m_WinAmount);
             winAmountText.text = formatString;
         }
     }

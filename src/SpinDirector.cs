@@ -203,7 +203,7 @@ public partial class SpinDirector : MonoBehaviour
             switch (stageData.getStageDataType())
 
             {
-                case MelriRia.StageDataType.CHALLENGES:
+                case MelriRia.eStageDataType.CHALLENGE_DATA:
                     sideExperienceDirectors.Add(new MelriRia.ChallengeDirector());
                     break;
                 default:
@@ -960,7 +960,7 @@ public partial class SpinDirector : MonoBehaviour
 
         if (m_machinesettings.ENABLE_FLYING_SACK)
         {
-            if (spinResult.sackWinType != FlyingSackWinType.NONE)
+            if (spinResult.sackWinType != SackWinType.NONE)
             {
                 // The flying sack win is reported as the reels start, before any line wins.
                 onWinCallBack(new FlyingSackWin(spinResult.flyingSackWinAmount, spinResult.sackWinType));

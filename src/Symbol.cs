@@ -292,6 +292,23 @@ public class Symbol : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Special symbol kinds that side experiences write into a result symbol's identifier; wild
+    /// and scatter keep their OddsData.SYMBOLS values.
+    /// </summary>
+    public enum SymbolIdentifier
+    {
+        WILD = OddsData.SYMBOLS.WILD,
+        SCATTER = OddsData.SYMBOLS.SCATTER,
+        BONUS_BUFFALO_SCATTER = 100,
+        SPECIAL_WILD
+    }
+
+    public void setSymbol(OddsData.SYMBOLS symbol, List<string> symbolSpriteNames, MelriRia.HeightConfiguration heightConfiguration)
+    {
+        setSymbol((int)symbol, symbolSpriteNames, heightConfiguration);
+    }
+
     public void setSymbol(MelriRia.SymbolDimensions dimension)
     {
         dimensions = dimension;

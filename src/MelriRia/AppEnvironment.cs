@@ -93,7 +93,7 @@ public class AppEnvironment : MonoBehaviour {
 		// The frame rate is also reset on every frame in Update.
 		Application.targetFrameRate = 60;
 
-		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		UnityEngine.Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         ScreenManager _screenManager = ScreenManager.sharedManager();
 
@@ -230,7 +230,7 @@ public class AppEnvironment : MonoBehaviour {
 					if (!AssetBundleManager.instance.isAssetBundleLoaded(stageConfig.name)) {
 						StageRequirements stageRequirements = GameConfig.data.getStageRequirements(stageConfig.name);
 						AssetBundleManager.instance.DownloadAssetBundlesForStage(stageRequirements, delegate(string name, AssetBundleManager.DownloadCompletionInfo info) {
-							if (info.result == AssetBundleManager.eResult.SUCCESS) {
+							if (info.result == AssetBundleManager.DownloadCompletionResult.DownloadSucceeded) {
 								// Reading the pending data here removes it from the dictionary, so
 								// the data is not applied twice when the scene is initialised
 								// later.

@@ -15,6 +15,8 @@ namespace MelriRia
 public class CoinStoreManager
 {
     private const string BASE_RESOURCE_URL = "https://cdn.example/";
+    public const string STORE_PREFAB_NAME = "CoinStore";
+    public const string CLICK_OFFER_SFX_NAME = "clickOffer";
     public delegate void OnCoinStoreClosed();
     public delegate void OnStorePurchase( CoinPackData packData, string reciept );
 

@@ -6,6 +6,8 @@ namespace MelriRia {
 
 	public class CollectComponent : MonoBehaviour {
 
+		public const string COLLECT_SOUND = "collect";
+
 		/// <summary>
 		/// Raised every second with a countdown label or "Collect".
 		/// </summary>

@@ -7,6 +7,7 @@ namespace MelriRia
 {
 [RequireComponent(typeof(Screen))]
 public class EmailPromotionScreen : MonoBehaviour, IPromotionScreen {
+	public const string PROMOTION_TYPE = PromotionManager.EMAIL_PROMOTION;
 	public string resourceTag = "art/promotions";
 	private Screen screen;
 	public GameObject backgroundObject;

@@ -201,7 +201,7 @@ namespace MelriRia
         public bool     useEnforeOdds       = false;
         public string   enforeOddsID        = string.Empty;
         
-        public void Parse (SimpleJSON.JSONObject jsonObject)
+        public void Parse (JSONObject jsonObject)
         {
         }
 		

@@ -9,6 +9,7 @@ namespace MelriRia
     public interface IMachineSettings
     {
         string MACHINE_TAG { get; set; }
+        int MINIMUM_BET { get; }
 
         bool SHOULD_AUTO_RAISE_BET { get; }
 

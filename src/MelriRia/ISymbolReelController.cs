@@ -11,5 +11,9 @@ namespace MelriRia
         Action onComplete { get; set; }
 
         IEnumerator DisplayNumberAnimation(int result, bool specialEffect);
+
+        IEnumerator setupRoutine(int result);
+
+        void animateTo(int result, Action onFinished, bool notify);
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using OddsData;
+using static OddsData;
 
 namespace MelriRia {
 [RequireComponent(typeof(MachineSettings))]
@@ -694,7 +694,7 @@ public class Machine : AbstractStage {
         setStickyWildEffects();
         player.increaseEventCounter();
         if (experienceGainAnimation != null) {
-            float percentCompleted = (float)spinResult.score / LevelComponent.getLevelUpNeededScore(player.getLevel());
+            float percentCompleted = (float)(spinResult.score / LevelComponent.getLevelUpNeededScore(player.getLevel()));
             long currentScore = player.getScore();
             experienceGainAnimation.ShowExperienceGainAnimation(percentCompleted, () =>
             {
@@ -1365,7 +1365,7 @@ public class Machine : AbstractStage {
 
     private void updateLineButtonsState() {
         refreshGUIBetInfo();
-        bool isLineUpAvailable = (activeLines < machineSettings.NUMBER_OF_LINES);
+        bool isLineUpAvailable = (activeLines < (int)machineSettings.NUMBER_OF_LINES);
         bool isLineDownAvailable = (activeLines > 1);
         setLineUpState(isLineUpAvailable);
         setLineDownState(isLineDownAvailable);

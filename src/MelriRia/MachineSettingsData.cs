@@ -20,6 +20,7 @@ namespace MelriRia
 		public CalculationType calculationType = CalculationType.NORMAL;
 		public CurrencyType currencyType = CurrencyType.STANDARD;
 		public bool useBonanzaGetSymbolByOdds = false;
+		public bool normalSoundLoop = false;
 		
 		[Tooltip("Used in predefined bonuses, makes sure that the number from the server can be devided using this value")]
 		public int lowestBonusDenomination = 25;

@@ -7,6 +7,10 @@ namespace MelriRia
     {
         SPIN,
         CASCADE,
-        CLASSIC
+        CLASSIC,
+        CLIFFHANGER,
+        SLOT_MACHINE = SPIN,
+        NORMAL = SPIN,
+        STEPPER = SPIN
     }
 }

@@ -9,6 +9,8 @@ namespace MelriRia
 	/// </summary>
 	public class Player : IFacebookData, IPlayer
 	{
+		public const string JSON_BALANCE = "balance";
+
 		private GameData playerData;
 		private FacebookData facebookData;
 		private Action _onBalanceChanged;

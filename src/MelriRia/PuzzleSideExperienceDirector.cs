@@ -21,7 +21,7 @@ namespace MelriRia
 			{
 				foreach (var sideExperience in data.sideExperiences)
 				{
-					if (sideExperience.type == SideExperienceDataType.PUZZLE)
+					if (sideExperience.type == SideExperienceDataType.PUZZLE_EXPERIENCE)
 					{
 						PuzzleSideExperienceSymbolData puzzleData = (PuzzleSideExperienceSymbolData)sideExperience;
 						GameObject puzzlePieceObject = puzzleData.puzzlePieceObject; 
@@ -31,7 +31,7 @@ namespace MelriRia
 						foreach (var result in spinResult.resultSet.GetSideExperiencesResultData())
 						{
 				
-							if (result.type == SideExperienceDataType.PUZZLE)
+							if (result.type == SideExperienceDataType.PUZZLE_EXPERIENCE)
 							{
 								PuzzleSideExperienceResultData puzzleResult = (PuzzleSideExperienceResultData)result;
 								reward = puzzleResult.reward;

@@ -88,7 +88,7 @@ namespace MelriRia
         /// </summary>
         public static ISideExperienceDisplayer Create(GameObject parent, string resourceRequestTag)
         {
-            GameObject puzzleBag      = ResourceManager.sharedManager.LoadPrefab(PuzzleBag.PUZZLE_BAG_RESOURCE_PATH, resourceRequestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
+            GameObject puzzleBag      = ResourceManager.sharedManager.LoadPrefab(PuzzleBag.PUZZLE_BAG_RESOURCE_PATH, requestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
             GameObject puzzleBagObject = GameObject.Instantiate(puzzleBag);
 
             puzzleBagObject.transform.parent = parent.transform;
@@ -220,7 +220,7 @@ namespace MelriRia
             tweenFlow.insert(0.0f, tween);
             tweenFlow.play();
             
-            AudioClip moveToFrameSound = ResourceManager.sharedManager.LoadSound(SoundId.puzzleMoveToFrame, resourceRequestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
+            AudioClip moveToFrameSound = ResourceManager.sharedManager.LoadSound(SoundId.puzzleMoveToFrame, requestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
 
             SoundManager.sharedManager().playEffect(moveToFrameSound);
 
@@ -232,7 +232,7 @@ namespace MelriRia
 
             yield return new WaitForSeconds(0.2f);
 
-            AudioClip completeHuntItemSound = ResourceManager.sharedManager.LoadSound(SoundId.puzzleCompleteHuntItem, resourceRequestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
+            AudioClip completeHuntItemSound = ResourceManager.sharedManager.LoadSound(SoundId.puzzleCompleteHuntItem, requestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
 
             SoundManager.sharedManager().playEffect(completeHuntItemSound);
 
@@ -253,7 +253,7 @@ namespace MelriRia
 
                 yield return new WaitForSeconds(1.0f);
 
-                AudioClip puzzleFadeOutSound = ResourceManager.sharedManager.LoadSound(SoundId.puzzleFadeOut, resourceRequestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
+                AudioClip puzzleFadeOutSound = ResourceManager.sharedManager.LoadSound(SoundId.puzzleFadeOut, requestTag: PuzzleBag.PUZZLE_BAG_RESOURCE_REQUEST_TAG);
 
                 SoundManager.sharedManager().playEffect(puzzleFadeOutSound);
 

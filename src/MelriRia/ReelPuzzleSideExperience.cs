@@ -20,7 +20,7 @@ namespace MelriRia {
 		public void HandleResultSymbol(Symbol symbol, ResultSymbolData symbolData) {
 			foreach (ISideExperienceSymbolData sideExperienceData in symbolData.sideExperiences) {
 				switch (sideExperienceData.type) {
-					case SideExperienceDataType.PUZZLE_PIECE:
+					case SideExperienceDataType.PUZZLE_EXPERIENCE:
 						PuzzleSideExperienceSymbolData puzzleData = (PuzzleSideExperienceSymbolData)sideExperienceData;
 						// The prefab is loaded under the puzzle bag's request tag, not this reel's
 						// tag.

@@ -260,7 +260,7 @@ namespace MelriRia
 					symbolPrefab.transform.parent = reel.transform;
 
 					predefineSymbol = resultSymbols[i];
-					spriteNamesForSymbol = m_machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames((SYMBOL_IDENTIFIER)predefineSymbol.symbolIdentifier, predefineSymbol.itemIdentifier);
+					spriteNamesForSymbol = m_machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames((OddsData.SYMBOLS)predefineSymbol.symbolIdentifier, predefineSymbol.itemIdentifier);
 					symbolScript.setSymbol((int) predefineSymbol.symbolIdentifier, spriteNamesForSymbol, m_machineSettings.HEIGHT_CONFIGURATION);
 					symbolScript.setSymbol(predefineSymbol);
 
@@ -283,7 +283,7 @@ namespace MelriRia
 					// Bottom entries follow the top and current blocks in the logical strip.
 					int predefineSymbolIndex = numOfAddedSymbolsTop + reel.symbolList.Count + i;
 					predefineSymbol = resultSymbols[predefineSymbolIndex];
-					spriteNamesForSymbol = m_machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames((SYMBOL_IDENTIFIER)predefineSymbol.symbolIdentifier, predefineSymbol.itemIdentifier);
+					spriteNamesForSymbol = m_machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames((OddsData.SYMBOLS)predefineSymbol.symbolIdentifier, predefineSymbol.itemIdentifier);
 					symbolScript.setSymbol((int) predefineSymbol.symbolIdentifier, spriteNamesForSymbol, m_machineSettings.HEIGHT_CONFIGURATION);
 					symbolScript.setSymbol(predefineSymbol);
 

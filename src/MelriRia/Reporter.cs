@@ -9,6 +9,8 @@ namespace MelriRia
     /// </summary>
     public class Reporter
     {
+        public const string kRaceRequestUrlSuffix = "race";
+
         /// <summary>
         /// The private key constants below match the literals used in the builders; changing one
         /// constant does not change what is sent, because the methods write the string literals

@@ -23,6 +23,16 @@ namespace MelriRia
 
         public Action onComplete { get { return innerCompletion; } set { innerCompletion = value; } }
 
+        public System.Collections.IEnumerator setupRoutine(int result)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void animateTo(int result, Action onFinished, bool notify)
+        {
+            throw new NotImplementedException();
+        }
+
         public System.Collections.IEnumerator DisplayNumberAnimation(int result, bool specialEffect)
         {
             int index = UnityEngine.Random.Range(0, spinSounds.Count);

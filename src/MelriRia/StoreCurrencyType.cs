@@ -6,6 +6,7 @@ namespace MelriRia
     public enum StoreCurrencyType
     {
         COINS,
-        PREMIUM_COINS
+        PREMIUM_COINS,
+        CHIP
     }
 }

@@ -16,7 +16,7 @@ public class SwipeDetection : MonoBehaviour
 		void Start () {
 		// A swipe must move more than a tenth of the screen width horizontally, e.g. 108 pixels on
 		// a 1080-wide screen.
-		this.swipeThreashold = Screen.width * 0.1f;
+		this.swipeThreashold = UnityEngine.Screen.width * 0.1f;
 		}
 	
 		// Update is called once per frame

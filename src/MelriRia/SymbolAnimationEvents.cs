@@ -6,6 +6,7 @@ namespace MelriRia
     public enum SymbolAnimationEvents
     {
         ON_LINE_DISPLAY_WIN,
-        ON_WINNING_LINE_DRAWING
+        ON_WINNING_LINE_DRAWING,
+        AT_SYMBOL_BIRTH
     }
 }

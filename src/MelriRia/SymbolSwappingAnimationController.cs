@@ -109,7 +109,7 @@ namespace MelriRia
 					tk2dSprite symbolSprite = data.symbol.GetComponentInChildren<tk2dSprite>();
 
 					List<string> symbolSpriteNames = 
-						machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames ((MelriRia.OddsData.SYMBOLS)Enum.Parse (typeof(MelriRia.OddsData.SYMBOLS), data.endSymbol));
+						machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames ((OddsData.SYMBOLS)Enum.Parse (typeof(OddsData.SYMBOLS), data.endSymbol));
 
 						GoTweenChain tweenChain = new GoTweenChain();
 						GoTween fadeOutTween = symbolSprite.Fade(0.75f, 0);

@@ -6,6 +6,8 @@ namespace MelriRia {
 	/// </summary>
 	public class Timer {
 
+		public const string kEmptyTimeFormat = "0:00:00";
+
 		public System.Action<Timer> OnFinish;
 
 		public System.Action<Timer> OnSecondUpdate;

@@ -12,7 +12,7 @@ namespace MelriRia
 		private bool isShouldDisableQuickSpin;
 		private bool isShouldDisableStopSpin;
 
-		private Action<GameObject, Action<global::Screen>> addScreenToQueue;
+		private Action<GameObject, Action<Screen>> addScreenToQueue;
 
 		public bool shouldDisableQuickSpin
 		{
@@ -37,7 +37,7 @@ namespace MelriRia
 		}
 		
 
-		public Action<GameObject, Action<global::Screen>> addScreenToScreenLaunchingQueue
+		public Action<GameObject, Action<Screen>> addScreenToScreenLaunchingQueue
 		{
 			get => addScreenToQueue;
 			set => addScreenToQueue = value;

@@ -6,6 +6,7 @@ namespace MelriRia
     public enum eVideoPokerThemes
     {
         JACKS_OR_BETTER,
-        DUCES_WILD
+        DUCES_WILD,
+        VideoPokerDemo = JACKS_OR_BETTER
     }
 }

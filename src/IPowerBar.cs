@@ -1,0 +1,9 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using MelriRia;
+
+public interface IPowerBar
+{
+}

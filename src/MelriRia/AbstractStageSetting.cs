@@ -1,0 +1,30 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MelriRia
+{
+	public abstract class AbstractStageSetting : MonoBehaviour
+	{
+		public string NAME_BUTTON_DEAL_DRAW;
+		public string NAME_BUTTON_MULTIPLIER_1X;
+		public string NAME_BUTTON_MULTIPLIER_2X;
+		public string NAME_BUTTON_MULTIPLIER_5X;
+		public string NAME_BUTTON_OPTIONS_SETTINGS;
+		public string NAME_BUTTON_PANEL_SINGLE_LINE;
+		public string NAME_BUTTON_SWITCH_PAY_TABLE_DOWN;
+		public string NAME_BUTTON_SWITCH_PAY_TABLE_UP;
+		public string NAME_JACKS_OR_BETTER_SINGLE_LINE_AUDIO;
+		public string NAME_JACKS_OR_BETTER_SINGLE_LINE_PANEL;
+		public string NAME_MACHINE_SPRITE_MULTIPLIER;
+		public string NAME_PAY_TABLE_PANEL_SINGLE_LINE;
+		public string NAME_PAY_TABLE_TIMER;
+
+		public virtual List<string> extraPrefabs { get; set; }
+		public virtual List<string> requiredPrefabs { get; set; }
+		public virtual List<string> requiredScenes { get; set; }
+		public virtual List<string> requiredSounds { get; set; }
+		public virtual List<string> requiredTextAssets { get; set; }
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MelriRia
+{
+	public class HoleController : MonoBehaviour
+	{
+		public Action<GameObject> clicked;
+		public int holeIndex;
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MelriRia
+{
+	public interface IJackpot
+	{
+		eJackpotType JackpotType { get; }
+
+		long getWinAmountByNumOfMatches(int number);
+	}
+}

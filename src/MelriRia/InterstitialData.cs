@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MelriRia
+{
+	public class InterstitialData
+	{
+		public string placement;
+	}
+}

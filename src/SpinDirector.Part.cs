@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+
+public partial class SpinDirector
+{
+    private IEnumerator displayWinCoroutine()
+    {
+        throw new NotImplementedException();
+    }
+}

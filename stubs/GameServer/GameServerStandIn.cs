@@ -1,0 +1,224 @@
+// Stand-in for the game's server: a small HTTP server on 127.0.0.1 that answers the game's routes and records each request.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+
+namespace GameServer
+{
+    /// <summary>
+    /// The game POSTs a form of string fields to BaseUrl + route and reads a JSON reply. A route
+    /// answers, in this order: 500 when set failing, a test's reply from SetReply, its default
+    /// from GameRoutes, or 404 when unknown. Paths under "images/" answer a blank PNG, so image
+    /// URLs in replies point at this server too. Requests are handled one at a time.
+    /// </summary>
+    public sealed class GameServerStandIn : IDisposable
+    {
+        private const string ImagePrefix = "images/";
+
+        // A 1x1 transparent PNG.
+        private static readonly byte[] BlankPng = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
+
+        private readonly object gate = new object();
+        private readonly HttpListener listener = new HttpListener();
+        private readonly GameRoutes routes;
+        private readonly List<ServerCall> requests = new List<ServerCall>();
+        private readonly Dictionary<string, string> replies = new Dictionary<string, string>();
+        private readonly HashSet<string> failing = new HashSet<string>();
+        private Thread thread;
+
+        public GameServerStandIn(int port)
+        {
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            listener.Prefixes.Add(BaseUrl);
+            routes = new GameRoutes(ImageUrl);
+        }
+
+        /// <summary>"http://127.0.0.1:&lt;port&gt;/"; a route is appended to it.</summary>
+        public string BaseUrl { get; }
+
+        /// <summary>The blank image that replies use wherever the game loads a picture.</summary>
+        public string ImageUrl => BaseUrl + ImagePrefix + "blank.png";
+
+        /// <summary>A snapshot of every request received so far, oldest first.</summary>
+        public IReadOnlyList<ServerCall> Requests
+        {
+            get { lock (gate) return requests.ToArray(); }
+        }
+
+        /// <summary>A port that was free a moment ago on 127.0.0.1.</summary>
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Start()
+        {
+            lock (gate)
+            {
+                if (thread != null) return;
+                listener.Start();
+                thread = new Thread(Serve) { IsBackground = true, Name = "GameServerStandIn" };
+                thread.Start();
+            }
+        }
+
+        public void Stop()
+        {
+            Thread running;
+            lock (gate)
+            {
+                running = thread;
+                thread = null;
+                if (running != null) listener.Stop();
+            }
+            running?.Join(TimeSpan.FromSeconds(5));
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            listener.Close();
+        }
+
+        /// <summary>Answers the route with this JSON from now on; null restores the default.</summary>
+        public void SetReply(string route, string json)
+        {
+            lock (gate)
+            {
+                if (json == null) replies.Remove(route);
+                else replies[route] = json;
+            }
+        }
+
+        /// <summary>While set, the route answers HTTP 500, which the game takes as a failure.</summary>
+        public void SetFailure(string route, bool fail)
+        {
+            lock (gate)
+            {
+                if (fail) failing.Add(route);
+                else failing.Remove(route);
+            }
+        }
+
+        /// <summary>
+        /// Switches a running race on for the "race" route's getInfo polls: machines is the
+        /// dash-separated list the game reads (e.g. "machineA-machineB"; the game keeps only those
+        /// with stage requirements in GameConfig). Null switches the race off again.
+        /// </summary>
+        public void SetRace(string machines, int secondsLeft = 3600)
+        {
+            lock (gate) routes.SetRace(machines, secondsLeft);
+        }
+
+        public void ClearRequests()
+        {
+            lock (gate) requests.Clear();
+        }
+
+        private void Serve()
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
+                {
+                    return;
+                }
+                try
+                {
+                    Answer(context);
+                }
+                catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException)
+                {
+                    // The client went away or the server was stopped mid-answer.
+                }
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            string route = request.Url.AbsolutePath.TrimStart('/');
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            AddFormFields(request.Url.Query.TrimStart('?'), fields);
+            if (request.HasEntityBody)
+            {
+                using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+                {
+                    AddFormFields(reader.ReadToEnd(), fields);
+                }
+            }
+
+            int status;
+            string json;
+            lock (gate)
+            {
+                requests.Add(new ServerCall(route, fields));
+                json = Reply(route, fields, out status);
+            }
+            byte[] body = json == null ? BlankPng : Encoding.UTF8.GetBytes(json);
+
+            HttpListenerResponse response = context.Response;
+            response.StatusCode = status;
+            response.ContentType = json == null ? "image/png" : "application/json; charset=utf-8";
+            response.ContentLength64 = body.Length;
+            response.OutputStream.Write(body, 0, body.Length);
+            response.Close();
+        }
+
+        /// <summary>Called under the lock. A null reply stands for the blank image.</summary>
+        private string Reply(string route, IReadOnlyDictionary<string, string> fields, out int status)
+        {
+            status = 200;
+            string json;
+            Func<IReadOnlyDictionary<string, string>, string> handler;
+            if (failing.Contains(route))
+            {
+                status = 500;
+                return "{\"error\":\"failure set by test\"}";
+            }
+            if (replies.TryGetValue(route, out json)) return json;
+            if (routes.Handlers.TryGetValue(route, out handler))
+            {
+                try
+                {
+                    return handler(fields);
+                }
+                catch (Exception e)
+                {
+                    status = 500;
+                    return JsonSerializer.Serialize(new { error = e.Message });
+                }
+            }
+            if (route.StartsWith(ImagePrefix, StringComparison.Ordinal)) return null;
+            status = 404;
+            return "{\"error\":\"unknown route\"}";
+        }
+
+        /// <summary>Adds the fields of an application/x-www-form-urlencoded text; a repeated name keeps its last value.</summary>
+        private static void AddFormFields(string form, Dictionary<string, string> fields)
+        {
+            foreach (string pair in form.Split('&', StringSplitOptions.RemoveEmptyEntries))
+            {
+                int equals = pair.IndexOf('=');
+                string name = equals < 0 ? pair : pair.Substring(0, equals);
+                string value = equals < 0 ? "" : pair.Substring(equals + 1);
+                fields[WebUtility.UrlDecode(name)] = WebUtility.UrlDecode(value);
+            }
+        }
+    }
+}

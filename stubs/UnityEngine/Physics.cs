@@ -1,0 +1,161 @@
+// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies and raycasts (plain state; rays only test collider boxes).
+using System;
+
+namespace UnityEngine
+{
+    public enum ForceMode2D { Force = 0, Impulse = 1 }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+        public override Bounds bounds => new Bounds(transform.TransformPoint(center), Abs(Vector3.Scale(size, transform.lossyScale)));
+        internal static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger { get; set; }
+        public Vector2 offset { get; set; }
+        public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
+    }
+
+    public sealed class BoxCollider2D : Collider2D
+    {
+        public Vector2 size { get; set; } = Vector2.one;
+        public override Bounds bounds => new Bounds(transform.TransformPoint(offset), BoxCollider.Abs(Vector3.Scale(size, transform.lossyScale)));
+    }
+
+    public sealed class CircleCollider2D : Collider2D
+    {
+        public float radius { get; set; } = 0.5f;
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 scale = transform.lossyScale;
+                float diameter = 2f * radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
+                return new Bounds(transform.TransformPoint(offset), new Vector3(diameter, diameter, 0f));
+            }
+        }
+    }
+
+    public class Collision2D
+    {
+        public Collider2D collider { get; internal set; }
+        public Collider2D otherCollider { get; internal set; }
+        public GameObject gameObject => collider != null ? collider.gameObject : null;
+        public Transform transform => collider != null ? collider.transform : null;
+    }
+
+    public class Joint2D : Behaviour
+    {
+        public Rigidbody2D connectedBody { get; set; }
+    }
+
+    public class AnchoredJoint2D : Joint2D
+    {
+        public Vector2 anchor { get; set; }
+        public Vector2 connectedAnchor { get; set; }
+    }
+
+    public sealed class HingeJoint2D : AnchoredJoint2D { }
+
+    public sealed class Rigidbody : Component
+    {
+        public Vector3 velocity { get; set; }
+        public float mass { get; set; } = 1f;
+        public bool isKinematic { get; set; }
+        public bool useGravity { get; set; } = true;
+        public void MovePosition(Vector3 position) => transform.position = position;
+        public void AddForce(Vector3 force) => velocity += force / mass * Time.fixedDeltaTime;
+    }
+
+    public sealed class Rigidbody2D : Component
+    {
+        public Vector2 velocity { get; set; }
+        public float angularVelocity { get; set; }
+        public float mass { get; set; } = 1f;
+        public float gravityScale { get; set; } = 1f;
+        public bool isKinematic { get; set; }
+        public void MovePosition(Vector2 position) => transform.position = new Vector3(position.x, position.y, transform.position.z);
+        public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
+        public void AddForce(Vector2 force, ForceMode2D mode) =>
+            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1f : Time.fixedDeltaTime);
+    }
+
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
+
+        // The nearest enabled collider of an active object whose box the ray enters.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default;
+            float best = maxDistance;
+            foreach (Object o in Scene.FindObjects(typeof(Collider)))
+            {
+                var collider = (Collider)o;
+                if (collider.enabled && Intersect(collider.bounds, ray.origin, ray.direction, out float distance) && distance <= best)
+                {
+                    best = distance;
+                    hitInfo = new RaycastHit { collider = collider, distance = distance, point = ray.GetPoint(distance) };
+                }
+            }
+            return hitInfo.collider != null;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out _);
+
+        // Slab test of a ray against a box; flat boxes count as thin slabs.
+        internal static bool Intersect(Bounds box, Vector3 origin, Vector3 direction, out float distance)
+        {
+            float near = 0f, far = float.PositiveInfinity;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                float lo = box.min[axis], hi = box.max[axis], o = origin[axis], d = direction[axis];
+                if (Math.Abs(d) < 1e-8f)
+                {
+                    if (o < lo || o > hi) { distance = 0f; return false; }
+                    continue;
+                }
+                float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+            }
+            distance = near;
+            return near <= far;
+        }
+    }
+
+    public static class Physics2D
+    {
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => Raycast(origin, direction, float.PositiveInfinity);
+
+        // A zero direction picks the collider under the point; otherwise the nearest collider box along the ray in the XY plane.
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
+        {
+            RaycastHit2D hit = default;
+            float best = distance;
+            foreach (Object o in Scene.FindObjects(typeof(Collider2D)))
+            {
+                var collider = (Collider2D)o;
+                Bounds box = collider.bounds;
+                box.center = new Vector3(box.center.x, box.center.y, 0f);
+                if (collider.enabled && Physics.Intersect(box, origin, direction.normalized, out float along) && along <= best)
+                {
+                    best = along;
+                    hit = new RaycastHit2D { collider = collider, distance = along, point = origin + direction.normalized * along };
+                }
+            }
+            return hit;
+        }
+    }
+}
