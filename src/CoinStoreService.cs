@@ -20,21 +20,21 @@ public class CoinStoreService
 		coinPacks = new List<CoinPackData>();
 		// The regular packs are listed from the highest price down, and server keys "pack1",
 		// "pack2" and so on map onto this order by position.
-		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 99.99, 500000, 3500000, 0));
-		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 49.99, 250000, 1250000, 0));
-		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 19.99, 100000,  400000, 0));
-		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 9.99, 50000,  150000, 0));
-		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 4.99, 25000,   50000, 0));
-		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 0.99, 5000,    5000, 0));
+		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 99), 99.99, 500000, 3500000, 0));
+		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 49), 49.99, 250000, 1250000, 0));
+		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 19), 19.99, 100000,  400000, 0));
+		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 9), 9.99, 50000,  150000, 0));
+		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 4), 4.99, 25000,   50000, 0));
+		coinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 0), 0.99, 5000,    5000, 0));
 
 		// Premium packs run from the lowest price up, the reverse of the regular list, so "pack1"
 		// in premium_pack means the 4.99 entry.
 		premiumCoinPacks = new List<CoinPackData>();
-		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 4.99,      0,      0, 20));
-		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 9.99,      0,      0, 30));
-		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 19.99,     0,      0, 40));
-		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 49.99,     0,      0, 50));
-		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID), 99.99,     0,      0, 100));
+		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 4), 4.99,      0,      0, 20));
+		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 9), 9.99,      0,      0, 30));
+		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 19), 19.99,     0,      0, 40));
+		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 49), 49.99,     0,      0, 50));
+		premiumCoinPacks.Add(new CoinPackData(String.Format("com.{0}.s{1}", GameConfig.data.APP_ID, 99), 99.99,     0,      0, 100));
 
 		salePromoImageURL = null;
 		// Starts as "0" so sale_id is never null when the server omits it.

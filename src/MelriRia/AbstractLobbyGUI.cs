@@ -1,60 +1,148 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A lobby's screen. It tells the Lobby what the player pressed through its actions, and shows
+	/// what the Lobby hands it: balances, level, the stages' lock and download states, the collect
+	/// state. The features a lobby may lack (premium coins, races, a featured machine, jackpots)
+	/// show nothing by default.
+	/// </summary>
 	public abstract class AbstractLobbyGUI : MonoBehaviour
 	{
-		public Action<string> OnChapterReplace;
-		public Action OnCollectPress;
-		public Action OnCompetitionInfoPress;
-		public Action OnFacebookPress;
 		public Action<string> OnMachinePress;
-		public Action OnMoreGamesPress;
-		public Action OnOpenPremiumStore;
 		public Action OnOpenStore;
+		public Action OnOpenPremiumStore;
+		public Action OnFacebookPress;
+		public Action OnCompetitionInfoPress;
+		public Action OnCollectPress;
 		public Action OnSettingsPress;
+		public Action OnMoreGamesPress;
+		public Action<string> OnChapterReplace;
 
-		public virtual void OnShowDailyBonus(string text, Player player) { throw new NotImplementedException(); }
-		public virtual void SetActiveFacebookConnectIncenative(bool flag) { throw new NotImplementedException(); }
-		public virtual void SetGoldJackpotText(long amount) { throw new NotImplementedException(); }
-		public virtual void SetUIStatus(bool flag) { throw new NotImplementedException(); }
-		public virtual bool ShouldEnterStageAfterDownload(string text) { throw new NotImplementedException(); }
-		public virtual void clearCompetitionIndications() { throw new NotImplementedException(); }
-		public virtual void destroyBonusCollectIndiciation() { throw new NotImplementedException(); }
-		public virtual void disableCoinStoreCollectIndication() { throw new NotImplementedException(); }
-		protected virtual string getLockedString(int number, long amount) { throw new NotImplementedException(); }
-		public virtual void onStageDownloadCompleted(string text, bool flag, string text2) { throw new NotImplementedException(); }
-		public virtual void onStageDownloadStarted(string text) { throw new NotImplementedException(); }
-		public virtual void runStageEnterAnimationSequence(Action callback) { throw new NotImplementedException(); }
-		public virtual void runStageExitAnimationSequence(Action callback) { throw new NotImplementedException(); }
-		public virtual void runStageLaunchAnimationSequence(string text, Action callback) { throw new NotImplementedException(); }
-		public virtual void runStageLockedAnimationSequence(string text, Action callback) { throw new NotImplementedException(); }
-		public virtual void setBalance(long amount) { throw new NotImplementedException(); }
-		public virtual void setBalance(long amount, float value) { throw new NotImplementedException(); }
-		public virtual void setBalanceImmediate(long amount) { throw new NotImplementedException(); }
-		public virtual void setCoinStoreCollectState(bool flag, string text, bool flag2) { throw new NotImplementedException(); }
-		public virtual void setCollectState(bool flag, string text) { throw new NotImplementedException(); }
-		public virtual void setCompetitionActive(bool flag) { throw new NotImplementedException(); }
-		public virtual void setCompetitionMachinesByName(string[] strings) { throw new NotImplementedException(); }
-		public virtual void setCompetitionTimeLeft(string text) { throw new NotImplementedException(); }
-		public virtual void setFeaturedMachineByName(string text, Action callback) { throw new NotImplementedException(); }
-		public virtual void setLevel(int number) { throw new NotImplementedException(); }
-		public virtual void setLevelProgress(int number, long amount) { throw new NotImplementedException(); }
-		public virtual void setPremiumBalance(long amount) { throw new NotImplementedException(); }
-		public virtual void setPremiumBalance(long amount, float value) { throw new NotImplementedException(); }
-		public virtual void setPremiumBalanceImmediate(long amount) { throw new NotImplementedException(); }
-		public virtual void setStageDownloadProgress(string text, float value) { throw new NotImplementedException(); }
-		public virtual void setStageDownloadStatus(string text, bool flag) { throw new NotImplementedException(); }
-		public virtual void setStageLockState(string text, bool flag) { throw new NotImplementedException(); }
-		public virtual void setStageOpenTriggerType(StageOpenTriggerType stageOpenTriggerType) { throw new NotImplementedException(); }
-		public virtual void setStagesButtonEnabledStatus(bool flag) { throw new NotImplementedException(); }
-		public virtual void setStagesRequirements(List<StageRequirements> list) { throw new NotImplementedException(); }
-		public virtual void shootCoinsAnimation() { throw new NotImplementedException(); }
-		public virtual void shootCoinsAnimationFromPosition(Vector3 position) { throw new NotImplementedException(); }
-		public virtual void shootPremiumCoinsAnimationFromPosition(Vector3 position) { throw new NotImplementedException(); }
-		public virtual void showBonusCollectIndiciation(string text) { throw new NotImplementedException(); }
+		protected StageOpenTriggerType stageOpenTriggerType;
+
+		public abstract void setStagesRequirements(List<StageRequirements> listOfRequirements);
+		public abstract void setLevelProgress(int level, long progress);
+		public abstract void setLevel(int level);
+		public abstract void setStageLockState(string stageName, bool isLocked);
+		public abstract void setCollectState(bool canCollect, string collectTimeString);
+		public abstract void setCoinStoreCollectState(bool canCollect, string collectTimeString, bool hasTakenCoinStoreBonusBefore);
+		public abstract void disableCoinStoreCollectIndication();
+		public abstract void setBalance(long balance);
+		public abstract void setBalance(long balance, float duration);
+		public abstract void setBalanceImmediate(long balance);
+		public abstract void shootCoinsAnimation();
+		public abstract void shootCoinsAnimationFromPosition(Vector3 shootingSourcePosition);
+		public abstract void setStageDownloadProgress(string stageName, float progress);
+		public abstract void onStageDownloadCompleted(string stageName, bool downloadSucceeded, string resultString);
+		public abstract void onStageDownloadStarted(string stageName);
+		public abstract void setStageDownloadStatus(string stageName, bool isDownloading);
+		public abstract void runStageLaunchAnimationSequence(string stageName, Action onComplete);
+		public abstract void runStageLockedAnimationSequence(string stageName, Action onComplete);
+		public abstract void SetUIStatus(bool enabled);
+
+		public void setStageOpenTriggerType(StageOpenTriggerType openTriggerType)
+		{
+			stageOpenTriggerType = openTriggerType;
+		}
+
+		public void OnShowDailyBonus(string resourceRequestTag, Player player)
+		{
+			throw new NotImplementedException();
+		}
+
+		public virtual void runStageEnterAnimationSequence(Action onCompletion)
+		{
+			if (onCompletion != null)
+			{
+				onCompletion();
+			}
+		}
+
+		public virtual void runStageExitAnimationSequence(Action onCompletion)
+		{
+			if (onCompletion != null)
+			{
+				onCompletion();
+			}
+		}
+
+		public virtual void setStagesButtonEnabledStatus(bool isEnabled)
+		{
+		}
+
+		public virtual bool ShouldEnterStageAfterDownload(string stageName)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// The text of a locked machine: the balance it needs, if any, then its level on a line of
+		/// its own, e.g. "NEEDS 10,000 COINS\n LEVEL 5".
+		/// </summary>
+		protected virtual string getLockedString(int requiredLevel, long requiredBalance)
+		{
+			string balanceString = requiredBalance > 0 ? "NEEDS " + Tools.getNumericFormatString(requiredBalance) + " COINS" : "LOCKED";
+			return balanceString + "\n LEVEL " + requiredLevel;
+		}
+
+		public virtual void setFeaturedMachineByName(string machineName, Action onComplete)
+		{
+			if (onComplete != null)
+			{
+				onComplete();
+			}
+		}
+
+		public virtual void SetActiveFacebookConnectIncenative(bool isActive)
+		{
+		}
+
+		public virtual void setPremiumBalance(long balance)
+		{
+		}
+
+		public virtual void setPremiumBalance(long balance, float duration)
+		{
+		}
+
+		public virtual void setPremiumBalanceImmediate(long balance)
+		{
+		}
+
+		public virtual void shootPremiumCoinsAnimationFromPosition(Vector3 shootingSourcePosition)
+		{
+		}
+
+		public virtual void SetGoldJackpotText(long goldJackpot)
+		{
+		}
+
+		public virtual void showBonusCollectIndiciation(string requestTag)
+		{
+		}
+
+		public virtual void destroyBonusCollectIndiciation()
+		{
+		}
+
+		public virtual void setCompetitionActive(bool active)
+		{
+		}
+
+		public virtual void setCompetitionMachinesByName(string[] machines)
+		{
+		}
+
+		public virtual void setCompetitionTimeLeft(string formattedTime)
+		{
+		}
+
+		public virtual void clearCompetitionIndications()
+		{
+		}
 	}
 }

@@ -1,20 +1,49 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
-	public abstract class AbstractStage : MonoBehaviour
+	/// <summary>
+	/// A stage of the game (a lobby, a machine): AppEnvironment hands it the player, how it was
+	/// opened and any data left for it, and opens and closes it.
+	/// </summary>
+	public abstract class AbstractStage : MonoBehaviour, IStage
 	{
-		public IStageData stageData;
+		protected IStageData stageData;
+		protected StageOpenTriggerType openTriggerType;
 
-		public virtual void close(Action callback) { throw new NotImplementedException(); }
-		public virtual string getStageName() { throw new NotImplementedException(); }
-		public virtual void open(Action callback) { throw new NotImplementedException(); }
-		public virtual void setOpenTriggerType(StageOpenTriggerType stageOpenTriggerType) { throw new NotImplementedException(); }
-		public virtual void setPlayer(Player player) { throw new NotImplementedException(); }
-		public virtual void setStageData(IStageData iStageData) { throw new NotImplementedException(); }
-		public virtual void setStageTransitionButtonsEnabledStatus(bool flag) { throw new NotImplementedException(); }
+		public abstract void setPlayer(Player player);
+
+		public abstract string getStageName();
+
+		public virtual void open(Action onCompletion)
+		{
+			if (onCompletion != null)
+			{
+				onCompletion();
+			}
+		}
+
+		public virtual void close(Action onCompletion)
+		{
+			if (onCompletion != null)
+			{
+				onCompletion();
+			}
+		}
+
+		public virtual void setStageTransitionButtonsEnabledStatus(bool isEnabled)
+		{
+		}
+
+		public virtual void setOpenTriggerType(StageOpenTriggerType openTriggerType)
+		{
+			this.openTriggerType = openTriggerType;
+		}
+
+		public void setStageData(IStageData stageData)
+		{
+			this.stageData = stageData;
+		}
 	}
 }

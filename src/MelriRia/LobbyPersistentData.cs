@@ -1,15 +1,29 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// What the lobby keeps for the whole session: the stages it has opened to the player.
+	/// </summary>
 	public class LobbyPersistentData
 	{
-		public static LobbyPersistentData instance;
+		private static readonly LobbyPersistentData _instance = new LobbyPersistentData();
 
-		public bool IsStageOpen(string text) { throw new NotImplementedException(); }
-		public void SetStageUnlocked(string text) { throw new NotImplementedException(); }
+		private readonly HashSet<string> openStages = new HashSet<string>();
+
+		public static LobbyPersistentData instance
+		{
+			get { return _instance; }
+		}
+
+		public bool IsStageOpen(string stageName)
+		{
+			return openStages.Contains(stageName);
+		}
+
+		public void SetStageUnlocked(string stageName)
+		{
+			openStages.Add(stageName);
+		}
 	}
 }

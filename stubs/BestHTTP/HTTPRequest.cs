@@ -11,7 +11,8 @@ namespace BestHTTP
     /// <summary>
     /// Send() starts the request and returns at once. The request is an IEnumerator, so a
     /// coroutine can yield on it: it keeps running until the request has finished, failed, been
-    /// aborted or timed out. Connection failures end in Error.
+    /// aborted or timed out. A connection that cannot be made ends in Error (ConnectionTimedOut
+    /// is not produced); only GET is sent.
     /// </summary>
     public class HTTPRequest : IEnumerator, IDisposable
     {

@@ -12,11 +12,10 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isPlaying { get; internal set; }
-        public static bool isEditor => false;
         public static string persistentDataPath => EngineHost.DataFolder;
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
         public static int targetFrameRate { get; set; } = -1;
-        public static string version { get; internal set; } = "1.0";
+        public static string version => "1.0";
         internal static bool quitRequested;
 
         public static event Action<string, string, LogType> logMessageReceived;

@@ -24,9 +24,7 @@ namespace UnityEngine
     {
         AssetBundle() { }
 
-        public Object LoadAsset(string name) => null;
         public Object LoadAsset(string name, Type type) => null;
-        public T LoadAsset<T>(string name) where T : Object => null;
         public AssetBundleRequest LoadAssetAsync(string name, Type type) => new AssetBundleRequest(null);
         public void Unload(bool unloadAllLoadedObjects) { }
     }

@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public bool isDone => Time.frameCount >= doneFrame;
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     // The asset is loaded when the request is made; the request is done on the next frame.
@@ -24,6 +22,5 @@ namespace UnityEngine
     {
         internal AssetBundleRequest(Object asset) : base(Time.frameCount + 1) => this.asset = asset;
         public Object asset { get; }
-        public Object[] allAssets => asset != null ? new[] { asset } : new Object[0];
     }
 }

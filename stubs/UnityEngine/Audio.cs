@@ -3,29 +3,29 @@ namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        public float length { get; internal set; }
+        // Placeholder clips hold no sound.
+        public float length => 0f;
     }
 
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public bool isPlaying { get; private set; }
+        int playedFrame = -1;
 
-        public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
+        // Placeholder clips last no time: a source plays while it loops, else only in the frame it started.
+        public bool isPlaying => playedFrame >= 0 && (loop || playedFrame == Time.frameCount);
+
+        public void Play() => playedFrame = clip != null ? Time.frameCount : -1;
+        public void Stop() => playedFrame = -1;
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public sealed class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
+        internal static void Reset() => volume = 1f;
     }
 }

@@ -5,14 +5,8 @@ namespace UnityEngine
     {
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; } = Color.black;
         public float aspect => Screen.height > 0 ? (float)Screen.width / Screen.height : 1f;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         // The first enabled camera tagged "MainCamera" on an active object.
         public static Camera main

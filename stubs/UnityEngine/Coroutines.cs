@@ -56,8 +56,6 @@ namespace UnityEngine
         static readonly List<Coroutine> running = new List<Coroutine>();
         static readonly List<Invocation> invocations = new List<Invocation>();
 
-        internal static bool WaitingForOperations => running.Exists(c => c.wait == Wait.Operation);
-
         internal static void Reset()
         {
             running.Clear();
@@ -69,7 +67,7 @@ namespace UnityEngine
             if (routine == null) throw new NullReferenceException("routine is null");
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError($"Coroutine couldn't be started because the the game object '{owner.name}' is inactive!");
+                Debug.LogError($"Coroutine couldn't be started because the game object '{owner.name}' is inactive!");
                 return null;
             }
             var coroutine = new Coroutine { owner = owner, routine = routine, methodName = methodName };

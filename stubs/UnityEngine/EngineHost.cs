@@ -9,6 +9,7 @@ namespace UnityEngine
     public static class EngineHost
     {
         public const int DefaultSeed = 12345;
+        static int backgroundWork;
 
         public static string DataFolder { get; private set; }
         public static string ResourcesFolder { get; private set; }
@@ -39,6 +40,9 @@ namespace UnityEngine
             Random.InitState(DefaultSeed);
             Input.Reset();
             Application.Reset();
+            SystemInfo.Reset();
+            Screen.Reset();
+            AudioListener.Reset();
             DataFolder = Path.GetFullPath(dataFolder);
             ResourcesFolder = Resources.Folder;
             Directory.CreateDirectory(DataFolder);
@@ -80,7 +84,7 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++)
             {
                 if (condition()) return true;
-                if (Scheduler.WaitingForOperations) Thread.Sleep(1);
+                if (BackgroundWork > 0) Thread.Sleep(1);
                 Frame(deltaTime);
             }
             return condition();
@@ -93,19 +97,30 @@ namespace UnityEngine
         {
             if (!Running) return;
             Scene.Broadcast(m => m.OnApplicationQuit);
-            Application.isPlaying = false;
             Scene.DestroyAll();
+            Application.isPlaying = false;
             Scheduler.Reset();
             PlayerPrefs.Save();
             Running = false;
         }
 
-        // Input the host feeds in; "down" and "up" states last one frame.
+        // Input the host feeds in for the next frame; mouse down/up, key presses and touches last one frame.
         public static void PressMouse(Vector3 position) => Input.SetMouse(position, true);
         public static void ReleaseMouse(Vector3 position) => Input.SetMouse(position, false);
         public static void MoveMouse(Vector3 position) => Input.mousePosition = position;
         public static void PressKey(KeyCode key) => Input.PressKey(key);
         public static void SetTouches(params Touch[] touches) => Input.touches = touches ?? new Touch[0];
+
+        public static void SetScreenSize(int width, int height)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+
+        // Background work in flight (WWW's HTTP, or another stand-in's): RunUntil then sleeps a millisecond between frames.
+        public static int BackgroundWork => Volatile.Read(ref backgroundWork);
+        public static void BackgroundWorkStarted() => Interlocked.Increment(ref backgroundWork);
+        public static void BackgroundWorkEnded() => Interlocked.Decrement(ref backgroundWork);
 
         internal static void Report(Exception e)
         {

@@ -15,11 +15,6 @@ namespace UnityEngine
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
 
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type type in components) AddComponent(type);
-        }
-
         // A template object belongs to a loaded view (a prefab): it is never in the scene and never wakes.
         internal GameObject(string name, bool template)
         {
@@ -116,17 +111,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var found = new List<Component>();
-            for (GameObject g = this; g != null; g = g.Parent)
-                if (includeInactive || g.ActiveInTree)
-                    foreach (Component c in g.components)
-                        if (c is T) found.Add(c);
-            return Cast<T>(found);
-        }
-
         List<Component> Collect(Type type, bool children, bool includeInactive, bool firstOnly)
         {
             var found = new List<Component>();
@@ -174,16 +158,11 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject g in Scene.Objects())
                 if (g.activeInHierarchy && g.tag == tag) return g;
             return null;
         }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Scene.Objects().FindAll(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }
 }

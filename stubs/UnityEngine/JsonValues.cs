@@ -28,7 +28,9 @@ namespace UnityEngine
             if (type.IsPrimitive || type == typeof(decimal))
             {
                 string number = json.ValueKind == JsonValueKind.String ? json.GetString() : json.GetRawText();
-                return Convert.ChangeType(double.Parse(number, CultureInfo.InvariantCulture), type, CultureInfo.InvariantCulture);
+                object parsed = decimal.TryParse(number, NumberStyles.Float, CultureInfo.InvariantCulture, out decimal exact) && type != typeof(float) && type != typeof(double)
+                    ? exact : double.Parse(number, CultureInfo.InvariantCulture);
+                return Convert.ChangeType(parsed, type, CultureInfo.InvariantCulture);
             }
             if (json.ValueKind == JsonValueKind.Array && Serialization.ElementType(type) is Type element)
             {

@@ -22,24 +22,17 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public int renderQueue { get; set; } = 2000;
 
-        public bool HasProperty(string name) => properties.ContainsKey(name);
         public Color GetColor(string name) => Get(name, Color.white);
         public void SetColor(string name, Color value) => properties[name] = value;
         public float GetFloat(string name) => Get(name, 0f);
         public void SetFloat(string name, float value) => properties[name] = value;
-        public int GetInt(string name) => (int)GetFloat(name);
-        public void SetInt(string name, int value) => SetFloat(name, value);
         public Vector4 GetVector(string name) => Get(name, Vector4.zero);
         public void SetVector(string name, Vector4 value) => properties[name] = value;
         public Texture GetTexture(string name) => Get<Texture>(name, null);
         public void SetTexture(string name, Texture value) => properties[name] = value;
         public Vector2 GetTextureOffset(string name) => Get(name + "_Offset", Vector2.zero);
         public void SetTextureOffset(string name, Vector2 value) => properties[name + "_Offset"] = value;
-        public Vector2 GetTextureScale(string name) => Get(name + "_Scale", Vector2.one);
-        public void SetTextureScale(string name, Vector2 value) => properties[name + "_Scale"] = value;
 
         T Get<T>(string name, T fallback) => properties.TryGetValue(name, out object value) && value is T t ? t : fallback;
 

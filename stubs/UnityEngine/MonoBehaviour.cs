@@ -33,7 +33,5 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) => Scheduler.CancelInvoke(this, methodName);
         public bool IsInvoking() => Scheduler.IsInvoking(this, null);
         public bool IsInvoking(string methodName) => Scheduler.IsInvoking(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

@@ -48,7 +48,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) => Scene.ScheduleDestroy(obj, t);
         public static void DestroyImmediate(Object obj) => Scene.DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Scene.DestroyNow(obj);
         public static void DestroyObject(Object obj) => Destroy(obj, 0f);
         public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) { }

@@ -4,9 +4,7 @@ namespace UnityEngine
     public sealed class ParticleSystem : Component
     {
         public float duration { get; set; } = 5f;
-        public bool loop { get; set; } = true;
         public bool isPlaying { get; private set; }
-        public bool isStopped => !isPlaying;
         public int particleCount { get; private set; }
 
         public void Play() => Play(true);

@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
@@ -22,7 +21,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
     }
@@ -47,48 +45,28 @@ namespace UnityEngine
         }
     }
 
-    public class Collision2D
-    {
-        public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public GameObject gameObject => collider != null ? collider.gameObject : null;
-        public Transform transform => collider != null ? collider.transform : null;
-    }
+    public class Collision2D { }
 
-    public class Joint2D : Behaviour
-    {
-        public Rigidbody2D connectedBody { get; set; }
-    }
+    public class Joint2D : Behaviour { }
 
-    public class AnchoredJoint2D : Joint2D
-    {
-        public Vector2 anchor { get; set; }
-        public Vector2 connectedAnchor { get; set; }
-    }
+    public class AnchoredJoint2D : Joint2D { }
 
     public sealed class HingeJoint2D : AnchoredJoint2D { }
 
     public sealed class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
         public void MovePosition(Vector3 position) => transform.position = position;
-        public void AddForce(Vector3 force) => velocity += force / mass * Time.fixedDeltaTime;
+        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
     }
 
+    // Unit mass: an impulse changes the velocity by the force, a force by force * fixed step.
     public sealed class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public float gravityScale { get; set; } = 1f;
-        public bool isKinematic { get; set; }
         public void MovePosition(Vector2 position) => transform.position = new Vector3(position.x, position.y, transform.position.z);
         public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
-        public void AddForce(Vector2 force, ForceMode2D mode) =>
-            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1f : Time.fixedDeltaTime);
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (mode == ForceMode2D.Impulse ? 1f : Time.fixedDeltaTime);
     }
 
     public static class Physics
@@ -111,8 +89,6 @@ namespace UnityEngine
             }
             return hitInfo.collider != null;
         }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out _);
 
         // Slab test of a ray against a box; flat boxes count as thin slabs.
         internal static bool Intersect(Bounds box, Vector3 origin, Vector3 direction, out float distance)

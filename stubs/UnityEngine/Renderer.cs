@@ -9,9 +9,6 @@ namespace UnityEngine
         [NonSerialized] bool m_MaterialIsInstance;
 
         public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
 
         public Material sharedMaterial
         {
@@ -55,8 +52,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         internal override Bounds LocalBounds => sprite != null ? sprite.bounds : base.LocalBounds;
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Resources, loading views (prefabs), text assets and placeholder art from one folder.
 //
-// The resources folder is chosen by the host (EngineHost.Start); a path is relative to it, '/'-separated, without extension.
+// The resources folder is chosen by the host (EngineHost.Start; default: <program folder>/Resources); a path is relative to it,
+// '/'-separated, without extension.
 //   GameObject      <path>.json holding a view (below): a template that Instantiate clones; it is not in the scene.
 //   TextAsset       the raw bytes of <path>.json, <path>.txt, <path>.xml or <path>.bytes (the first that exists).
 //   a Component T   the view's root component of type T.
@@ -20,10 +21,11 @@
 //   }
 //   "type" is a full or simple type name searched in all loaded assemblies (e.g. "UnityEngine.BoxCollider", "tk2dTextMesh");
 //   a type already added (e.g. through [RequireComponent]) is reused. Transform may be listed to set its fields.
-//   "fields" names serialized fields (public or [SerializeField], base classes included); for the engine's own components
-//   a writable public property of that name is used when there is no such field (e.g. "color", "size", "orthographicSize").
+//   "fields" names serialized fields (public or [SerializeField], base classes included); when there is no such field, a
+//   writable public property the engine declares is used (e.g. "enabled", "color", "sprite", "size", "orthographicSize").
 //   Values: numbers, strings, booleans, enums by name (or number), arrays for arrays and List<T>, objects for [Serializable]
-//   classes and structs, arrays for Vector2/3/4 [x, y, z], Color [r, g, b, a], Rect [x, y, w, h], Quaternion [Euler x, y, z].
+//   classes and structs; Vector2/3/4 [x, y, z, w], Color [r, g, b] or [r, g, b, a], Rect [x, y, width, height], Quaternion
+//   [Euler x, y, z] (or {"x": ...} objects, as JsonUtility writes them).
 //   Engine object references:
 //     {"ref": "Child/Grandchild"}                         a GameObject of this view, by path from its root ("" or "." = root);
 //                                                         for a Transform or Component field, that object's Transform/component
@@ -44,7 +46,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, GameObject> views = new Dictionary<string, GameObject>();
         static readonly Dictionary<(string, Type), Object> assets = new Dictionary<(string, Type), Object>();
-        static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
+        static readonly Dictionary<(string, Type), Type> typesByName = new Dictionary<(string, Type), Type>();
 
         internal static string Folder { get; private set; }
 
@@ -114,14 +116,26 @@ namespace UnityEngine
         {
             if (views.TryGetValue(path, out GameObject cached)) return cached;
             if (FileFor(path, ".json") is not string file) return null;
-            using JsonDocument document = JsonDocument.Parse(File.ReadAllText(file),
-                new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
-            if (!IsView(document.RootElement)) return null;
+            using JsonDocument document = ParseView(file, path);
+            if (document == null || !IsView(document.RootElement)) return null;
             var fields = new List<(Component, JsonElement)>();
             GameObject root = Build(document.RootElement, null, LastPart(path), path, fields);
             views[path] = root;
             foreach ((Component component, JsonElement values) in fields) SetFields(component, values, root, path);
             return root;
+        }
+
+        static JsonDocument ParseView(string file, string path)
+        {
+            try
+            {
+                return JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
+            }
+            catch (JsonException e)
+            {
+                Debug.LogError($"Resources: '{path}.json' is not valid JSON: {e.Message}");
+                return null;
+            }
         }
 
         static bool IsView(JsonElement json) =>
@@ -147,8 +161,8 @@ namespace UnityEngine
                 foreach (JsonElement entry in components.EnumerateArray())
                 {
                     string typeName = entry.GetProperty("type").GetString();
-                    Type type = TypeByName(typeName);
-                    if (type == null || !typeof(Component).IsAssignableFrom(type))
+                    Type type = TypeByName(typeName, typeof(Component));
+                    if (type == null)
                     {
                         Debug.LogError($"View '{view}': unknown component type '{typeName}'.");
                         continue;
@@ -173,7 +187,7 @@ namespace UnityEngine
                 {
                     if (Array.Find(Serialization.Fields(type), f => f.Name == property.Name) is FieldInfo field)
                         field.SetValue(component, JsonValues.Read(property.Value, field.FieldType, Resolve));
-                    else if (type.Namespace == "UnityEngine" && type.GetProperty(property.Name) is PropertyInfo p && p.CanWrite)
+                    else if (type.GetProperty(property.Name) is PropertyInfo p && p.CanWrite && p.DeclaringType.Namespace == "UnityEngine")
                         p.SetValue(component, JsonValues.Read(property.Value, p.PropertyType, Resolve));
                     else
                         Debug.LogError($"View '{view}': {type.Name} has no serialized field '{property.Name}'.");
@@ -197,12 +211,12 @@ namespace UnityEngine
                 if (target == null)
                     Debug.LogError($"View '{view}': no object '{path}' to refer to.");
                 else if (json.TryGetProperty("component", out JsonElement componentName))
-                    found = target.GetComponent(TypeByName(componentName.GetString()) ?? typeof(void));
+                    found = target.GetComponent(TypeByName(componentName.GetString(), typeof(Component)) ?? typeof(void));
                 else
                     found = AsWanted(target, wanted);
             }
             else if (json.ValueKind == JsonValueKind.Object && json.TryGetProperty("asset", out JsonElement asset))
-                found = Load(asset.GetString(), json.TryGetProperty("type", out JsonElement typeName) ? TypeByName(typeName.GetString()) : wanted);
+                found = Load(asset.GetString(), json.TryGetProperty("type", out JsonElement typeName) ? TypeByName(typeName.GetString(), typeof(Object)) : wanted);
             else if (json.ValueKind == JsonValueKind.Object && json.TryGetProperty("prefab", out JsonElement prefab))
                 found = AsWanted(LoadView(prefab.GetString()), wanted);
             else if (json.ValueKind != JsonValueKind.Null)
@@ -215,37 +229,39 @@ namespace UnityEngine
         static Object AsWanted(GameObject g, Type wanted) =>
             g == null || wanted.IsInstanceOfType(g) ? g : typeof(Component).IsAssignableFrom(wanted) ? g.GetComponent(wanted) : g;
 
-        // A type by full or simple name in the loaded assemblies, then in the assemblies beside the program.
-        internal static Type TypeByName(string name)
+        // A type derived from baseType by full name, as "UnityEngine." + name, or by simple name, in the loaded
+        // assemblies and then in the assemblies beside the program.
+        internal static Type TypeByName(string name, Type baseType)
         {
             if (string.IsNullOrEmpty(name)) return null;
-            if (typesByName.TryGetValue(name, out Type cached)) return cached;
-            Type found = Search(name);
+            if (typesByName.TryGetValue((name, baseType), out Type cached)) return cached;
+            Type found = Search(name, baseType);
             if (found == null)
             {
                 foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
                     try { Assembly.LoadFrom(dll); }
                     catch (Exception e) when (e is BadImageFormatException || e is FileLoadException) { }
-                found = Search(name);
+                found = Search(name, baseType);
             }
-            if (found != null) typesByName[name] = found;
+            if (found != null) typesByName[(name, baseType)] = found;
             return found;
         }
 
-        static Type Search(string name)
+        static Type Search(string name, Type baseType)
         {
-            Type bySimpleName = null;
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            foreach (string fullName in new[] { name, "UnityEngine." + name })
+                foreach (Assembly assembly in assemblies)
+                    if (assembly.GetType(fullName) is Type exact && baseType.IsAssignableFrom(exact)) return exact;
+            foreach (Assembly assembly in assemblies)
             {
-                if (assembly.GetType(name) is Type exact) return exact;
-                if (bySimpleName != null || assembly.IsDynamic) continue;
+                if (assembly.IsDynamic) continue;
                 Type[] types;
                 try { types = assembly.GetTypes(); }
                 catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
-                bySimpleName = Array.Find(types, t => t.Name == name && typeof(Object).IsAssignableFrom(t))
-                    ?? Array.Find(types, t => t.Name == name);
+                if (Array.Find(types, t => t.Name == name && baseType.IsAssignableFrom(t)) is Type bySimpleName) return bySimpleName;
             }
-            return bySimpleName;
+            return null;
         }
     }
 }

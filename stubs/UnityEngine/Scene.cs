@@ -55,8 +55,7 @@ namespace UnityEngine
         internal static void Activate(GameObject g)
         {
             if (!g.activeInHierarchy) return;
-            foreach (Component c in g.components.ToArray())
-                if (c.gameObject == g) Wake(c);
+            foreach (Component c in g.components.ToArray()) Wake(c);
             foreach (Transform child in g.transform) Activate(child.gameObject);
         }
 

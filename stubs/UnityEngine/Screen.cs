@@ -17,9 +17,16 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 1136;
         public static int height { get; internal set; } = 640;
-        public static float dpi { get; internal set; } = 326f;
+        public static float dpi => 326f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+
+        internal static void Reset()
+        {
+            width = 1136;
+            height = 640;
+            sleepTimeout = SleepTimeout.SystemSetting;
+        }
     }
 
     public sealed class SleepTimeout

@@ -29,7 +29,6 @@ namespace UnityEngine
         // The image is accepted but not decoded: the texture keeps its size.
         public bool LoadImage(byte[] data) => data != null;
         public bool LoadImage(byte[] data, bool markNonReadable) => LoadImage(data);
-        public void Apply() { }
     }
 
     public sealed class Sprite : Object

@@ -12,8 +12,6 @@ namespace UnityEngine
         public static float unscaledTime => (float)unscaledNow;
         public static float unscaledDeltaTime => unscaledFrameDelta;
         public static float realtimeSinceStartup => (float)unscaledNow;
-        public static float timeSinceLevelLoad => (float)now;
-        public static float fixedTime => (float)fixedNow;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;

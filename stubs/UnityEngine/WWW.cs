@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-        public byte[] data => new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result;
     }
 
     public sealed class WWW : CustomYieldInstruction, IDisposable
@@ -34,6 +33,7 @@ namespace UnityEngine
         {
             this.url = url;
             HttpContent content = form != null ? new FormUrlEncodedContent(form.fields) : null;
+            EngineHost.BackgroundWorkStarted();
             Task.Run(() => Send(url, content));
         }
 
@@ -68,6 +68,7 @@ namespace UnityEngine
             {
                 content?.Dispose();
                 done = true;
+                EngineHost.BackgroundWorkEnded();
             }
         }
 

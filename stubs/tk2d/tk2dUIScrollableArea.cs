@@ -9,14 +9,11 @@ using UnityEngine;
 public class tk2dUIScrollableArea : MonoBehaviour
 {
     [SerializeField] float contentLength;
-    [SerializeField] float visibleAreaLength = 1f;
     float percent;
 
     public event Action<tk2dUIScrollableArea> OnScroll;
 
     public float ContentLength { get { return contentLength; } set { contentLength = value; } }
-
-    public float VisibleAreaLength { get { return visibleAreaLength; } set { visibleAreaLength = value; } }
 
     public float Value
     {
