@@ -1,0 +1,35 @@
+using System;
+using Example;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// Starts the game as the host does, for a new player: engine, server stand-in, launch scene.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly GameServerStandIn server;
+
+        protected GameTest()
+        {
+            server = Launch.Start(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melriria-test-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Shutdown();
+            server.Dispose();
+        }
+
+        protected static string Text(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            return ((ITextComponent)go.GetComponent(typeof(ITextComponent))).text;
+        }
+    }
+}
