@@ -1,15 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
-
+/// <summary>
+/// Names shared by the reel code: the prefabs that SymbolsPool and SymbolAnimator load and the
+/// name of the pool's container object.
+/// </summary>
 public static class Common
 {
 	public static class Strings
 	{
-		public const string STICKY_WILD_EFFECT_PREFAB = "STICKY_WILD_EFFECT_PREFAB";
-		public const string SYMBOLS_POOL_NAME_TEXT = "SYMBOLS_POOL_NAME_TEXT";
-		public const string SYMBOL_PREFAB = "SYMBOL_PREFAB";
+		public const string STICKY_WILD_EFFECT_PREFAB = "StickyWildEffect";
+		public const string SYMBOLS_POOL_NAME_TEXT = "SymbolsPool";
+		public const string SYMBOL_PREFAB = "Symbol";
 	}
 }

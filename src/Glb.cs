@@ -1,9 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
-
+/// <summary>
+/// The tags of the three constant-reel machines that also have free-spin strips (see
+/// ConstantReelsDefinitions.hasFreeSpinsReel). A machine's settings must carry the same tag.
+/// </summary>
 public static class Glb
 {
 	public const string ASGMZ_PHARAOH_SPIN_GLOBAL = "ASGMZ_PHARAOH_SPIN_GLOBAL";

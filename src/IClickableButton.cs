@@ -1,9 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
-
+/// <summary>
+/// An object that a bonus round's tap handling finds under a raycast hit (ClickButton, Discus) and
+/// tells that it was clicked.
+/// </summary>
 public interface IClickableButton
 {
 	void Clicked();

@@ -1,9 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
-
+/// <summary>
+/// The default odds, spacing and win range of the flying sack and diamond prizes
+/// (implemented by MelriRia.FlyingSackOdds), read by FlyingSackData and OddsTypeData.
+/// </summary>
 public interface IFlyingSackOdds
 {
 	int DEFAULT_DIAMOND_MAX_WIN { get; }

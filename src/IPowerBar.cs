@@ -1,9 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
-
+/// <summary>
+/// Marks a power bar view (PowerBarController).
+/// </summary>
 public interface IPowerBar
 {
 }

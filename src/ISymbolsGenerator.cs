@@ -1,11 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
 
+/// <summary>
+/// Draws the symbols of a spin's window (SymbolsGenerator, SymbolsGeneratorConstReel): one array
+/// of symbol names per column, given the window's size and the odds in force.
+/// </summary>
 public interface ISymbolsGenerator
 {
-	string[][] generate(int number, int number2, List<OddsData> list);
-	void setIsFreeSpin(bool flag);
+	string[][] generate(int columns, int rows, List<OddsData> oddsList);
+	void setIsFreeSpin(bool isFreeSpin);
 }

@@ -1,9 +1,9 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using MelriRia;
 
+/// <summary>
+/// A label that shows a localised text, such as the head text of the AutoSpinButton.
+/// </summary>
 public class LocalisedText : MonoBehaviour
 {
 	public void SetText(string text) { throw new NotImplementedException(); }

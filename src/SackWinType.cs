@@ -1,9 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
-
+/// <summary>
+/// The flying sack won on a spin: none, the small sack or the big one. Challenge data gives it as
+/// a number, so the order matters.
+/// </summary>
 public enum SackWinType
 {
 	NONE,

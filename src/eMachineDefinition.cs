@@ -1,9 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using MelriRia;
-
+/// <summary>
+/// A machine's special definition (MachineDefiner): the default, or the 3-2-1 flying sack
+/// machines whose odds DefaultOddsData sets apart.
+/// </summary>
 public enum eMachineDefinition
 {
 	DEFAULT,

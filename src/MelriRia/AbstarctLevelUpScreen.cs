@@ -1,10 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Base of the level-up screens (e.g. VideoPokerLevelUpController): it shows the new level and
+	/// its coin bonus and calls onCloseCallback once the screen has closed.
+	/// </summary>
 	public abstract class AbstarctLevelUpScreen : MonoBehaviour
 	{
 		public delegate void OnClose();
@@ -14,7 +16,16 @@ namespace MelriRia
 		public OnClose onCloseCallback;
 		public Screen screen;
 
-		public virtual void Construct(int number, long amount, OnClose onClose) { throw new NotImplementedException(); }
-		public static void Create(bool flag, int number, long amount, string text, Action callback) { throw new NotImplementedException(); }
+		public virtual void Construct(int newLevel, long bonusAmount, OnClose onCloseCallback)
+		{
+			this.newLevel = newLevel;
+			this.bonusAmount = bonusAmount;
+			this.onCloseCallback = onCloseCallback;
+		}
+
+		/// <summary>
+		/// Opens the level-up screen of a machine; onClose runs when the player closes it.
+		/// </summary>
+		public static void Create(bool useScenesInsteadOfScreens, int newLevel, long bonusAmount, string machineTag, Action onClose) { throw new NotImplementedException(); }
 	}
 }

@@ -1,20 +1,22 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Base of the screen that StageUnlock drives: it offers a newly unlocked stage, reports a
+	/// press on a machine through OnMachinePress and shows the stage's download progress.
+	/// </summary>
 	public abstract class AbstarctStageUnlockScreen : MonoBehaviour
 	{
 		public bool CanChangeStage;
 		public Action<string, Player> OnMachinePress;
 
 		public virtual void CloseScreen() { throw new NotImplementedException(); }
-		public virtual void Construct(string text, Player player, Action callback) { throw new NotImplementedException(); }
+		public virtual void Construct(string stageName, Player player, Action onClose) { throw new NotImplementedException(); }
 		public virtual void Reset() { throw new NotImplementedException(); }
-		public virtual void onStageDownloadCompleted(string text, bool flag, string text2) { throw new NotImplementedException(); }
-		public virtual void onStageDownloadStarted(string text) { throw new NotImplementedException(); }
-		public virtual void setStageDownloadProgress(string text, float value) { throw new NotImplementedException(); }
+		public virtual void onStageDownloadCompleted(string stageName, bool downloadSucceeded, string downloadInfo) { throw new NotImplementedException(); }
+		public virtual void onStageDownloadStarted(string stageName) { throw new NotImplementedException(); }
+		public virtual void setStageDownloadProgress(string stageName, float progress) { throw new NotImplementedException(); }
 	}
 }

@@ -1,10 +1,13 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Settings of a video-poker stage, set in its view (JacksOrBetterStageSettings,
+	/// VideoPokerLobbyStageSettings): the names of its prefabs and sounds, and the assets and scenes
+	/// the stage needs loaded.
+	/// </summary>
 	public abstract class AbstractStageSetting : MonoBehaviour
 	{
 		public string NAME_BUTTON_DEAL_DRAW;
@@ -21,10 +24,10 @@ namespace MelriRia
 		public string NAME_PAY_TABLE_PANEL_SINGLE_LINE;
 		public string NAME_PAY_TABLE_TIMER;
 
-		public virtual List<string> extraPrefabs { get; set; }
-		public virtual List<string> requiredPrefabs { get; set; }
-		public virtual List<string> requiredScenes { get; set; }
-		public virtual List<string> requiredSounds { get; set; }
-		public virtual List<string> requiredTextAssets { get; set; }
+		public abstract List<string> extraPrefabs { get; }
+		public abstract List<string> requiredPrefabs { get; }
+		public abstract List<string> requiredScenes { get; }
+		public abstract List<string> requiredSounds { get; }
+		public abstract List<string> requiredTextAssets { get; }
 	}
 }

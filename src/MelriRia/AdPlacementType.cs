@@ -1,13 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The placements at which AppEnvironment asks AdManager for an interstitial or a promotion:
+	/// the app's launch and its exit.
+	/// </summary>
 	public static class AdPlacementType
 	{
-		public const string EXIT = "EXIT";
-		public const string LAUNCH = "LAUNCH";
+		public const string EXIT = "exit";
+		public const string LAUNCH = "launch";
 	}
 }

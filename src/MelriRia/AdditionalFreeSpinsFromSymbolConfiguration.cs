@@ -1,10 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's setting (in SideExperiencesConfiguration) for the side feature that gives extra
+	/// free spins when the listed symbols land.
+	/// </summary>
+	[Serializable]
 	public class AdditionalFreeSpinsFromSymbolConfiguration
 	{
 		public bool hasAdditionalFreeSpinsFromSymbol;

@@ -1,23 +1,22 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Analytics event names, parameter keys and values reported by the video-poker machine
+	/// (VideoPokerService).
+	/// </summary>
 	public static class AnalyticEventKeys
 	{
-		public const string LEVEL_UP = "LEVEL_UP";
-		public const string PLACEMENT_TYPE_GAME = "PLACEMENT_TYPE_GAME";
-		public const string SCENE_COIN_STORE_ENTERED = "SCENE_COIN_STORE_ENTERED";
-		public const string VIDEOPOKER_WW = "VIDEOPOKER_WW";
-		public const string VP_DOUBLEUP_INPUNT_KEY = "VP_DOUBLEUP_INPUNT_KEY";
-		public const string VP_DOUBLEUP_OUTPUNT_KEY = "VP_DOUBLEUP_OUTPUNT_KEY";
-		public const string VP_DOUBLEUP_RESULT_EVENT = "VP_DOUBLEUP_RESULT_EVENT";
-		public const string VP_ENTRY_POINT = "VP_ENTRY_POINT";
-		public const string VP_GAME_CATEGORY = "VP_GAME_CATEGORY";
-		public const string VP_GAME_SESSION_ID_KEY = "VP_GAME_SESSION_ID_KEY";
-		public const string VP_POKER_RESULT = "VP_POKER_RESULT";
-		public const string VP_POKER_RESULT_EVENT = "VP_POKER_RESULT_EVENT";
+		public const string LEVEL_UP = "level_up";
+		public const string PLACEMENT_TYPE_GAME = "placementtype_Game";
+		public const string SCENE_COIN_STORE_ENTERED = "scene_coin_store_entered";
+		public const string VIDEOPOKER_WW = "videopoker_ww";
+		public const string VP_DOUBLEUP_INPUNT_KEY = "vp_doubleup_input";
+		public const string VP_DOUBLEUP_OUTPUNT_KEY = "vp_doubleup_output";
+		public const string VP_DOUBLEUP_RESULT_EVENT = "vp_doubleup_result";
+		public const string VP_ENTRY_POINT = "vp_entry_point";
+		public const string VP_GAME_CATEGORY = "video_poker";
+		public const string VP_GAME_SESSION_ID_KEY = "vp_game_session_id";
+		public const string VP_POKER_RESULT = "poker_result";
+		public const string VP_POKER_RESULT_EVENT = "vp_poker_result";
 	}
 }

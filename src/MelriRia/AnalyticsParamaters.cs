@@ -1,14 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Analytics parameters of the race (RaceManager). RaceIDParam is also the race id's field in
+	/// the race server's update request and reward reply.
+	/// </summary>
 	public static class AnalyticsParamaters
 	{
-		public const string RaceIDParam = "RaceIDParam";
-		public const string RaceSpinParamValue = "RaceSpinParamValue";
-		public const string UnknownParamValue = "UnknownParamValue";
+		public const string RaceIDParam = "race_id";
+		public const string RaceSpinParamValue = "race";
+		public const string UnknownParamValue = "unknown";
 	}
 }

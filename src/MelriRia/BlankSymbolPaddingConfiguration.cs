@@ -1,10 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's setting (in SideExperiencesConfiguration) for padding reels with blank symbols:
+	/// the blank's symbol and sprite, and per reel the odds that its first symbol is a blank.
+	/// </summary>
+	[Serializable]
 	public class BlankSymbolPaddingConfiguration
 	{
 		public string blankSpriteName;

@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The bonus part of a spin result: the bonus score, its multiplier and the coins won.
+	/// </summary>
 	public class BonusResult
 	{
 		public int bonusMultiplier;

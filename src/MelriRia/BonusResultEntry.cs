@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// One result of a bonus game (e.g. the coins one pick pays); for a COIN entry the value is an
+	/// int.
+	/// </summary>
 	public class BonusResultEntry
 	{
 		public BonusResultEntryType EntryType;

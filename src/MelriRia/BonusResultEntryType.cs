@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The kind of a BonusResultEntry.
+	/// </summary>
 	public enum BonusResultEntryType
 	{
 		COIN

@@ -1,10 +1,10 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Makes the generator that splits a bonus score into a bonus game's results.
+	/// </summary>
 	public class BonusResultsGeneratorFactory
 	{
 		public enum BonusResultsGeneratorType
@@ -12,6 +12,17 @@ namespace MelriRia
 			LimitedLength
 		}
 
-		public static object GetResultsGenerator(BonusResultsGeneratorType bonusResultsGeneratorType) { throw new NotImplementedException(); }
+		/// <summary>
+		/// A new generator of the type; the caller casts it (LimitedLength gives a
+		/// LimitedLengthBonusResultsGenerator).
+		/// </summary>
+		public static object GetResultsGenerator(BonusResultsGeneratorType generatorType)
+		{
+			if (generatorType == BonusResultsGeneratorType.LimitedLength)
+			{
+				return new LimitedLengthBonusResultsGenerator();
+			}
+			throw new ArgumentOutOfRangeException("generatorType");
+		}
 	}
 }

@@ -1,13 +1,23 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Draws the bonus score of a spin that triggers the bonus, from the machine's lowest bonus
+	/// denomination and its minimum and maximum bonus values (BonusConfiguration).
+	/// </summary>
 	public class BonusScoreGenerator
 	{
-		public BonusScoreGenerator(int number, int number2, int number3) { throw new NotImplementedException(); }
+		private readonly int lowestBonusDenomination;
+		private readonly int minBonusValue;
+		private readonly int maxBonusValue;
+
+		public BonusScoreGenerator(int lowestBonusDenomination, int minBonusValue, int maxBonusValue)
+		{
+			this.lowestBonusDenomination = lowestBonusDenomination;
+			this.minBonusValue = minBonusValue;
+			this.maxBonusValue = maxBonusValue;
+		}
 
 		public int GenerateBonusScore() { throw new NotImplementedException(); }
 	}

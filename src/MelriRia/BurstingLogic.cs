@@ -1,15 +1,17 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The cascade rule of CascadeType.BURSTING machines: it decides whether a step's result
+	/// collapses and removes the bursting symbols from the window, which CascadingSpinService then
+	/// refills.
+	/// </summary>
 	public class BurstingLogic : ICascadeLogic
 	{
-
 		public void addDataToResultSet(ResultSet resultSet) { throw new NotImplementedException(); }
-		public ResultSymbolData[][] collapseResultSet(ResultSymbolData[][] resultSymbolDatass, List<WinningSymbolsCombination> list) { throw new NotImplementedException(); }
+		public ResultSymbolData[][] collapseResultSet(ResultSymbolData[][] actualSymbols, List<WinningSymbolsCombination> lineWins) { throw new NotImplementedException(); }
 		public void reset() { throw new NotImplementedException(); }
 		public bool shouldCollapse(CascadingSpinResult cascadingSpinResult) { throw new NotImplementedException(); }
 	}

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// How a machine's wins are counted (MachineSettingsData.calculationType): along lines, in
+	/// ways, or as match-any.
+	/// </summary>
 	public enum CalculationType
 	{
 		NORMAL,

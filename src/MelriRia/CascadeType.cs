@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's cascade kind (MachineSettingsData.cascadeType); it picks the cascade rule and
+	/// pay table of a cascading machine.
+	/// </summary>
 	public enum CascadeType
 	{
 		NONE,

@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Texts of the coin store screens: the currency sign put before a pack's price.
+	/// </summary>
 	public static class CoinStore
 	{
-		public const string MONEY_SYMBOL = "MONEY_SYMBOL";
+		public const string MONEY_SYMBOL = "$";
 	}
 }

@@ -1,13 +1,15 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The animated sign on the store button that the coin store's bonus can be collected
+	/// (MachineGUI, PandaSlotsLobbyGUI).
+	/// </summary>
 	public class CoinStoreCollectIndicationAnimation : MonoBehaviour
 	{
 		public void disableIndication() { throw new NotImplementedException(); }
-		public void runStartAnimation(bool flag) { throw new NotImplementedException(); }
+		public void runStartAnimation(bool hasTakenCoinStoreBonusBefore) { throw new NotImplementedException(); }
 	}
 }

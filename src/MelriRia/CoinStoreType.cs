@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The kind of a coin store screen (ICoinStoreScreen.type), reported with its purchases.
+	/// </summary>
 	public enum CoinStoreType
 	{
 		REGULAR_COIN_STORE,

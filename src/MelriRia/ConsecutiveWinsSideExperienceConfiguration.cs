@@ -1,10 +1,14 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's setting (in SideExperiencesConfiguration) for the consecutive-wins side feature:
+	/// the wins needed, the symbols that change after their number of wins, and the special symbol
+	/// of its wild path.
+	/// </summary>
+	[Serializable]
 	public class ConsecutiveWinsSideExperienceConfiguration
 	{
 		public bool hasConsecutiveWinsSideExperience;

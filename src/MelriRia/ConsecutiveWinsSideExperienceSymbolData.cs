@@ -1,22 +1,34 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Consecutive-wins data of one result symbol: its identifiers before any change, the symbols
+	/// it may change to, whether it turns wild now or is a build-up symbol, and the reel and view
+	/// symbol for the animation.
+	/// </summary>
 	public class ConsecutiveWinsSideExperienceSymbolData : ISideExperienceSymbolData
 	{
 		public List<OddsData.SYMBOLS> AvailableSymbolToChange;
 		public bool IsBuildUpSymbol;
-		public OddsData.SYMBOLS OrigItemIdentifier;
+		public string OrigItemIdentifier;
 		public int OrigSymbolIdentifier;
 		public Reel Reel;
 		public bool ShouldChange;
 		public Symbol Symbol;
 
-		public ConsecutiveWinsSideExperienceSymbolData(int number, string text, List<OddsData.SYMBOLS> list, bool flag, bool flag2) { throw new NotImplementedException(); }
+		public ConsecutiveWinsSideExperienceSymbolData(int origSymbolIdentifier, string origItemIdentifier, List<OddsData.SYMBOLS> availableSymbolToChange, bool shouldChange, bool isBuildUpSymbol)
+		{
+			OrigSymbolIdentifier = origSymbolIdentifier;
+			OrigItemIdentifier = origItemIdentifier;
+			AvailableSymbolToChange = availableSymbolToChange;
+			ShouldChange = shouldChange;
+			IsBuildUpSymbol = isBuildUpSymbol;
+		}
 
-		public SideExperienceDataType type { get; set; }
+		public SideExperienceDataType type
+		{
+			get { return SideExperienceDataType.CONSECUTIVE_WINS; }
+		}
 	}
 }

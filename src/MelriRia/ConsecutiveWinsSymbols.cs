@@ -1,10 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// One entry of the consecutive-wins setting: a symbol and the number of consecutive wins
+	/// after which it changes.
+	/// </summary>
+	[Serializable]
 	public class ConsecutiveWinsSymbols
 	{
 		public int numberOfWins;

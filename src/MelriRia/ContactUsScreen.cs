@@ -1,14 +1,16 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The support form that the video-poker settings open: it is filled in with the player's
+	/// details before it is shown.
+	/// </summary>
 	public class ContactUsScreen : MonoBehaviour
 	{
 		public string resourceTag;
 
-		public void setSupportFormData(IPlayer iPlayer) { throw new NotImplementedException(); }
+		public void setSupportFormData(IPlayer player) { throw new NotImplementedException(); }
 	}
 }

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The currency a machine is played with (MachineSettingsData.currencyType, STANDARD by
+	/// default); it decides which balance a spin's bet is taken from.
+	/// </summary>
 	public enum CurrencyType
 	{
 		COINS,

@@ -1,18 +1,21 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Shared game data: the localizer through which animation code gets texts by key.
+	/// </summary>
 	public static class Data
 	{
-		// UNNAMED in census
-		public class T_localizer
+		/// <summary>
+		/// Gives the text of a key in the loaded language (LocalizationManager).
+		/// </summary>
+		public class Localizer
 		{
-			public string getText(string text) { throw new NotImplementedException(); }
+			public string getText(string key)
+			{
+				return LocalizationManager.sharedManager.GetTextValue(key);
+			}
 		}
 
-		public static T_localizer localizer;
+		public static Localizer localizer = new Localizer();
 	}
 }

@@ -1,15 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The machine's debug menu; during a bonus round it offers a button that skips the bonus
+	/// screen.
+	/// </summary>
 	public class DebugMenu : MonoBehaviour
 	{
 		public Screen bonusScreen;
 
-		public void SkipBonusButtonState(bool flag) { throw new NotImplementedException(); }
-		public void hideMenuState(bool flag) { throw new NotImplementedException(); }
+		public void SkipBonusButtonState(bool isEnabled) { throw new NotImplementedException(); }
+		public void hideMenuState(bool hide) { throw new NotImplementedException(); }
 	}
 }

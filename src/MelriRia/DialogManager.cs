@@ -1,18 +1,29 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Shows the game's alerts (one button) and dialogs (two buttons) and returns the Dialog so the
+	/// caller can set what its buttons do.
+	/// </summary>
 	public class DialogManager
 	{
-		public const string ALERT_DIALOG_TYPE = "ALERT_DIALOG_TYPE";
-		public const string EXIT_DIALOG_NAME = "EXIT_DIALOG_NAME";
-		public const string PURCHASE_ALERT = "PURCHASE_ALERT";
+		public const string ALERT_DIALOG_TYPE = "AlertDialog";
+		public const string EXIT_DIALOG_NAME = "ExitDialog";
+		public const string PURCHASE_ALERT = "Purchase Alert";
 
-		public Dialog displayAlert(string text, string text2, string text3, string text4) { throw new NotImplementedException(); }
-		public Dialog displayDialog(string text, string text2, string text3, string text4, string text5) { throw new NotImplementedException(); }
-		public static DialogManager sharedManager() { throw new NotImplementedException(); }
+		private static DialogManager _sharedManager;
+
+		public static DialogManager sharedManager()
+		{
+			if (_sharedManager == null)
+			{
+				_sharedManager = new DialogManager();
+			}
+			return _sharedManager;
+		}
+
+		public Dialog displayAlert(string title, string message, string buttonText, string resourceRequestTag) { throw new NotImplementedException(); }
+		public Dialog displayDialog(string dialogName, string message, string button1Text, string button2Text, string resourceRequestTag) { throw new NotImplementedException(); }
 	}
 }

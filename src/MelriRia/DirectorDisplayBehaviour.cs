@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// How SpinDirector paces the display of a spin's result and its win lines; Machine passes
+	/// AUTO_SPIN_DISPLAY for auto-spins.
+	/// </summary>
 	public enum DirectorDisplayBehaviour
 	{
 		AUTO_SPIN_DISPLAY,

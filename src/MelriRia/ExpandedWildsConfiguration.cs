@@ -1,10 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's setting (in SideExperiencesConfiguration) for expanding wilds, and whether they
+	/// expand only during free spins.
+	/// </summary>
+	[Serializable]
 	public class ExpandedWildsConfiguration
 	{
 		public bool hasExpandedWilds;

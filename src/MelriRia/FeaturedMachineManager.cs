@@ -1,17 +1,38 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
-	public class FeaturedMachineManager
+	/// <summary>
+	/// Asks the server which machine the lobby features (when GameConfig's
+	/// HAS_FEATURED_MACHINE_FROM_SERVER is set), keeps its name and reports it through onSuccess.
+	/// </summary>
+	public class FeaturedMachineManager : MonoBehaviour
 	{
-		public static FeaturedMachineManager instance;
+		private static FeaturedMachineManager _instance;
+
 		public static bool wasDestroyed;
 
 		public string FeaturedMachineName;
 		public Action<string> onSuccess;
+
+		public static FeaturedMachineManager instance
+		{
+			get
+			{
+				if (_instance == null)
+				{
+					_instance = new GameObject("FeaturedMachineManager").AddComponent<FeaturedMachineManager>();
+					wasDestroyed = false;
+				}
+				return _instance;
+			}
+		}
+
+		private void OnDestroy()
+		{
+			wasDestroyed = true;
+		}
 
 		public void getFeaturedMachineFromServer(Player player) { throw new NotImplementedException(); }
 	}

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The set of options a fixed-option bonus pays from (BonusConfiguration.fixedOptionBonusType).
+	/// The code names no value.
+	/// </summary>
 	public enum FixedOptionBonusType
 	{
 	}

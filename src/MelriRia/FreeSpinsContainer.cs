@@ -1,17 +1,39 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The machine GUI's own free-spins counter, for machines without a custom container: the
+	/// container object, its sparkles and the label with the number of free spins.
+	/// </summary>
 	public class FreeSpinsContainer : IFreeSpinsContainer
 	{
-		public FreeSpinsContainer(GameObject gameObject, GameObject gameObject2, tk2dTextMesh tk2dTextMesh) { throw new NotImplementedException(); }
+		private readonly GameObject container;
+		private readonly GameObject sparkles;
+		private readonly tk2dTextMesh freeSpinsAmount;
 
-		public void playAddedFreeSpinsAnimation(int number, string text) { throw new NotImplementedException(); }
-		public void setFreeSpins(int number) { throw new NotImplementedException(); }
-		public void setPosition(Vector3 position) { throw new NotImplementedException(); }
-		public bool shouldHideSpinButton { get; set; }
+		public FreeSpinsContainer(GameObject container, GameObject sparkles, tk2dTextMesh freeSpinsAmount)
+		{
+			this.container = container;
+			this.sparkles = sparkles;
+			this.freeSpinsAmount = freeSpinsAmount;
+		}
+
+		/// <summary>
+		/// This counter never takes the spin button's place.
+		/// </summary>
+		public bool shouldHideSpinButton
+		{
+			get { return false; }
+		}
+
+		public void playAddedFreeSpinsAnimation(int freeSpins, string machineTag) { throw new NotImplementedException(); }
+		public void setFreeSpins(int freeSpins) { throw new NotImplementedException(); }
+
+		public void setPosition(Vector3 position)
+		{
+			container.transform.position = position;
+		}
 	}
 }

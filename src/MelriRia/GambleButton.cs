@@ -1,10 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The machine GUI's gamble button: it raises onClick when tapped, and MachineGUI enables and
+	/// disables it.
+	/// </summary>
 	public class GambleButton : MonoBehaviour
 	{
 		public tk2dUIItem UIButton;

@@ -1,10 +1,11 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A hole of the skeleton-smash bonus, with its index; clicked reports a tap on it.
+	/// </summary>
 	public class HoleController : MonoBehaviour
 	{
 		public Action<GameObject> clicked;

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine background component that swaps the background for free spins and puts it back
+	/// afterwards.
+	/// </summary>
 	public interface IBackgroundChanger
 	{
 		void ChangeBackground();

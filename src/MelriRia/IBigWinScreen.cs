@@ -1,12 +1,13 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The big-win celebration screen made by BigWinScreenFactory; Show runs it and calls back when it
+	/// closes.
+	/// </summary>
 	public interface IBigWinScreen
 	{
-		void Show(Action callback);
+		void Show(Action onClose);
 	}
 }

@@ -1,14 +1,15 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The rule of a cascading machine (CascadingLogic, BurstingLogic) that CascadingSpinService uses
+	/// to decide whether a result collapses and to collapse its winning symbols.
+	/// </summary>
 	public interface ICascadeLogic
 	{
 		void addDataToResultSet(ResultSet resultSet);
-		ResultSymbolData[][] collapseResultSet(ResultSymbolData[][] resultSymbolDatass, List<WinningSymbolsCombination> list);
+		ResultSymbolData[][] collapseResultSet(ResultSymbolData[][] actualSymbols, List<WinningSymbolsCombination> lineWins);
 		void reset();
 		bool shouldCollapse(CascadingSpinResult cascadingSpinResult);
 	}

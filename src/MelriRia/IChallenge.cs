@@ -1,19 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// One challenge rule (big wins, bonus score, flying sacks, genie, symbol collection) to which
+	/// ChallengeManager routes spin events; it tracks the progress towards its target.
+	/// </summary>
 	public interface IChallenge
 	{
 		float ChallengeProgress { get; }
 		bool IsChallengeComplete { get; }
 		int accumulated { get; set; }
 
-		void handleResultSet(ResultSet resultSet);
-		void handleSpinResult(ISpinResult iSpinResult);
-		void handleSpinResultOnBonusEnd(ISpinResult iSpinResult);
-		void handleSpinResultOnFlyingSackEnd(ISpinResult iSpinResult);
+		void handleResultSet(ResultSet result);
+		void handleSpinResult(ISpinResult result);
+		void handleSpinResultOnBonusEnd(ISpinResult result);
+		void handleSpinResultOnFlyingSackEnd(ISpinResult result);
 	}
 }

@@ -1,12 +1,13 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The panel that BonanzaTrail opens for a tapped challenge node: it shows the challenge's title,
+	/// goal and progress, and reports the tap on its bottom button.
+	/// </summary>
 	public interface IChallengeNodeScreen
 	{
-		void Create(string text, string text2, string text3, string text4, int number, int number2, int number3, Action<int> callback);
+		void Create(string title, string goalInfo, string goalTitle, string challengeTitle, int progress, int progressGoal, int rewardType, Action<int> action);
 	}
 }

@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Marks a manager of a player competition (RaceManager); it declares no members.
+	/// </summary>
 	public interface ICompetitionManager
 	{
 	}

@@ -1,10 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The screen the lobby shows when the player wins a competition (PandaRaceWinScreen): title, text
+	/// and reward, with close, collect and collect-and-share actions.
+	/// </summary>
 	public interface ICompetitionWinScreen
 	{
 		Vector3 CollectButtonPosition { get; }
@@ -12,6 +14,6 @@ namespace MelriRia
 		Action OnCollect { get; set; }
 		Action OnCollectShare { get; set; }
 
-		void Create(string text, string text2, string text3);
+		void Create(string title, string info, string win_amount);
 	}
 }

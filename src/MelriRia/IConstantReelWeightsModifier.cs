@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Changes a constant-reels machine's reel weights in place before SymbolsGeneratorConstReel draws
+	/// the reels.
+	/// </summary>
 	public interface IConstantReelWeightsModifier
 	{
-		void modifyVariableReelWeights(int[] ints);
+		void modifyVariableReelWeights(int[] weights);
 	}
 }

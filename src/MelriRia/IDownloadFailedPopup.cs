@@ -1,12 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The lobby popup that tells the player a download failed; Show calls back when it closes.
+	/// </summary>
 	public interface IDownloadFailedPopup
 	{
-		void Show(Action callback);
+		void Show(Action onClose);
 	}
 }

@@ -1,12 +1,13 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The animation of the experience a spin gains (StarsExperienceGainAnimation); it calls back when
+	/// it ends.
+	/// </summary>
 	public interface IExperienceGainAnimation
 	{
-		void ShowExperienceGainAnimation(float value, Action callback);
+		void ShowExperienceGainAnimation(float percentCompleted, Action onComplete);
 	}
 }

@@ -1,14 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The player's Facebook data that FacebookManager reads and writes on login (implemented by Player).
+	/// </summary>
 	public interface IFacebookData
 	{
 		string getFacebookID();
-		void setDidConnectToFB(bool flag);
-		void setFacebookID(string text);
+		void setDidConnectToFB(bool didConnectToFB);
+		void setFacebookID(string fbid);
 	}
 }

@@ -1,15 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The flying-sack screen that Machine opens after a sack win: the sack flies, and the screen
+	/// reports the amount and whether the player caught it.
+	/// </summary>
 	public interface IFlyingSackScreen
 	{
 		void StartMoving();
-		void informAboutCoinTargetPosition(Vector3 position);
-		void setInitialCoinAmount(long amount, int number);
-		void setOnClosedAction(Action<long, bool> callback);
+		void informAboutCoinTargetPosition(Vector3 winTextPosition);
+		void setInitialCoinAmount(long winAmount, int totalBet);
+		void setOnClosedAction(Action<long, bool> onFlyingSackEnd);
 	}
 }

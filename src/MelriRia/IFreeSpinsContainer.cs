@@ -1,16 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The machine GUI's free-spins counter (FreeSpinsContainer or a machine's own container view).
+	/// </summary>
 	public interface IFreeSpinsContainer
 	{
 		bool shouldHideSpinButton { get; }
 
-		void playAddedFreeSpinsAnimation(int number, string text);
-		void setFreeSpins(int number);
+		void playAddedFreeSpinsAnimation(int freeSpins, string machineTag);
+		void setFreeSpins(int freeSpins);
 		void setPosition(Vector3 position);
 	}
 }

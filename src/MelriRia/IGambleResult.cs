@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The outcome of a gamble: the amount bet and the amount won (GambleResult).
+	/// </summary>
 	public interface IGambleResult
 	{
 		long bet { get; set; }

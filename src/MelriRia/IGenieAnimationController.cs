@@ -1,13 +1,15 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The genie side experience's animation (GenieAnimationController, FairyAnimationController) that
+	/// changes the chosen symbols and calls back when done.
+	/// </summary>
 	public interface IGenieAnimationController
 	{
-		void RunGenieAnimation(List<Symbol> list, List<Symbol> list2, Action callback);
+		void RunGenieAnimation(List<Symbol> symbolsList, List<Symbol> allSymbolsList, Action onCompletion);
 		void SetupGenie(MachineSettings machineSettings);
 	}
 }

@@ -1,13 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's pay-table info screen (BonanzaSlotsInfoScreen), filled with the symbols' sprites
+	/// and pay values.
+	/// </summary>
 	public interface IInfoScreen
 	{
-		void setPayValues(IPayTable iPayTable);
-		void setSymbolSprites(tk2dSpriteCollectionData tk2dSpriteCollectionData);
+		void setPayValues(IPayTable paytable);
+		void setSymbolSprites(tk2dSpriteCollectionData collection);
 	}
 }

@@ -1,14 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's jackpot (Jackpot, ProgressiveJackpot): its type and what it pays for a number of
+	/// matching symbols.
+	/// </summary>
 	public interface IJackpot
 	{
 		eJackpotType JackpotType { get; }
 
-		long getWinAmountByNumOfMatches(int number);
+		long getWinAmountByNumOfMatches(int numberOfMatches);
 	}
 }

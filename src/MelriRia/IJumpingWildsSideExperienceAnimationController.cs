@@ -1,14 +1,15 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's jumping-wilds animation (RedRidingHoodJumpingWildAnimationController) that
+	/// JumpingWildsSideExperienceDisplayer runs at spin start, after the symbols change and at spin end.
+	/// </summary>
 	public interface IJumpingWildsSideExperienceAnimationController
 	{
-		IEnumerator PostSymbolsTransformedEvent(JumpingWildsSideExperienceWin jumpingWildsSideExperienceWin);
-		IEnumerator SpinEndEvent(JumpingWildsSideExperienceWin jumpingWildsSideExperienceWin);
-		IEnumerator SpinStartEvent(JumpingWildsSideExperienceWin jumpingWildsSideExperienceWin);
+		IEnumerator PostSymbolsTransformedEvent(JumpingWildsSideExperienceWin win);
+		IEnumerator SpinEndEvent(JumpingWildsSideExperienceWin win);
+		IEnumerator SpinStartEvent(JumpingWildsSideExperienceWin win);
 	}
 }

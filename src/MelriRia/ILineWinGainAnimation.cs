@@ -1,15 +1,16 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The animation that adds a spin's line win to the displayed win amount (LineWinGainAnimator);
+	/// it reports each gained part and when to play the line-win sound.
+	/// </summary>
 	public interface ILineWinGainAnimation
 	{
 		Action OnPlayLineWinSound { get; set; }
 
 		void Reset();
-		void ShowLineWinGain(long amount, Action<long> callback);
+		void ShowLineWinGain(long lineWinAmount, Action<long> onWinGained);
 	}
 }

@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Marks a line-win scaling component (LineWinScaleUp, LineWinScaleDown); it declares no members.
+	/// </summary>
 	public interface ILineWinScale
 	{
 	}

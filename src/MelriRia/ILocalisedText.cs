@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A text component that shows a localised text, such as the machine GUI's "more games" label.
+	/// </summary>
 	public interface ILocalisedText
 	{
 		void SetText(string text);

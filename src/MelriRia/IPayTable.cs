@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's pay table (PayTable, CascadingPayTable): what each symbol pays for a number of
+	/// matches, the symbol combinations, and the low and high payout thresholds.
+	/// </summary>
 	public interface IPayTable
 	{
 		CombinationConfiguration combinationConfiguration { get; }
@@ -12,6 +13,6 @@ namespace MelriRia
 		int lowPayoutThreshold { get; }
 		Dictionary<OddsData.SYMBOLS, List<PayTableValue>> tableData { get; }
 
-		long getPayTableValue(OddsData.SYMBOLS symbols, PayTableValue.PayTableValueType payTableValueType, int number);
+		long getPayTableValue(OddsData.SYMBOLS symbol, PayTableValue.PayTableValueType valueType, int matches);
 	}
 }

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Marks a side experience's odds parser whose odds can be changed for debugging; it declares no
+	/// members.
+	/// </summary>
 	public interface ISideExperienceOddsDebug
 	{
 	}

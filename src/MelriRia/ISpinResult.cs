@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The outcome of one spin as the spin services report it (SpinResult, CascadingSpinResult): the
+	/// result set, the wins of each kind, and what the spin triggers.
+	/// </summary>
 	public interface ISpinResult
 	{
 		int bet { get; set; }

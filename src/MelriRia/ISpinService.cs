@@ -1,27 +1,26 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The service that spins a machine for Machine (SpinService, CascadingSpinService): it makes the
+	/// spin results, adds bonus, flying-sack and free-spin outcomes to them, and runs the gamble.
+	/// </summary>
 	public interface ISpinService
 	{
 		long LastWinAmount { get; }
 		IPayTable getPayTable { get; }
 		int lineNumberScoreFactor { get; set; }
 
-		ISpinResult addBonusToSpinResult(int number);
-		ISpinResult addFlyingSackToSpinResult(bool flag, long amount);
-		ISpinResult addFreeSpinsToSpinResult(int number);
-		void addInitialSideExperienceData(ResultSet resultSet);
-		ISpinResult decreaseFreeSpinsFromSpinResult(int number);
-		IGambleResult gamble(float value, long amount);
+		ISpinResult addBonusToSpinResult(int bonusScore);
+		ISpinResult addFlyingSackToSpinResult(bool didCatchSack, long win);
+		ISpinResult addFreeSpinsToSpinResult(int freeSpins);
+		void addInitialSideExperienceData(ResultSet result);
+		ISpinResult decreaseFreeSpinsFromSpinResult(int freeSpins);
+		IGambleResult gamble(float odds, long bet);
 		int getCurrentFreeSpins();
-		ResultSet getResultSet(int number, int number2);
+		ResultSet getResultSet(int columns, int rows);
 		bool hasFollowUpSpin();
 		bool isFollowUpSpinScatter();
-		void setPlayer(IPlayer iPlayer);
-		ISpinResult spin(int number, int number2);
+		void setPlayer(IPlayer player);
+		ISpinResult spin(int bet, int lines);
 	}
 }

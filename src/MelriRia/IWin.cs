@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A win that the machine view displays after a spin (big win, bonus, flying sack, jackpot, a side
+	/// experience's win, ...): its type, amount and side-experience data.
+	/// </summary>
 	public interface IWin
 	{
 		List<ISideExperienceResultData> SideExperienceResultData { get; set; }

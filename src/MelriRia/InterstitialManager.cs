@@ -1,10 +1,11 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Keeps track of the interstitials shown to the player; the lobby and the machine report each
+	/// interstitial they show, with its placement and source.
+	/// </summary>
 	public class InterstitialManager
 	{
 		public enum InterstitialSource
@@ -12,7 +13,17 @@ namespace MelriRia
 			MELRIRIA
 		}
 
-		public void reportInterstitialShown(Player player, string text, InterstitialSource interstitialSource) { throw new NotImplementedException(); }
-		public static InterstitialManager sharedManager() { throw new NotImplementedException(); }
+		private static InterstitialManager _sharedManager;
+
+		public void reportInterstitialShown(Player player, string placement, InterstitialSource source) { throw new NotImplementedException(); }
+
+		public static InterstitialManager sharedManager()
+		{
+			if (_sharedManager == null)
+			{
+				_sharedManager = new InterstitialManager();
+			}
+			return _sharedManager;
+		}
 	}
 }

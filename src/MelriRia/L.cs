@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Localisation keys of texts that screens look up through Localization.
+	/// </summary>
 	public static class L
 	{
-		public const string SPIN = "SPIN";
+		public const string SPIN = "S.Spin";
 	}
 }

@@ -1,12 +1,13 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Turns a text id into the published string that side experiences use in their texts and odds
+	/// keys.
+	/// </summary>
 	public class LanguageID
 	{
-		public static string getPublishedKey(string text) { throw new NotImplementedException(); }
+		public static string getPublishedKey(string key) { throw new NotImplementedException(); }
 	}
 }

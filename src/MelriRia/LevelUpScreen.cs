@@ -1,13 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The level-up screen's component; the machine loads its scene pack when it uses scenes, and
+	/// the screen closes through its close button.
+	/// </summary>
 	public class LevelUpScreen : MonoBehaviour
 	{
-		public const string LEVEL_UP_SCREEN_SCENE_PACK = "LEVEL_UP_SCREEN_SCENE_PACK";
+		public const string LEVEL_UP_SCREEN_SCENE_PACK = "LevelUpScreenScenePack";
 
 		public tk2dUIItem closeButton;
 	}

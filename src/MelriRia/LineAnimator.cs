@@ -1,23 +1,24 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Draws the machine's pay lines for SpinDirector: the active lines, winning lines with squares,
+	/// the pay-table blink, scatter build-ups and the classic machine's coin shower.
+	/// </summary>
 	public class LineAnimator
 	{
 		public bool f_isDuringLineAnimation;
 		public Action<WinningSymbolsCombination> onLineShown;
 
-		public void BlinkPayTable(float value, SpinDirector spinDirector) { throw new NotImplementedException(); }
-		public void ExecuteScatterBuildUpAnimation(int number, int number2, float value) { throw new NotImplementedException(); }
-		public void ShootCoinsFromClassicMachine(float value, SpinDirector spinDirector, bool flag) { throw new NotImplementedException(); }
+		public void BlinkPayTable(float showGlowTime, SpinDirector spinDirector) { throw new NotImplementedException(); }
+		public void ExecuteScatterBuildUpAnimation(int reelIndex, int scatterBuildupCounter, float duration) { throw new NotImplementedException(); }
+		public void ShootCoinsFromClassicMachine(float showGlowTime, SpinDirector spinDirector, bool shouldWaitForCoins) { throw new NotImplementedException(); }
 		public void clearLine() { throw new NotImplementedException(); }
 		public void finishLineAminationNow() { throw new NotImplementedException(); }
-		public void showActiveLines(int number, float value) { throw new NotImplementedException(); }
-		public void showLineWithSquares(WinningSymbolsCombination winningSymbolsCombination) { throw new NotImplementedException(); }
-		public void showLineWithSquares(WinningSymbolsCombination winningSymbolsCombination, bool flag) { throw new NotImplementedException(); }
+		public void showActiveLines(int heighestActiveLine, float lineRelativeSpeed) { throw new NotImplementedException(); }
+		public void showLineWithSquares(WinningSymbolsCombination lineWinData) { throw new NotImplementedException(); }
+		public void showLineWithSquares(WinningSymbolsCombination lineWinData, bool isLineWin) { throw new NotImplementedException(); }
 		public void stopPreviousBuildup() { throw new NotImplementedException(); }
 	}
 }

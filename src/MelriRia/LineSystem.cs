@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The machine's pay-line system, which Machine creates when it builds its view.
+	/// </summary>
 	public class LineSystem
 	{
 	}

@@ -1,16 +1,18 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Animates a spin's line win into the machine's win text, for machines that show the line win
+	/// amount.
+	/// </summary>
 	public class LineWinGainAnimator : ILineWinGainAnimation
 	{
-		public LineWinGainAnimator(Vector3 position, string text) { throw new NotImplementedException(); }
+		public LineWinGainAnimator(Vector3 winTextPosition, string machineTag) { throw new NotImplementedException(); }
 
 		public Action OnPlayLineWinSound { get; set; }
 		public void Reset() { throw new NotImplementedException(); }
-		public void ShowLineWinGain(long amount, Action<long> callback) { throw new NotImplementedException(); }
+		public void ShowLineWinGain(long lineWinAmount, Action<long> onWinGained) { throw new NotImplementedException(); }
 	}
 }

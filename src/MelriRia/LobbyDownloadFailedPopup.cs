@@ -1,12 +1,13 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
-	public class LobbyDownloadFailedPopup : MonoBehaviour
+	/// <summary>
+	/// The lobby popup that tells the player a stage's download failed; Show calls back when it closes.
+	/// </summary>
+	public class LobbyDownloadFailedPopup : MonoBehaviour, IDownloadFailedPopup
 	{
-		public void Show(Action callback) { throw new NotImplementedException(); }
+		public void Show(Action onClose) { throw new NotImplementedException(); }
 	}
 }

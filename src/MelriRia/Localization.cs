@@ -1,12 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Looks up the text of a localisation key in the loaded language.
+	/// </summary>
 	public static class Localization
 	{
-		public static string GetValue(string text) { throw new NotImplementedException(); }
+		public static string GetValue(string key)
+		{
+			return LocalizationManager.sharedManager.GetTextValue(key);
+		}
 	}
 }

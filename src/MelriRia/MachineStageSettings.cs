@@ -1,10 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The stage settings component that every machine object carries beside its MachineSettings.
+	/// </summary>
 	public class MachineStageSettings : MonoBehaviour
 	{
 	}

@@ -1,13 +1,15 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The match-any side experience, which the spin services add when the machine's settings ask for
+	/// it; it marks regular and special wilds in the result set.
+	/// </summary>
 	public class MatchAnySideExperience : ISideExperience
 	{
-		public MatchAnySideExperience(SpinResultsCalcualtor spinResultsCalcualtor, SymbolDimensions[] symbolDimensionss, MachineSettings machineSettings) { throw new NotImplementedException(); }
+		public MatchAnySideExperience(SpinResultsCalcualtor resultCalculator, SymbolDimensions[] regularSymbols, MachineSettings machineSettings) { throw new NotImplementedException(); }
 
 		public ISideExperienceOdds getSideExperinceOddsParser() { throw new NotImplementedException(); }
 

@@ -1,13 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Turns the match-any side experience's results into the wins that SpinDirector displays.
+	/// </summary>
 	public class MatchAnySideExperienceDirector : ISideExperienceDirector
 	{
-
 		public void addExperienceDataToWin(ISpinResult spinResult, IWin win) { throw new NotImplementedException(); }
 		public IWin getExperienceWinAfterLines(ISpinResult spinResult) { throw new NotImplementedException(); }
 		public IWin getExperienceWinBeforeLineDisplay(ISpinResult spinResult) { throw new NotImplementedException(); }

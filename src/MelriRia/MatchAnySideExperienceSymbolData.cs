@@ -1,11 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
-	public class MatchAnySideExperienceSymbolData
+	/// <summary>
+	/// Match-any data on one result symbol: whether it is a regular or special wild, the symbol's
+	/// original identifier, and the symbol and reel that show it.
+	/// </summary>
+	public class MatchAnySideExperienceSymbolData : ISideExperienceSymbolData
 	{
 		public enum matchExperienceType
 		{
@@ -18,5 +17,10 @@ namespace MelriRia
 		public int origSymbolIdentifier;
 		public Reel reelObject;
 		public Symbol symbol;
+
+		public SideExperienceDataType type
+		{
+			get { return SideExperienceDataType.MATCH_ANY_EXPERIENCE; }
+		}
 	}
 }

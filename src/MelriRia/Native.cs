@@ -1,12 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Gives the string of a localisation key, such as the race leaderboard's prefab name.
+	/// </summary>
 	public static class Native
 	{
-		public static string GetString(e_LocalizationKeys e_localizationkeys) { throw new NotImplementedException(); }
+		public static string GetString(e_LocalizationKeys key) { throw new NotImplementedException(); }
 	}
 }

@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The direction in which a progress bar fills.
+	/// </summary>
 	public enum Orientation
 	{
 		HORIZONTAL,

@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The Panda level-up screen with its close, collect and full-screen buttons (AIPlayer presses
+	/// them).
+	/// </summary>
 	public class PandaLevelUpScreen : MonoBehaviour
 	{
 		public tk2dUIItem closeButton;

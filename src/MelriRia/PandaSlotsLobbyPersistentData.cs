@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Lobby state kept on a scene object for the session: the lobby page the player was on and
+	/// the featured machine, with the default used when none was chosen.
+	/// </summary>
 	public class PandaSlotsLobbyPersistentData : MonoBehaviour
 	{
 		public string defaultFeaturedMachine;

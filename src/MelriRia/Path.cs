@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Resource names of prefabs loaded by name (the race manager, RaceManager.createRace).
+	/// </summary>
 	public static class Path
 	{
-		public const string competitionManagerPrefab = "competitionManagerPrefab";
+		public const string competitionManagerPrefab = "CompetitionManager";
 	}
 }

@@ -1,13 +1,14 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's exchange between premium coins and regular coins, used when a spin is paid in
+	/// premium coins (MachineSettingsData.premiumCoinConfigurations).
+	/// </summary>
 	public class PremiumCoinConfigurations
 	{
-		public int ConvertPremiumCoinsToRegularCoins(int number) { throw new NotImplementedException(); }
-		public long ConvertRegularCoinsToPremiumCoins(int number) { throw new NotImplementedException(); }
+		public int ConvertPremiumCoinsToRegularCoins(int premiumCoins) { throw new NotImplementedException(); }
+		public long ConvertRegularCoinsToPremiumCoins(int regularCoins) { throw new NotImplementedException(); }
 	}
 }

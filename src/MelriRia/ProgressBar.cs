@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// A bar filled by a clipped sprite: progress runs from 0 (empty) to 1 (full) along the
+	/// orientation (challenge, consecutive-wins and symbol side bars).
+	/// </summary>
 	public class ProgressBar : MonoBehaviour
 	{
 		public tk2dClippedSprite clippedSprite;

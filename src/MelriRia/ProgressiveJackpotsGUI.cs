@@ -1,13 +1,15 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The machine's display of its progressive jackpots: each jackpot's amount, and whether the
+	/// current bet makes it active (MachineGUI).
+	/// </summary>
 	public class ProgressiveJackpotsGUI : MonoBehaviour
 	{
-		public void setProgressiveJackpotAmount(eJackpotType eJackpotType, long amount) { throw new NotImplementedException(); }
-		public void setProgressiveJackpotStatus(eJackpotType eJackpotType, bool flag) { throw new NotImplementedException(); }
+		public void setProgressiveJackpotAmount(eJackpotType jackpotType, long amount) { throw new NotImplementedException(); }
+		public void setProgressiveJackpotStatus(eJackpotType jackpotType, bool isActive) { throw new NotImplementedException(); }
 	}
 }

@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Promotion types known by name: EMAIL_PROMOTION is the type of the e-mail promotion
+	/// (EmailPromotionData, EmailPromotionScreen, AdManager).
+	/// </summary>
 	public class PromotionManager
 	{
-		public const string EMAIL_PROMOTION = "EMAIL_PROMOTION";
+		public const string EMAIL_PROMOTION = "email";
 	}
 }

@@ -1,10 +1,10 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The arguments of RainbowScript.RainbowSelected: the index of the picked rainbow.
+	/// </summary>
 	public class RainbowSelectedEventArgs : EventArgs
 	{
 		public int RainbowIndex;

@@ -5,8 +5,12 @@ using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Plays the end of a respin experience when it ends from the sticky-symbols experience
+	/// (StickySymbolsAnimationController runs it as a coroutine).
+	/// </summary>
 	public class RespinAnimationController : MonoBehaviour
 	{
-		public string runEndOfExperienceFromStickyExperience(List<GameObject> list, GameObject[][] gameObjectss, Action callback, long amount, List<GameObject> list2) { throw new NotImplementedException(); }
+		public IEnumerator runEndOfExperienceFromStickyExperience(List<GameObject> stickySymbols, GameObject[][] symbolsArray, Action onCompletion, long winAmount, List<GameObject> additionalStickyPrefabs) { throw new NotImplementedException(); }
 	}
 }

@@ -1,16 +1,19 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The popup over the reels that counts a respin experience's spins: first spin, spins left
+	/// (numOfSpinsLeft) and last spin, each run as a coroutine (FieryPhoenixRespinAnimationController).
+	/// </summary>
 	public class RespinPopup : MonoBehaviour
 	{
 		public int numOfSpinsLeft;
 
-		public string runFirstSpinAnimation() { throw new NotImplementedException(); }
-		public string runLastSpinAnimation() { throw new NotImplementedException(); }
-		public string runSpinsLeftAnimation() { throw new NotImplementedException(); }
+		public IEnumerator runFirstSpinAnimation() { throw new NotImplementedException(); }
+		public IEnumerator runLastSpinAnimation() { throw new NotImplementedException(); }
+		public IEnumerator runSpinsLeftAnimation() { throw new NotImplementedException(); }
 	}
 }

@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Names of slot game parts reported in analytics (the free game, in the puzzle experience's
+	/// events).
+	/// </summary>
 	public static class SLOT
 	{
-		public const string FREE_GAME_NAME = "FREE_GAME_NAME";
+		public const string FREE_GAME_NAME = "freeGame";
 	}
 }

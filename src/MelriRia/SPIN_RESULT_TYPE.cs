@@ -1,12 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The kind of spin result: REGULAR for SpinResult, CASCADE for CascadingSpinResult (which
+	/// FreeSpinSummaryDirector casts to when it sees CASCADE).
+	/// </summary>
 	public enum SPIN_RESULT_TYPE
 	{
+		REGULAR,
 		CASCADE
 	}
 }

@@ -1,20 +1,30 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Holds the game's settings data; the e-mail promotion validates addresses with its
+	/// emailRxPattern (a regular expression).
+	/// </summary>
 	public class SettingsController
 	{
-		// UNNAMED in census
+		/// <summary>
+		/// The settings values. The census could not name this type; only emailRxPattern is read.
+		/// </summary>
 		public class T_data
 		{
 			public string emailRxPattern;
 		}
 
-		public T_data data;
+		private static SettingsController _instance;
 
-		public static SettingsController sharedInstance() { throw new NotImplementedException(); }
+		public T_data data = new T_data();
+
+		public static SettingsController sharedInstance()
+		{
+			if (_instance == null)
+			{
+				_instance = new SettingsController();
+			}
+			return _instance;
+		}
 	}
 }

@@ -1,16 +1,22 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
-	public class SinglePackScreen : MonoBehaviour
+	/// <summary>
+	/// The promotion screen that offers one coin pack (the single-pack deal, SinglePackDealData);
+	/// onPurchase gets the bought pack, the receipt and the sale id.
+	/// </summary>
+	public class SinglePackScreen : MonoBehaviour, IPromotionScreen
 	{
-		public const string PROMOTION_TYPE = "PROMOTION_TYPE";
+		/// <summary>
+		/// The promotion type of SinglePackDealData, the data this screen shows.
+		/// </summary>
+		public static readonly string PROMOTION_TYPE = A.j.afs(81146);
 
 		public Action<CoinPackData, string, string> onPurchase;
 
+		public void Construct(Texture2D backgroundImage, IPromotionData promotionData, Player player) { throw new NotImplementedException(); }
 		public void Close() { throw new NotImplementedException(); }
 	}
 }

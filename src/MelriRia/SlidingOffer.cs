@@ -1,16 +1,18 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The sliding coin-pack offer shown inside a machine (Machine); it is disabled while a spin
+	/// runs, and onPurchase gets the bought pack, the receipt and the sale id.
+	/// </summary>
 	public class SlidingOffer : MonoBehaviour
 	{
 		public Action<CoinPackData, string, string> onPurchase;
 
 		public void Close() { throw new NotImplementedException(); }
-		public void Construct(Texture2D texture2D, IPromotionData iPromotionData, Player player) { throw new NotImplementedException(); }
+		public void Construct(Texture2D backgroundImage, IPromotionData promotionData, Player player) { throw new NotImplementedException(); }
 		public void Disable() { throw new NotImplementedException(); }
 		public void Enable() { throw new NotImplementedException(); }
 	}

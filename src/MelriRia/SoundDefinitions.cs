@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Names of sounds loaded by name (the coin purchase sound of the video-poker machine).
+	/// </summary>
 	public static class SoundDefinitions
 	{
-		public const string BUY_COINS = "BUY_COINS";
+		public const string BUY_COINS = "BuyCoins";
 	}
 }

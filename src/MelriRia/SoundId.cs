@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Names of the puzzle side experience's sounds, loaded under the puzzle bag's resource tag.
+	/// </summary>
 	public static class SoundId
 	{
 		public const string puzzleCompleteHuntItem = "puzzleCompleteHuntItem";

@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Keys under which SoundManager.playEffectAndBlockForInterval blocks repeats of a sound.
+	/// </summary>
 	public static class SoundKey
 	{
-		public const string DEFAULT = "DEFAULT";
+		public const string DEFAULT = "default";
 	}
 }

@@ -1,10 +1,12 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The machine's spin button: it starts a spin at the chosen speed, offers and stops auto
+	/// spin, and shows a text while the reels turn.
+	/// </summary>
 	public class SpinButton : MonoBehaviour
 	{
 		public tk2dUIItem UIButton;
@@ -16,7 +18,7 @@ namespace MelriRia
 		public Action<SPIN_SPEED_SETTINGS> spinSpeedChanged;
 		public Action stopAutoSpin;
 
-		public void SetButtonText(string text) { throw new NotImplementedException(); }
+		public void SetButtonText(string buttonText) { throw new NotImplementedException(); }
 		public void ShowAutoSpin() { throw new NotImplementedException(); }
 		public void StopAutoSpin() { throw new NotImplementedException(); }
 		public SPIN_SPEED_SETTINGS getChosenSpinSpeed() { throw new NotImplementedException(); }

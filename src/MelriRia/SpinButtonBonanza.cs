@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The spin button of Bonanza machines; MachineGUI keeps it clickable (to stop auto spin) while
+	/// the reels turn.
+	/// </summary>
 	public class SpinButtonBonanza : SpinButton
 	{
 	}

@@ -1,20 +1,48 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// The result of a regular (non-cascading) spin as SpinResultsCalcualtor computes it: the
+	/// result set, the line and special wins, and what the spin triggers.
+	/// </summary>
 	public class SpinResult : ISpinResult
 	{
 		public bool isFreeSpin;
 		public string odds_id;
 
-		public SpinResult(ResultSet resultSet) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Starts with empty win lists, so wins can be added at once.
+		/// </summary>
+		public SpinResult(ResultSet resultSet)
+		{
+			spinResultType = SPIN_RESULT_TYPE.REGULAR;
+			this.resultSet = resultSet;
+			lineWinsList = new List<WinningSymbolsCombination>();
+			specialWins = new List<WinningSymbolsCombination>();
+		}
 
-		public void addLineWin(WinningSymbolsCombination winningSymbolsCombination) { throw new NotImplementedException(); }
-		public void addSpecialWin(WinningSymbolsCombination winningSymbolsCombination) { throw new NotImplementedException(); }
-		public long getReportTotalBetAmount() { throw new NotImplementedException(); }
+		public void addLineWin(WinningSymbolsCombination lineWin)
+		{
+			lineWinsList.Add(lineWin);
+		}
+
+		public void addSpecialWin(WinningSymbolsCombination specialWin)
+		{
+			specialWins.Add(specialWin);
+		}
+
+		/// <summary>
+		/// The credits the spin cost for the spin report: bet times lines, or 0 for a free spin.
+		/// </summary>
+		public long getReportTotalBetAmount()
+		{
+			if (isFreeSpin)
+			{
+				return 0;
+			}
+			return (long)bet * lines;
+		}
 
 		public int bet { get; set; }
 		public BIG_WIN_TYPE bigWinType { get; set; }
@@ -42,7 +70,7 @@ namespace MelriRia
 		public long score { get; set; }
 		public long sideExperincesWins { get; set; }
 		public List<WinningSymbolsCombination> specialWins { get; set; }
-		public SPIN_RESULT_TYPE spinResultType { get; set; }
+		public SPIN_RESULT_TYPE spinResultType { get; private set; }
 		public long winAmount { get; set; }
 	}
 }

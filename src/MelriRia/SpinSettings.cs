@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A machine's default spin settings, as OddService holds them; none of its values are read
+	/// yet.
+	/// </summary>
 	public class SpinSettings
 	{
 	}

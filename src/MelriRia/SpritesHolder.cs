@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Holds the sprites and particles of an effect prefab (Red Riding Hood's reel-stop highlight
+	/// and jumping wild) so its animator can reach them.
+	/// </summary>
 	public class SpritesHolder : MonoBehaviour
 	{
 		public ParticleSystem[] particles;

@@ -1,13 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Stage names of the video-poker machines; VideoPokerService picks its deck and theme by them.
+	/// </summary>
 	public static class StageDefinitions
 	{
-		public const string DucesWildStage = "DucesWildStage";
-		public const string JacksOrBetterStage = "JacksOrBetterStage";
+		public const string DucesWildStage = "DucesWild";
+		public const string JacksOrBetterStage = "JacksOrBetter";
 	}
 }

@@ -1,14 +1,16 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Shows a spin's experience gain as stars flying from the spin button to the level star, for
+	/// machines with the experience-gain effect (Machine).
+	/// </summary>
 	public class StarsExperienceGainAnimation : IExperienceGainAnimation
 	{
-		public StarsExperienceGainAnimation(Vector3 position, Transform transform, string text) { throw new NotImplementedException(); }
+		public StarsExperienceGainAnimation(Vector3 spinButtonPosition, Transform levelStarTransform, string machineTag) { throw new NotImplementedException(); }
 
-		public void ShowExperienceGainAnimation(float value, Action callback) { throw new NotImplementedException(); }
+		public void ShowExperienceGainAnimation(float percentCompleted, Action onComplete) { throw new NotImplementedException(); }
 	}
 }

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Names of side-experience prefabs loaded by name, and an error message logged by the
+	/// symbol-swapping displayer.
+	/// </summary>
 	public static class StringHash
 	{
 		public static class User
@@ -14,8 +13,8 @@ namespace MelriRia
 				public const string expected_side_exp_win = "expected a side experience win";
 			}
 
-			public const string resources_prefabs_machineextraslotelements_sidexperiencesanimators_symbolsrewardfreespinswinanimator = "resources_prefabs_machineextraslotelements_sidexperiencesanimators_symbolsrewardfreespinswinanimator";
-			public const string resources_prefabs_machineextraslotelements_symbolswapping_symbolswappinganimationcontroller = "resources_prefabs_machineextraslotelements_symbolswapping_symbolswappinganimationcontroller";
+			public const string resources_prefabs_machineextraslotelements_sidexperiencesanimators_symbolsrewardfreespinswinanimator = "SymbolsRewardFreeSpinsWinAnimator";
+			public const string resources_prefabs_machineextraslotelements_symbolswapping_symbolswappinganimationcontroller = "SymbolSwappingAnimationController";
 		}
 	}
 }

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A symbol picked by its odds (SymbolsGenerator.GetNormalSymbolByOdds): its item identifier
+	/// and symbol type.
+	/// </summary>
 	public class SymbolOddsData
 	{
 		public string itemIdentifier;

@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Default settings of the symbol side-bar experience: the goal that fills the bar and the
+	/// total-bet modifier that sizes the reward it adds (SymbolSideBarSideExperienceOdds).
+	/// </summary>
 	public class SymbolSideBarConfiguration
 	{
 		public int goal;

@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Shared message texts (the error logged when a displayer is given a win that is not a side
+	/// experience win).
+	/// </summary>
 	public static class TextTableSharedUtils
 	{
-		public const string TEXT_ERROR_WIN_NOT_A_SIDE_EXPERIENCE_WIN = "TEXT_ERROR_WIN_NOT_A_SIDE_EXPERIENCE_WIN";
+		public const string TEXT_ERROR_WIN_NOT_A_SIDE_EXPERIENCE_WIN = "the win is not a side experience win";
 	}
 }

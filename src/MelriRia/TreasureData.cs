@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The treasure a bonus card shows (ICard.Display); none of its values are read yet.
+	/// </summary>
 	public class TreasureData
 	{
 	}

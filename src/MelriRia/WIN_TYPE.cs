@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// The kind of a win the machine displays (IWin.getWinType): line, scatter, bonus, big win,
+	/// level up, jackpot, flying sack, mystery box or a side experience's win.
+	/// </summary>
 	public enum WIN_TYPE
 	{
 		LINE,

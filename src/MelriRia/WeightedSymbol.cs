@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// A symbol the symbols-to-wild experience may pick (SymbolsToWildConfiguration.weightedSymbols);
+	/// symbol is its item identifier.
+	/// </summary>
 	public class WeightedSymbol
 	{
 		public string symbol;

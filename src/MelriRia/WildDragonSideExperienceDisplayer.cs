@@ -1,12 +1,14 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Creates the displayer of the Wild Dragon experience for a machine (Machine); it draws over
+	/// the machine's background and symbols collection.
+	/// </summary>
 	public class WildDragonSideExperienceDisplayer
 	{
-		public static ISideExperienceDisplayer Create(GameObject gameObject, MachineSettings machineSettings, GameObject gameObject2, GameObject gameObject3) { throw new NotImplementedException(); }
+		public static ISideExperienceDisplayer Create(GameObject parent, MachineSettings machineSettings, GameObject background, GameObject symbolsCollection) { throw new NotImplementedException(); }
 	}
 }

@@ -1,19 +1,28 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
+	/// <summary>
+	/// Default odds of the Wild Dragon experience in a machine's settings (read by
+	/// WildDragonSideExperienceOdds): the chance a spin brings the dragon, the chance each eligible
+	/// symbol then turns wild, their free-spin counterparts, the teaser's chance, and whether the
+	/// experience rests during sticky wilds.
+	/// </summary>
 	public class WildDragonValues
 	{
-		public float BuildupDisplayOdds;
 		public bool DisableDuringStickyWilds;
+		public float SymbolReplaceOdds;
+		public float FreeSpinSymbolReplaceOdds;
+		public float BuildupDisplayOdds;
 		public float ExperienceDisplayOdds;
 		public float FreeSpinExperienceDisplayOdds;
-		public float FreeSpinSymbolReplaceOdds;
-		public float SymbolReplaceOdds;
 
-		public WildDragonValues(bool flag, float value, float value2, float value3, float value4, float value5) { throw new NotImplementedException(); }
+		public WildDragonValues(bool disableDuringStickyWilds, float symbolReplaceOdds, float freeSpinSymbolReplaceOdds, float buildupDisplayOdds, float experienceDisplayOdds, float freeSpinExperienceDisplayOdds)
+		{
+			DisableDuringStickyWilds = disableDuringStickyWilds;
+			SymbolReplaceOdds = symbolReplaceOdds;
+			FreeSpinSymbolReplaceOdds = freeSpinSymbolReplaceOdds;
+			BuildupDisplayOdds = buildupDisplayOdds;
+			ExperienceDisplayOdds = experienceDisplayOdds;
+			FreeSpinExperienceDisplayOdds = freeSpinExperienceDisplayOdds;
+		}
 	}
 }

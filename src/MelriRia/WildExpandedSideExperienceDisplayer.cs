@@ -1,12 +1,13 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// Creates the displayer of the expanded-wilds experience for a machine (Machine).
+	/// </summary>
 	public class WildExpandedSideExperienceDisplayer
 	{
-		public static ISideExperienceDisplayer Create(GameObject gameObject, MachineSettings machineSettings) { throw new NotImplementedException(); }
+		public static ISideExperienceDisplayer Create(GameObject parent, MachineSettings machineSettings) { throw new NotImplementedException(); }
 	}
 }

@@ -1,10 +1,12 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
+	/// <summary>
+	/// One win of a spin: the paying line's index (ways and special wins pass 0), the positions of
+	/// the winning symbols (x the reel, y the row), the amount won and the paying symbol.
+	/// </summary>
 	public class WinningSymbolsCombination
 	{
 		public OddsData.SYMBOLS symbolType;
@@ -12,6 +14,12 @@ namespace MelriRia
 		public int winningLine;
 		public List<Vector2> winningSymbols;
 
-		public WinningSymbolsCombination(int number, List<Vector2> list, long amount, OddsData.SYMBOLS symbols) { throw new NotImplementedException(); }
+		public WinningSymbolsCombination(int winningLine, List<Vector2> winningSymbols, long winAmount, OddsData.SYMBOLS symbolType)
+		{
+			this.winningLine = winningLine;
+			this.winningSymbols = winningSymbols;
+			this.winAmount = winAmount;
+			this.symbolType = symbolType;
+		}
 	}
 }

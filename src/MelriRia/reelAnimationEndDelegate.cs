@@ -1,9 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace MelriRia
 {
-	public delegate void reelAnimationEndDelegate(int number);
+	/// <summary>
+	/// Called by SpinAnimator when a reel's spin animation has ended, with the reel's index.
+	/// </summary>
+	public delegate void reelAnimationEndDelegate(int reelIndex);
 }
