@@ -3,29 +3,19 @@ using UnityEngine;
 namespace MelriRia
 {
 	/// <summary>
-	/// Opens the settings screen of a machine or lobby: it loads the settings prefab under the
-	/// given resource tag and returns whichever ISettingsScreen component the prefab carries.
+	/// Opens the settings screen of a machine or of a lobby. The game's settings screen is
+	/// VideoPokerSettings, which keeps no what's-new state, so the what's-new flag is not passed on.
 	/// </summary>
-	public class SettingsScreen : MonoBehaviour
+	public static class SettingsScreen
 	{
 		public static ISettingsScreen Create(string resourceRequestTag, string device_id, GameObject parent, IPlayer player, bool hasWhatsNewButton)
 		{
-			return Create("SettingsScreen", resourceRequestTag, device_id, parent, player, hasWhatsNewButton);
+			return VideoPokerSettings.Create(resourceRequestTag, device_id, parent, player);
 		}
 
 		public static ISettingsScreen CreateLobbySettings(string resourceRequestTag, string device_id, GameObject parent, IPlayer player, bool hasWhatsNewButton)
 		{
-			return Create("SettingsScreenLobby", resourceRequestTag, device_id, parent, player, hasWhatsNewButton);
-		}
-
-		private static ISettingsScreen Create(string prefabName, string resourceRequestTag, string device_id, GameObject parent, IPlayer player, bool hasWhatsNewButton)
-		{
-			GameObject prefab = ResourceManager.sharedManager.LoadPrefab(prefabName, resourceRequestTag);
-			GameObject settingsInstance = (GameObject)GameObject.Instantiate(prefab);
-			ISettingsScreen settingsScreen = (ISettingsScreen)settingsInstance.GetComponent(typeof(ISettingsScreen));
-			settingsScreen.Construct(resourceRequestTag, device_id, player, hasWhatsNewButton);
-			settingsInstance.transform.parent = parent.transform;
-			return settingsScreen;
+			return VideoPokerSettings.CreateLobbySettings(resourceRequestTag, device_id, parent, player);
 		}
 	}
 }
