@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Diagnostics;
+using System.Threading;
 using GameServer;
 using MelriRia;
 using UnityEngine;
@@ -15,6 +16,9 @@ namespace Example
     /// </summary>
     public static class Launch
     {
+        private const float FRAME_TIME = 1f / 60f;
+        private const int MAX_REPLY_MILLISECONDS = 5000;
+
         /// <summary>
         /// Starts the engine on the data folder, the server stand-in, and the launch scene, and
         /// runs the first frame (AppEnvironment.Start).
@@ -79,9 +83,22 @@ namespace Example
             return shown.ToString();
         }
 
-        public static void Wait(string seconds)
+        /// <summary>
+        /// Lets that much game time pass, frame by frame. A server reply takes real time to
+        /// arrive, so while one is on its way the next frame waits for it (a few seconds at most),
+        /// as the device's frames would: game time never outruns the server.
+        /// </summary>
+        public static void Wait(float seconds)
         {
-            EngineHost.RunFor(float.Parse(seconds, CultureInfo.InvariantCulture));
+            for (float waited = 0f; waited < seconds; waited += FRAME_TIME)
+            {
+                Stopwatch reply = Stopwatch.StartNew();
+                while (EngineHost.BackgroundWork > 0 && reply.ElapsedMilliseconds < MAX_REPLY_MILLISECONDS)
+                {
+                    Thread.Sleep(1);
+                }
+                EngineHost.Frame(FRAME_TIME);
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using GameServer;
 using UnityEngine;
@@ -29,7 +30,7 @@ namespace Example
                             if (!Launch.Tap(argument)) Console.WriteLine("nothing to tap named " + argument);
                             break;
                         case "wait":
-                            Launch.Wait(argument);
+                            Launch.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
                             break;
                         case "show":
                             Console.Write(Launch.Show());

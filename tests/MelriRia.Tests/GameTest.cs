@@ -13,17 +13,27 @@ namespace MelriRia.Tests
     /// </summary>
     public abstract class GameTest : IDisposable
     {
-        protected readonly GameServerStandIn server;
+        protected readonly string dataFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melriria-test-" + Guid.NewGuid().ToString("N"));
+        protected GameServerStandIn server;
 
         protected GameTest()
         {
-            server = Launch.Start(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melriria-test-" + Guid.NewGuid().ToString("N")));
+            server = Launch.Start(dataFolder);
         }
 
         public void Dispose()
         {
             EngineHost.Shutdown();
             server.Dispose();
+        }
+
+        /// <summary>
+        /// Quits the game and starts it again on the same device.
+        /// </summary>
+        protected void Relaunch()
+        {
+            Dispose();
+            server = Launch.Start(dataFolder);
         }
 
         protected static string Text(string name)
