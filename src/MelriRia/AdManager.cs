@@ -199,25 +199,13 @@ namespace MelriRia
 			}
 		}
 
+		/// <summary>
+		/// The promotion data of that type; each kind of promotion names its own type.
+		/// </summary>
 		private IPromotionData createPromotionData(string promotionType)
 		{
-			if (promotionType == PromotionManager.EMAIL_PROMOTION)
-			{
-				return new EmailPromotionData();
-			}
-			if (promotionType == FacebookPromotionScreen.PROMOTION_TYPE)
-			{
-				return new FacebookPromotionData();
-			}
-			if (promotionType == new SinglePackDealData().promotionType)
-			{
-				return new SinglePackDealData();
-			}
-			if (promotionType == new SlidingOfferDealData().promotionType)
-			{
-				return new SlidingOfferDealData();
-			}
-			return null;
+			IPromotionData[] kinds = { new EmailPromotionData(), new FacebookPromotionData(), new SinglePackDealData(), new SlidingOfferDealData() };
+			return Array.Find(kinds, kind => kind.promotionType == promotionType);
 		}
 
 		public void setSalePromoImageURL(string url)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace MelriRia
 {
@@ -17,7 +16,7 @@ namespace MelriRia
 		/// <summary>
 		/// A notification as the device would show it.
 		/// </summary>
-		public class LocalNotification
+		private class LocalNotification
 		{
 			public string title;
 			public string body;
@@ -25,11 +24,6 @@ namespace MelriRia
 		}
 
 		private static readonly Dictionary<int, LocalNotification> scheduled = new Dictionary<int, LocalNotification>();
-
-		public static IDictionary<int, LocalNotification> scheduledNotifications
-		{
-			get { return scheduled; }
-		}
 
 		/// <summary>
 		/// Schedules a notification delaySeconds from now, replacing any other with the same id.
