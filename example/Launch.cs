@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Diagnostics;
 using System.Threading;
@@ -19,13 +20,17 @@ namespace Example
         private const float FRAME_TIME = 1f / 60f;
         private const int MAX_REPLY_MILLISECONDS = 5000;
 
+        public const string DEFAULT_APP = "TurboSlots";
+
         /// <summary>
-        /// Starts the engine on the data folder, the server stand-in, and the launch scene, and
-        /// runs the first frame (AppEnvironment.Start).
+        /// Starts the app (its own resources folder, TurboSlots by default) on the data folder, the
+        /// server stand-in, and the launch scene, and runs the first frame (AppEnvironment.Start).
+        /// Each start is a new process for the game: the settings it read before are forgotten.
         /// </summary>
-        public static GameServerStandIn Start(string dataFolder)
+        public static GameServerStandIn Start(string dataFolder, string app = DEFAULT_APP)
         {
-            EngineHost.Start(dataFolder);
+            EngineHost.Start(dataFolder, null, app);
+            typeof(GameConfig).GetField("_data", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GameServerStandIn server = new GameServerStandIn(new Uri(GameConfig.data.SERVER_URL).Port);
             server.Start();
             CreateLaunchScene();

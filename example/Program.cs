@@ -8,16 +8,22 @@ namespace Example
 {
     /// <summary>
     /// Runs the game: one player action per line on standard input — `tap NAME`, `wait SECONDS`,
-    /// `show`, `quit`. `--data DIR` keeps the player's data in DIR (a new folder otherwise).
+    /// `show`, `quit`. The argument names the app (TurboSlots, PandaSlots, VideoPoker,
+    /// SlotBonanza; TurboSlots without one); `--data DIR` keeps the player's data in DIR (a new
+    /// folder otherwise).
     /// </summary>
     public static class Program
     {
         public static int Main(string[] args)
         {
-            string dataFolder = args.Length > 1 && args[0] == "--data"
-                ? args[1]
-                : Path.Combine(Path.GetTempPath(), "melriria-" + Guid.NewGuid().ToString("N"));
-            using (GameServerStandIn server = Launch.Start(dataFolder))
+            string app = Launch.DEFAULT_APP;
+            string dataFolder = Path.Combine(Path.GetTempPath(), "melriria-" + Guid.NewGuid().ToString("N"));
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--data" && i + 1 < args.Length) dataFolder = args[++i];
+                else app = args[i];
+            }
+            using (GameServerStandIn server = Launch.Start(dataFolder, app))
             {
                 string line;
                 while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)

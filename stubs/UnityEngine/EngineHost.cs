@@ -29,12 +29,12 @@ namespace UnityEngine
         public static IEnumerable<GameObject> SceneRoots => Scene.Objects().FindAll(g => g.Parent == null);
         public static IEnumerable<GameObject> AllGameObjects() => Scene.Objects().ToArray();
 
-        // Resets all engine state and loads PlayerPrefs from the data folder.
-        public static void Start(string dataFolder, string resourcesFolder = null)
+        // Resets all engine state and loads PlayerPrefs from the data folder; Resources look in the app's own folder first.
+        public static void Start(string dataFolder, string resourcesFolder = null, string app = null)
         {
             Scene.Reset();
             Scheduler.Reset();
-            Resources.Reset(resourcesFolder ?? Path.Combine(AppContext.BaseDirectory, "Resources"));
+            Resources.Reset(resourcesFolder ?? Path.Combine(AppContext.BaseDirectory, "Resources"), app);
             Exceptions.Clear();
             Time.Reset();
             Random.InitState(DefaultSeed);

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Resources, loading views (prefabs), text assets and placeholder art from one folder.
 //
 // The resources folder is chosen by the host (EngineHost.Start; default: <program folder>/Resources); a path is relative to it,
-// '/'-separated, without extension.
+// '/'-separated, without extension. When the host names an app, the app's own folder (<resources>/<app>) is looked in first.
 //   GameObject      <path>.json holding a view (below): a template that Instantiate clones; it is not in the scene.
 //   TextAsset       the raw bytes of <path>.json, <path>.txt, <path>.xml or <path>.bytes (the first that exists).
 //   a Component T   the view's root component of type T.
@@ -49,10 +49,12 @@ namespace UnityEngine
         static readonly Dictionary<(string, Type), Type> typesByName = new Dictionary<(string, Type), Type>();
 
         internal static string Folder { get; private set; }
+        static string appFolder;
 
-        internal static void Reset(string folder)
+        internal static void Reset(string folder, string app = null)
         {
             Folder = Path.GetFullPath(folder);
+            appFolder = string.IsNullOrEmpty(app) ? null : Path.Combine(Folder, app);
             views.Clear();
             assets.Clear();
         }
@@ -77,7 +79,10 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(Time.frameCount);
 
         static string FileFor(string path, string extension) =>
-            Folder == null ? null : Path.Combine(Folder, path + extension) is string file && File.Exists(file) ? file : null;
+            FileIn(appFolder, path, extension) ?? FileIn(Folder, path, extension);
+
+        static string FileIn(string folder, string path, string extension) =>
+            folder == null ? null : Path.Combine(folder, path + extension) is string file && File.Exists(file) ? file : null;
 
         static string LastPart(string path) => path.Substring(path.LastIndexOf('/') + 1);
 

@@ -15,14 +15,21 @@ public class tk2dUIItem : MonoBehaviour
 
     /// <summary>
     /// A full tap: OnDown, OnUp, OnClick, OnClickUIItem. Does nothing while the item is disabled
-    /// or its GameObject is inactive in the hierarchy.
+    /// or its GameObject is inactive in the hierarchy. As in the engine's frame, a handler that
+    /// throws is logged and the tap goes on.
     /// </summary>
     public void SimulateClick()
     {
         if (!enabled || !gameObject.activeInHierarchy) return;
-        if (OnDown != null) OnDown();
-        if (OnUp != null) OnUp();
-        if (OnClick != null) OnClick();
-        if (OnClickUIItem != null) OnClickUIItem(this);
+        Raise(OnDown);
+        Raise(OnUp);
+        Raise(OnClick);
+        Raise(() => { if (OnClickUIItem != null) OnClickUIItem(this); });
+    }
+
+    static void Raise(Action handler)
+    {
+        try { if (handler != null) handler(); }
+        catch (Exception e) { EngineHost.Report(e); }
     }
 }

@@ -15,10 +15,12 @@ namespace MelriRia.Tests
     {
         protected readonly string dataFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melriria-test-" + Guid.NewGuid().ToString("N"));
         protected GameServerStandIn server;
+        private readonly string app;
 
-        protected GameTest()
+        protected GameTest(string app = Launch.DEFAULT_APP)
         {
-            server = Launch.Start(dataFolder);
+            this.app = app;
+            server = Launch.Start(dataFolder, app);
         }
 
         public void Dispose()
@@ -33,7 +35,7 @@ namespace MelriRia.Tests
         protected void Relaunch()
         {
             Dispose();
-            server = Launch.Start(dataFolder);
+            server = Launch.Start(dataFolder, app);
         }
 
         protected static string Text(string name)
