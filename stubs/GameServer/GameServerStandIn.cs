@@ -25,7 +25,7 @@ namespace GameServer
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
 
         private readonly object gate = new object();
-        private readonly HttpListener listener = new HttpListener();
+        private HttpListener listener = new HttpListener();
         private readonly GameRoutes routes;
         private readonly List<ServerCall> requests = new List<ServerCall>();
         private readonly Dictionary<string, string> replies = new Dictionary<string, string>();
@@ -66,7 +66,18 @@ namespace GameServer
             lock (gate)
             {
                 if (thread != null) return;
-                listener.Start();
+                // Another run on this machine may hold the port for a moment: wait for it (up to a minute).
+                for (int attempt = 0; ; attempt++)
+                {
+                    try { listener.Start(); break; }
+                    catch (HttpListenerException) when (attempt < 600)
+                    {
+                        listener.Close();
+                        listener = new HttpListener();
+                        listener.Prefixes.Add(BaseUrl);
+                        Thread.Sleep(100);
+                    }
+                }
                 thread = new Thread(Serve) { IsBackground = true, Name = "GameServerStandIn" };
                 thread.Start();
             }
