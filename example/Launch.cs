@@ -68,6 +68,22 @@ namespace Example
         }
 
         /// <summary>
+        /// A drag on the scroll area of that name that leaves it at this position (0 to 1).
+        /// </summary>
+        public static bool Scroll(string name, float position)
+        {
+            GameObject target = GameObject.Find(name);
+            tk2dUIScrollableArea area = target != null ? target.GetComponent<tk2dUIScrollableArea>() : null;
+            if (area == null)
+            {
+                return false;
+            }
+            area.Value = position;
+            EngineHost.Frame();
+            return true;
+        }
+
+        /// <summary>
         /// The texts now on screen (name: text) and the objects that can be tapped.
         /// </summary>
         public static string Show()

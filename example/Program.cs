@@ -7,8 +7,8 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// Runs the game: one player action per line on standard input — `tap NAME`, `wait SECONDS`,
-    /// `show`, `quit`. The argument names the app (TurboSlots, PandaSlots, VideoPoker,
+    /// Runs the game: one player action per line on standard input — `tap NAME`, `scroll NAME
+    /// POSITION` (0 to 1), `wait SECONDS`, `show`, `quit`. The argument names the app (TurboSlots, PandaSlots, VideoPoker,
     /// SlotBonanza; TurboSlots without one); `--data DIR` keeps the player's data in DIR (a new
     /// folder otherwise).
     /// </summary>
@@ -34,6 +34,10 @@ namespace Example
                     {
                         case "tap":
                             if (!Launch.Tap(argument)) Console.WriteLine("nothing to tap named " + argument);
+                            break;
+                        case "scroll":
+                            string[] scroll = argument.Split(' ');
+                            if (!Launch.Scroll(scroll[0], float.Parse(scroll[scroll.Length - 1], CultureInfo.InvariantCulture))) Console.WriteLine("nothing to scroll named " + scroll[0]);
                             break;
                         case "wait":
                             Launch.Wait(float.Parse(argument, CultureInfo.InvariantCulture));

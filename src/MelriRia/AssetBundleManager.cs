@@ -1,13 +1,15 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace MelriRia
 {
 	/// <summary>
-	/// Keeps the asset bundles that stages load from. Every stage of this game ships with the app,
-	/// so no stage requires a bundle and nothing is ever downloaded: a stage with no missing bundle
-	/// counts as downloaded locally at once.
+	/// Keeps the asset bundles that stages load from. A stage's required bundles that are not
+	/// loaded yet are downloaded from the game server (BUNDLES_ROUTE + name), one download per
+	/// bundle however many stages wait for it; a stage with no missing bundle counts as downloaded
+	/// locally at once.
 	/// </summary>
 	public class AssetBundleManager : MonoBehaviour
 	{
@@ -30,7 +32,11 @@ namespace MelriRia
 			public AssetBundle bundle;
 		}
 
+		public const string BUNDLES_ROUTE = "bundles/";
+
 		private static AssetBundleManager _instance;
+
+		private Dictionary<string, AssetBundleDownloadProcess> downloads = new Dictionary<string, AssetBundleDownloadProcess>();
 
 		public Dictionary<string, LoadedAssetBundle> loadedAssetBundles = new Dictionary<string, LoadedAssetBundle>();
 
@@ -68,12 +74,9 @@ namespace MelriRia
 			return !isStagesAssetBundleLoaded(requirements);
 		}
 
-		/// <summary>
-		/// Nothing is ever downloaded, so no stage is loading.
-		/// </summary>
 		public bool isStageCurrentlyLoading(StageRequirements requirements)
 		{
-			return false;
+			return requirements.getRequiredAssetBundles().Exists(downloads.ContainsKey);
 		}
 
 		public void DownloadAssetBundlesForStage(StageRequirements requirements)
@@ -83,15 +86,90 @@ namespace MelriRia
 
 		public void DownloadAssetBundlesForStage(StageRequirements requirements, Action<string, DownloadCompletionInfo> onCompletion)
 		{
-			if (needToDownloadStage(requirements))
+			DownloadAssetBundlesForStage(requirements, onCompletion, null);
+		}
+
+		/// <summary>
+		/// Downloads the stage's missing bundles one after the other; onProgress gets the share of
+		/// them done (0 to 1). The completion names the stage; a failed bundle ends the stage's
+		/// download at once.
+		/// </summary>
+		public void DownloadAssetBundlesForStage(StageRequirements requirements, Action<string, DownloadCompletionInfo> onCompletion, Action<string, float> onProgress)
+		{
+			StartCoroutine(downloadStage(requirements, onCompletion, onProgress));
+		}
+
+		private IEnumerator downloadStage(StageRequirements requirements, Action<string, DownloadCompletionInfo> onCompletion, Action<string, float> onProgress)
+		{
+			List<string> missing = requirements.getRequiredAssetBundles().FindAll(bundleName => !isAssetBundleLoaded(bundleName));
+			DownloadCompletionInfo info = new DownloadCompletionInfo { bundleName = requirements.stageName, localDownload = true, result = DownloadCompletionResult.DownloadSucceeded };
+			for (int i = 0; i < missing.Count && info.result == DownloadCompletionResult.DownloadSucceeded; i++)
 			{
-				throw new NotImplementedException();
+				if (isAssetBundleLoaded(missing[i]))
+				{
+					continue;
+				}
+				int bundlesDone = i;
+				DownloadCompletionInfo bundleInfo = null;
+				Action<string, float> progress = delegate (string bundleName, float bundleProgress) {
+					if (onProgress != null)
+					{
+						onProgress(requirements.stageName, (bundlesDone + bundleProgress) / missing.Count);
+					}
+				};
+				Action<string, DownloadCompletionInfo> completion = delegate (string bundleName, DownloadCompletionInfo result) {
+					bundleInfo = result;
+				};
+				AssetBundleDownloadProcess process = getDownloadProcess(missing[i], requirements.stageName);
+				process.reportProgress += progress;
+				process.OnDownloadComplete += completion;
+				while (bundleInfo == null)
+				{
+					yield return null;
+				}
+				process.reportProgress -= progress;
+				process.OnDownloadComplete -= completion;
+				info = bundleInfo;
 			}
-			DownloadCompletionInfo info = new DownloadCompletionInfo { stageName = requirements.stageName, bundleName = requirements.stageName, localDownload = true, result = DownloadCompletionResult.DownloadSucceeded };
+			info.stageName = requirements.stageName;
 			if (onCompletion != null)
 			{
 				onCompletion(info.bundleName, info);
 			}
+		}
+
+		private AssetBundleDownloadProcess getDownloadProcess(string bundleName, string holderKey)
+		{
+			AssetBundleDownloadProcess process;
+			if (!downloads.TryGetValue(bundleName, out process))
+			{
+				process = new AssetBundleDownloadProcess(bundleName);
+				downloads[bundleName] = process;
+				StartCoroutine(download(process));
+			}
+			process.AddHolderKey(holderKey);
+			return process;
+		}
+
+		private IEnumerator download(AssetBundleDownloadProcess process)
+		{
+			WWW request = new WWW(GameConfig.data.SERVER_URL + BUNDLES_ROUTE + process.assetBundleName);
+			while (!request.isDone)
+			{
+				process.setProgress(request.progress);
+				yield return null;
+			}
+			downloads.Remove(process.assetBundleName);
+			AssetBundle bundle = request.error == null ? request.assetBundle : null;
+			if (bundle == null)
+			{
+				LogManager.sharedManager.LogError("[AssetBundleManager] " + process.assetBundleName + ": " + request.error);
+				process.reportFailure(false);
+				yield break;
+			}
+			loadedAssetBundles[process.assetBundleName] = new LoadedAssetBundle { bundle = bundle };
+			process.setProgress(1f);
+			process.reportSuccess(false);
 		}
 
 		/// <summary>

@@ -42,10 +42,6 @@ namespace MelriRia
 			}
 			AssetBundleManager.instance.DownloadAssetBundlesForStage(requirements, delegate (string bundleName, AssetBundleManager.DownloadCompletionInfo info) {
 				bool succeeded = info.result == AssetBundleManager.DownloadCompletionResult.DownloadSucceeded;
-				if (onDownloadProgress != null && succeeded)
-				{
-					onDownloadProgress(stageName, 1f);
-				}
 				if (onDownloadCompleted != null)
 				{
 					onDownloadCompleted(stageName, succeeded, info.result.ToString());
@@ -53,6 +49,11 @@ namespace MelriRia
 				if (succeeded && onOpenStage != null && (shouldOpenAfterDownload == null || shouldOpenAfterDownload(info)))
 				{
 					onOpenStage(stageName);
+				}
+			}, delegate (string downloadingStage, float progress) {
+				if (onDownloadProgress != null)
+				{
+					onDownloadProgress(stageName, progress);
 				}
 			});
 		}

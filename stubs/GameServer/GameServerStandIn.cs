@@ -216,6 +216,8 @@ namespace GameServer
                 }
             }
             if (route.StartsWith(ImagePrefix, StringComparison.Ordinal)) return null;
+            // AssetBundleManager's downloads: an empty bundle (the stage's views ship with the app) unless SetReply gives assets.
+            if (route.StartsWith("bundles/", StringComparison.Ordinal)) return "{}";
             status = 404;
             return "{\"error\":\"unknown route\"}";
         }

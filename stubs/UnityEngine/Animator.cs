@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Animator and AnimatorStateInfo (parameters and the last played state as plain state).
+// Stand-in for the Unity engine (UnityEngine): Animator and AnimatorStateInfo (parameters and the last played state as plain state; triggers send the view's animation events).
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,6 +28,23 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-        public void SetTrigger(string name) => parameters[name] = true;
+        // The controller's animation events, which a view gives as "Trigger>Message": setting the trigger plays its clip, and
+        // clipLength seconds later the Message is sent to this GameObject, as the clip's event would be.
+        public string[] animationEvents = new string[0];
+        public float clipLength = 0.5f;
+
+        public void SetTrigger(string name)
+        {
+            parameters[name] = true;
+            MonoBehaviour host = gameObject.GetComponent<MonoBehaviour>();
+            foreach (string entry in animationEvents)
+                if (host != null && entry.StartsWith(name + ">")) host.StartCoroutine(SendAfterClip(entry.Substring(name.Length + 1)));
+        }
+
+        IEnumerator SendAfterClip(string message)
+        {
+            yield return new WaitForSeconds(clipLength);
+            if (this != null) gameObject.SendMessage(message);
+        }
     }
 }

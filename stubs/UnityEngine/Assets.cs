@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): TextAsset, Font and AssetBundle.
 using System;
+using System.Collections.Generic;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -19,13 +21,30 @@ namespace UnityEngine
 
     public sealed class Font : Object { }
 
-    // No asset bundles are shipped: nothing can be loaded from one.
+    // A bundle is plain data: a JSON object whose members are its assets by name, each a view in the format Resources reads.
     public sealed class AssetBundle : Object
     {
+        readonly Dictionary<string, JsonElement> assets = new Dictionary<string, JsonElement>();
+        readonly Dictionary<string, GameObject> views = new Dictionary<string, GameObject>();
+
         AssetBundle() { }
 
-        public Object LoadAsset(string name, Type type) => null;
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) => new AssetBundleRequest(null);
-        public void Unload(bool unloadAllLoadedObjects) { }
+        public static AssetBundle LoadFromMemory(byte[] binary)
+        {
+            var bundle = new AssetBundle();
+            using (JsonDocument document = JsonDocument.Parse(binary))
+                foreach (JsonProperty asset in document.RootElement.EnumerateObject()) bundle.assets[asset.Name] = asset.Value.Clone();
+            return bundle;
+        }
+
+        public Object LoadAsset(string name, Type type)
+        {
+            if (!assets.TryGetValue(name, out JsonElement json)) return null;
+            if (!views.TryGetValue(name, out GameObject view)) views[name] = view = Resources.BuildView(json, name);
+            return view == null ? null : typeof(Component).IsAssignableFrom(type) ? view.GetComponent(type) : view;
+        }
+
+        public AssetBundleRequest LoadAssetAsync(string name, Type type) => new AssetBundleRequest(LoadAsset(name, type));
+        public void Unload(bool unloadAllLoadedObjects) => views.Clear();
     }
 }

@@ -123,9 +123,15 @@ namespace UnityEngine
             if (FileFor(path, ".json") is not string file) return null;
             using JsonDocument document = ParseView(file, path);
             if (document == null || !IsView(document.RootElement)) return null;
+            return views[path] = BuildView(document.RootElement, path);
+        }
+
+        // A view (template) from its JSON, e.g. one that an asset bundle holds.
+        internal static GameObject BuildView(JsonElement json, string path)
+        {
+            if (!IsView(json)) return null;
             var fields = new List<(Component, JsonElement)>();
-            GameObject root = Build(document.RootElement, null, LastPart(path), path, fields);
-            views[path] = root;
+            GameObject root = Build(json, null, LastPart(path), path, fields);
             foreach ((Component component, JsonElement values) in fields) SetFields(component, values, root, path);
             return root;
         }

@@ -43,6 +43,7 @@ namespace UnityEngine
         public string error => done ? failure : null;
         public byte[] bytes => done ? body : new byte[0];
         public string text => done ? Encoding.UTF8.GetString(body) : "";
+        public AssetBundle assetBundle => done && failure == null ? AssetBundle.LoadFromMemory(body) : null;
         public Dictionary<string, string> responseHeaders => done ? headers : new Dictionary<string, string>();
         public override bool keepWaiting => !done;
 
