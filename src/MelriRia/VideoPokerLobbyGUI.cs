@@ -213,7 +213,7 @@ namespace MelriRia
         public override void setBalanceImmediate(long balance)
         {
 
-            this.guiBalanceComponent.setImmediate(balance);
+            this.guiBalanceComponent.setImmediate(this._balance = balance);
         }
 
         public override void setBalance(long balance, float duration) {
