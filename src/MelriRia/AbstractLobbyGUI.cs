@@ -80,12 +80,12 @@ namespace MelriRia
 		}
 
 		/// <summary>
-		/// The text of a locked machine: the balance it needs, if any, then its level on a line of
-		/// its own, e.g. "NEEDS 10,000 COINS\n LEVEL 5".
+		/// The text of a locked machine: the balance it needs, or else the level, then its level on a
+		/// line of its own, e.g. "NEEDS 10,000 COINS\n LEVEL 5".
 		/// </summary>
 		protected virtual string getLockedString(int requiredLevel, long requiredBalance)
 		{
-			string balanceString = requiredBalance > 0 ? "NEEDS " + Tools.getNumericFormatString(requiredBalance) + " COINS" : "LOCKED";
+			string balanceString = requiredBalance > 0 ? "NEEDS " + Tools.getNumericFormatString(requiredBalance) + " COINS" : "NEEDS LEVEL " + requiredLevel;
 			return balanceString + "\n LEVEL " + requiredLevel;
 		}
 

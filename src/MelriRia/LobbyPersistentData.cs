@@ -7,13 +7,13 @@ namespace MelriRia
 	/// </summary>
 	public class LobbyPersistentData
 	{
-		private static readonly LobbyPersistentData _instance = new LobbyPersistentData();
+		private static LobbyPersistentData _instance;
 
 		private readonly HashSet<string> openStages = new HashSet<string>();
 
 		public static LobbyPersistentData instance
 		{
-			get { return _instance; }
+			get { return _instance ?? (_instance = new LobbyPersistentData()); }
 		}
 
 		public bool IsStageOpen(string stageName)

@@ -41,5 +41,59 @@ namespace MelriRia.Tests
 
             Assert.Equal(0.4f, GameObject.Find("ScrollArea").GetComponent<tk2dUIScrollableArea>().Value);
         }
+
+        [Fact]
+        public void ALockedMachineShowsWhatItNeedsAndDoesNotOpen()
+        {
+            Launch.Tap("Pirates");
+
+            Assert.Equal("NEEDS LEVEL 5", Text("LockedText"));
+            Launch.Wait(3f);
+            Assert.Null(GameObject.Find("LockedText"));
+            Assert.Equal("TurboSlotsLobby", AppEnvironment.instance.getStageName());
+        }
+
+        [Fact]
+        public void MachinesUnlockByLevelAndBalanceAndABalanceUnlockOutlastsTheBalance()
+        {
+            Assert.False(Locked("Wolves"));
+            Assert.True(Locked("Pirates"));
+            Assert.True(Locked("Musketeers"));
+
+            SyncFromServer(level: 5, balance: 999999);
+            Assert.False(Locked("Pirates"));
+            Assert.True(Locked("Musketeers"));
+
+            SyncFromServer(level: 1, balance: 1000000);
+            Assert.False(Locked("Musketeers"));
+            SyncFromServer(level: 1, balance: 10);
+            Relaunch();
+            Launch.Wait(0.5f);
+            Assert.False(Locked("Musketeers"));
+            Assert.True(Locked("Pirates"));
+        }
+
+        [Fact]
+        public void TheFeaturedMachineIsUnlocked()
+        {
+            PlayerPreferencesWriter.SetString(Lobby.FEATURED_MACHINE_STRING, "Pirates");
+            Relaunch();
+            Launch.Wait(0.5f);
+
+            Assert.False(Locked("Pirates"));
+            Assert.True(Locked("Musketeers"));
+        }
+
+        private void SyncFromServer(int level, long balance)
+        {
+            server.SetReply("prefs/load", "{\"success\":true,\"prefs\":{\"balance\":\"" + balance + "\",\"level\":\"" + level + "\"}}");
+            AppEnvironment.instance.syncPlayerPrefs();
+            Launch.Wait(0.5f);
+        }
+
+        private static bool Locked(string machine)
+        {
+            return !GameObject.Find(machine).GetComponent<TurboSlotsLobbyMachineButton>().enabledState.activeSelf;
+        }
     }
 }
