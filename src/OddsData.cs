@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// The odds of one reel: a weight for each symbol, or for each item of a symbol, from which the
@@ -39,11 +40,67 @@ public class OddsData
 	/// </summary>
 	public static int SYMBOLS_NUM = Enum.GetValues(typeof(SYMBOLS)).Length;
 
-	public OddsData(OddsData other) { throw new NotImplementedException(); }
-	public OddsData() { throw new NotImplementedException(); }
+	private readonly Dictionary<SYMBOLS, int> symbolOdds = new Dictionary<SYMBOLS, int>();
+	private readonly Dictionary<string, int> itemOdds = new Dictionary<string, int>();
+	private readonly Dictionary<string, SYMBOLS> itemSymbols = new Dictionary<string, SYMBOLS>();
 
-	public OddsData Clone() { throw new NotImplementedException(); }
+	public OddsData(OddsData other)
+	{
+		symbolOdds = new Dictionary<SYMBOLS, int>(other.symbolOdds);
+		itemOdds = new Dictionary<string, int>(other.itemOdds);
+		itemSymbols = new Dictionary<string, SYMBOLS>(other.itemSymbols);
+	}
+
+	public OddsData()
+	{
+	}
+
+	public OddsData Clone()
+	{
+		return new OddsData(this);
+	}
+
 	public FlyingSackData getOddForSymbol(string itemIdentifier) { throw new NotImplementedException(); }
-	public void setOddForSymbol(SYMBOLS symbol, int odds) { throw new NotImplementedException(); }
-	public void setOddsForSymbol(SYMBOLS symbol, string itemIdentifier, int odds) { throw new NotImplementedException(); }
+
+	/// <summary>
+	/// The weight of a symbol kind, drawn as the configuration's default item of that kind.
+	/// </summary>
+	public void setOddForSymbol(SYMBOLS symbol, int odds)
+	{
+		symbolOdds[symbol] = odds;
+	}
+
+	/// <summary>
+	/// The weight of one item (one look) of a symbol kind, beside the kind's own weight.
+	/// </summary>
+	public void setOddsForSymbol(SYMBOLS symbol, string itemIdentifier, int odds)
+	{
+		itemOdds[itemIdentifier] = odds;
+		itemSymbols[itemIdentifier] = symbol;
+	}
+
+	/// <summary>
+	/// The weighted items to draw from: each kind's weight under its default item of the
+	/// configuration (kinds the configuration lacks are left out), then the items' own weights.
+	/// </summary>
+	public List<KeyValuePair<MelriRia.SymbolOddsData, int>> getWeightedItems(MelriRia.HeightConfiguration configuration)
+	{
+		List<KeyValuePair<MelriRia.SymbolOddsData, int>> items = new List<KeyValuePair<MelriRia.SymbolOddsData, int>>();
+		foreach (KeyValuePair<SYMBOLS, int> odds in symbolOdds)
+		{
+			string itemIdentifier = configuration.getDefaultIdentifierForType(odds.Key);
+			if (itemIdentifier != null && 0 < odds.Value)
+			{
+				items.Add(new KeyValuePair<MelriRia.SymbolOddsData, int>(new MelriRia.SymbolOddsData { itemIdentifier = itemIdentifier, symbolType = odds.Key }, odds.Value));
+			}
+		}
+		foreach (KeyValuePair<string, int> odds in itemOdds)
+		{
+			if (0 < odds.Value)
+			{
+				items.Add(new KeyValuePair<MelriRia.SymbolOddsData, int>(new MelriRia.SymbolOddsData { itemIdentifier = odds.Key, symbolType = itemSymbols[odds.Key] }, odds.Value));
+			}
+		}
+		return items;
+	}
 }

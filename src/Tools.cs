@@ -44,14 +44,25 @@ public static class Tools
 		return value.ToString(format, CultureInfo.InvariantCulture) + endings[ending];
 	}
 
+	/// <summary>
+	/// A button the view lacks (null) is left alone.
+	/// </summary>
 	public static void enableButton(tk2dUIItem button, string spriteName)
 	{
+		if (button == null)
+		{
+			return;
+		}
 		button.enabled = true;
 		setSprite(button, spriteName);
 	}
 
 	public static void disableButton(tk2dUIItem button, string spriteName)
 	{
+		if (button == null)
+		{
+			return;
+		}
 		disableButton(button);
 		setSprite(button, spriteName);
 	}

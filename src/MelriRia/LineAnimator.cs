@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 namespace MelriRia
 {
@@ -11,10 +13,24 @@ namespace MelriRia
 		public bool f_isDuringLineAnimation;
 		public Action<WinningSymbolsCombination> onLineShown;
 
+		private readonly List<GameObject> shownLines = new List<GameObject>();
+
 		public void BlinkPayTable(float showGlowTime, SpinDirector spinDirector) { throw new NotImplementedException(); }
 		public void ExecuteScatterBuildUpAnimation(int reelIndex, int scatterBuildupCounter, float duration) { throw new NotImplementedException(); }
 		public void ShootCoinsFromClassicMachine(float showGlowTime, SpinDirector spinDirector, bool shouldWaitForCoins) { throw new NotImplementedException(); }
-		public void clearLine() { throw new NotImplementedException(); }
+
+		/// <summary>
+		/// Removes the lines and squares now shown.
+		/// </summary>
+		public void clearLine()
+		{
+			foreach (GameObject line in shownLines)
+			{
+				UnityEngine.Object.Destroy(line);
+			}
+			shownLines.Clear();
+		}
+
 		public void finishLineAminationNow() { throw new NotImplementedException(); }
 		public void showActiveLines(int heighestActiveLine, float lineRelativeSpeed) { throw new NotImplementedException(); }
 		public void showLineWithSquares(WinningSymbolsCombination lineWinData) { throw new NotImplementedException(); }
