@@ -9,7 +9,24 @@ namespace MelriRia
 	/// </summary>
 	public class CoinStoreCollectIndicationAnimation : MonoBehaviour
 	{
-		public void disableIndication() { throw new NotImplementedException(); }
-		public void runStartAnimation(bool hasTakenCoinStoreBonusBefore) { throw new NotImplementedException(); }
+		private const float START_ANIMATION_DURATION = 0.3f;
+
+		//The hint shown until the player has taken the store's bonus once
+		public GameObject firstTimeIndication;
+
+		/// <summary>
+		/// The sign pops in from nothing; a player who never took the bonus also sees the hint.
+		/// </summary>
+		public void runStartAnimation(bool hasTakenCoinStoreBonusBefore)
+		{
+			firstTimeIndication.SetActive(!hasTakenCoinStoreBonusBefore);
+			transform.localScale = Vector3.zero;
+			Go.to(transform, START_ANIMATION_DURATION, new GoTweenConfig().scale(Vector3.one));
+		}
+
+		public void disableIndication()
+		{
+			gameObject.SetActive(false);
+		}
 	}
 }

@@ -151,12 +151,12 @@ namespace MelriRia {
             _guiLevelComponent = new MelriRia.GUI.GUILevelComponent(levelProgress,_levelLabelComponent,_levelProgressStringComponent);
 
             //Get the game object holding the persistan data
-            GameObject persistentDataHost = GameObject.Find("LobbyPersistentData");
+            GameObject persistentDataHost = GameObject.Find("PandaSlotsLobbyPersistentData");
             // The persistent-data object is found by name and created only if absent. Every later
             // lookup relies on exactly this name.
             if (persistentDataHost == null) {
                 //Creat it
-                persistentDataHost = new GameObject("LobbyPersistentData");
+                persistentDataHost = new GameObject("PandaSlotsLobbyPersistentData");
                 persistentDataHost.AddComponent<PandaSlotsLobbyPersistentData>();
             }
 
@@ -521,12 +521,12 @@ namespace MelriRia {
 
         public override void runStageEnterAnimationSequence(Action onCompletion)
         { 
-            _inOutAnimationController.RunStageEnterAnimationSequence(onCompletion);
+            base.runStageEnterAnimationSequence(onCompletion);
         } 
             
         public override void runStageExitAnimationSequence(Action onCompletion)
         {
-            _inOutAnimationController.RunStageExitAnimationSequence(onCompletion);    
+            base.runStageExitAnimationSequence(onCompletion);    
         }
 
         public override void setLevelProgress(int level, long progress)

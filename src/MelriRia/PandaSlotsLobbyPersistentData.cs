@@ -9,7 +9,17 @@ namespace MelriRia
 	public class PandaSlotsLobbyPersistentData : MonoBehaviour
 	{
 		public string defaultFeaturedMachine;
-		public string featuredMachine;
 		public int m_currentPage;
+
+		private string _featuredMachine;
+
+		/// <summary>
+		/// The featured machine chosen this session; the default until one is chosen.
+		/// </summary>
+		public string featuredMachine
+		{
+			get { return _featuredMachine ?? defaultFeaturedMachine; }
+			set { _featuredMachine = value; }
+		}
 	}
 }

@@ -66,7 +66,7 @@ namespace UnityEngine
         {
             if (typeof(Object).IsAssignableFrom(type)) return remap((Object)value);
             if (type == typeof(string)) return value ?? "";
-            if (type.IsPrimitive || type.IsEnum || IsEngineType(type)) return value;
+            if (type.IsPrimitive || type.IsEnum || IsEngineType(type) && !type.IsArray) return value;
             if (ElementType(type) is Type element)
             {
                 var items = (IList)value ?? Array.CreateInstance(element, 0);
