@@ -1,19 +1,28 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace MelriRia
 {
 	/// <summary>
-	/// What the lobby keeps for the whole session: the stages it has opened to the player.
+	/// What the lobby keeps for the whole session, on a scene object of its own: the stages it has
+	/// opened to the player.
 	/// </summary>
-	public class LobbyPersistentData
+	public class LobbyPersistentData : MonoBehaviour
 	{
-		private static readonly LobbyPersistentData _instance = new LobbyPersistentData();
+		private static LobbyPersistentData _instance;
 
 		private readonly HashSet<string> openStages = new HashSet<string>();
 
 		public static LobbyPersistentData instance
 		{
-			get { return _instance; }
+			get
+			{
+				if (_instance == null)
+				{
+					_instance = new GameObject("LobbyPersistentData").AddComponent<LobbyPersistentData>();
+				}
+				return _instance;
+			}
 		}
 
 		public bool IsStageOpen(string stageName)

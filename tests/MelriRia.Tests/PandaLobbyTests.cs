@@ -1,0 +1,107 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    public class PandaLobbyTests : GameTest
+    {
+        private const string WOLVES = "AllPages/Page1/WolvesButton";
+        private const string PIRATES = "AllPages/Page1/PiratesButton";
+        private const string MUSKETEERS = "AllPages/Page2/MusketeersButton";
+
+        public PandaLobbyTests() : base("PandaSlots")
+        {
+        }
+
+        private static Transform Machine(string path)
+        {
+            return GameObject.Find("LobbyGUI").transform.Find("MachineButtons/" + path);
+        }
+
+        private static bool Locked(string path)
+        {
+            return Machine(path).Find("Lock").gameObject.activeSelf;
+        }
+
+        private static float PagesX()
+        {
+            return GameObject.Find("LobbyGUI/MachineButtons/AllPages").transform.localPosition.x;
+        }
+
+        [Fact]
+        public void TheLobbyOpensWithBalanceLevelAndItsMachines()
+        {
+            Launch.Wait(2f);
+
+            Assert.Empty(EngineHost.Exceptions);
+            Assert.Equal("PandaSlotsLobby", AppEnvironment.instance.getStageName());
+            Assert.Equal("50,000", Text("BalanceText"));
+            Assert.Equal("1", Text("LevelLabel"));
+            Assert.NotNull(GameObject.Find("WolvesButton"));
+            Assert.False(Locked(WOLVES));
+            Assert.True(Locked(PIRATES));
+            Assert.Null(GameObject.Find("MusketeersButton"));
+        }
+
+        [Fact]
+        public void PagesMoveByTapAndSwipeWrapAroundAndAreKeptForTheNextVisit()
+        {
+            Launch.Wait(2f);
+            Launch.Tap("NextPageButton");
+            Launch.Wait(1f);
+            Assert.Equal(-1200f, PagesX());
+            Assert.NotNull(GameObject.Find("MusketeersButton"));
+            Assert.Null(GameObject.Find("WolvesButton"));
+
+            Launch.Tap("NextPageButton");
+            Launch.Wait(1f);
+            Assert.Equal(-2400f, PagesX());
+            Assert.NotNull(GameObject.Find("WolvesButton"));
+
+            EngineHost.PressMouse(new Vector3(800f, 300f, 0f));
+            Launch.Wait(0.1f);
+            EngineHost.ReleaseMouse(new Vector3(300f, 300f, 0f));
+            Launch.Wait(1f);
+            Assert.Equal(-3600f, PagesX());
+            Assert.NotNull(GameObject.Find("MusketeersButton"));
+
+            Launch.Tap("FeaturedMachine");
+            AppEnvironment.instance.ReplaceStage("PandaSlotsLobby", StageOpenTriggerType.OpenedFromAnotherStage);
+            Launch.Wait(1f);
+            Assert.NotNull(GameObject.Find("MusketeersButton"));
+        }
+
+        [Fact]
+        public void ALockedMachineShowsItsLockAndAnOpenOneAsksForItsStage()
+        {
+            Launch.Wait(2f);
+            tk2dUIItem store = GameObject.Find("StoreButton").GetComponent<tk2dUIItem>();
+
+            Launch.Tap("PiratesButton");
+            Launch.Wait(1f);
+            Assert.True(Locked(PIRATES));
+            Assert.Equal("SlotsGUI.levelSafeText", Text("PiratesButton/Lock/LockedText"));
+            Assert.True(store.enabled);
+
+            Launch.Tap("WolvesButton");
+            Assert.False(store.enabled);
+        }
+
+        [Fact]
+        public void AMachineOpensByLevelOrByBalanceAsItsRequirementSays()
+        {
+            Launch.Wait(2f);
+            server.SetReply("prefs/load", "{\"success\":true,\"prefs\":{\"balance\":\"50000\",\"level\":\"5\"}}");
+            AppEnvironment.instance.syncPlayerPrefs();
+            Launch.Wait(2f);
+            Assert.False(Locked(PIRATES));
+            Assert.True(Locked(MUSKETEERS));
+
+            server.SetReply("prefs/load", "{\"success\":true,\"prefs\":{\"balance\":\"1000000\",\"level\":\"1\"}}");
+            AppEnvironment.instance.syncPlayerPrefs();
+            Launch.Wait(2f);
+            Assert.False(Locked(MUSKETEERS));
+        }
+    }
+}
