@@ -9,16 +9,24 @@ namespace MelriRia
 	/// </summary>
 	public class CoinStoreCollectIndicationAnimation : MonoBehaviour
 	{
-		public void disableIndication() { throw new NotImplementedException(); }
+		private const float START_ANIMATION_DURATION = 0.3f;
+
+		//The hint shown until the player has taken the store's bonus once
+		public GameObject firstTimeIndication;
 
 		/// <summary>
-		/// The sign pops up from nothing to its full size; slower for a player who has never taken
-		/// the coin store's bonus.
+		/// The sign pops in from nothing; a player who never took the bonus also sees the hint.
 		/// </summary>
 		public void runStartAnimation(bool hasTakenCoinStoreBonusBefore)
 		{
+			firstTimeIndication.SetActive(!hasTakenCoinStoreBonusBefore);
 			transform.localScale = Vector3.zero;
-			Go.to(transform, hasTakenCoinStoreBonusBefore ? 0.3f : 0.6f, new GoTweenConfig().scale(Vector3.one).setEaseType(GoEaseType.BackOut));
+			Go.to(transform, START_ANIMATION_DURATION, new GoTweenConfig().scale(Vector3.one));
+		}
+
+		public void disableIndication()
+		{
+			gameObject.SetActive(false);
 		}
 	}
 }

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace MelriRia
 {
 	/// <summary>
-	/// What the lobby keeps for the whole session: the stages it has opened to the player.
+	/// What the lobby keeps for the whole session, on a scene object of its own: the stages it has
+	/// opened to the player.
 	/// </summary>
-	public class LobbyPersistentData
+	public class LobbyPersistentData : MonoBehaviour
 	{
 		private static LobbyPersistentData _instance;
 
@@ -13,7 +15,14 @@ namespace MelriRia
 
 		public static LobbyPersistentData instance
 		{
-			get { return _instance ?? (_instance = new LobbyPersistentData()); }
+			get
+			{
+				if (_instance == null)
+				{
+					_instance = new GameObject("LobbyPersistentData").AddComponent<LobbyPersistentData>();
+				}
+				return _instance;
+			}
 		}
 
 		public bool IsStageOpen(string stageName)
