@@ -120,9 +120,20 @@ namespace MelriRia
 				Action<string, DownloadCompletionInfo> completion = delegate (string bundleName, DownloadCompletionInfo result) {
 					bundleInfo = result;
 				};
-				AssetBundleDownloadProcess process = getDownloadProcess(missing[i], requirements.stageName);
+				AssetBundleDownloadProcess process;
+				bool isNewDownload = !downloads.TryGetValue(missing[i], out process);
+				if (isNewDownload)
+				{
+					process = new AssetBundleDownloadProcess(missing[i]);
+					downloads[missing[i]] = process;
+				}
+				process.AddHolderKey(requirements.stageName);
 				process.reportProgress += progress;
 				process.OnDownloadComplete += completion;
+				if (isNewDownload)
+				{
+					StartCoroutine(download(process));
+				}
 				while (bundleInfo == null)
 				{
 					yield return null;
@@ -136,19 +147,6 @@ namespace MelriRia
 			{
 				onCompletion(info.bundleName, info);
 			}
-		}
-
-		private AssetBundleDownloadProcess getDownloadProcess(string bundleName, string holderKey)
-		{
-			AssetBundleDownloadProcess process;
-			if (!downloads.TryGetValue(bundleName, out process))
-			{
-				process = new AssetBundleDownloadProcess(bundleName);
-				downloads[bundleName] = process;
-				StartCoroutine(download(process));
-			}
-			process.AddHolderKey(holderKey);
-			return process;
 		}
 
 		private IEnumerator download(AssetBundleDownloadProcess process)

@@ -18,6 +18,27 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void ATappedMachineDownloadsItsBundleOpensAndLeadsBackToTheLobby()
+        {
+            tk2dClippedSprite progressBar = GameObject.Find(WolvesButton).GetComponent<TurboSlotsLobbyStageDownloadProgress>()._downloadProgressSprite;
+            Launch.Tap("Wolves");
+            Launch.Wait(1f);
+
+            Assert.Contains(server.Requests, call => call.Route == "bundles/Wolves");
+            Assert.Equal(1f, progressBar.ClipRect.height);
+            Assert.Equal("Wolves", AppEnvironment.instance.getStageName());
+            Assert.Equal("50,000", Text("BalanceLabel"));
+
+            Assert.True(Launch.Tap("LobbyButton"));
+            Launch.Wait(1f);
+
+            Assert.Empty(EngineHost.Exceptions);
+            Assert.Equal("TurboSlotsLobby", AppEnvironment.instance.getStageName());
+            Assert.Equal("50,000", Text("BalanceText"));
+            Assert.Null(Object.FindObjectOfType<Machine>());
+        }
+
+        [Fact]
         public void FailedDownloadShowsPopupAndLobbyStays()
         {
             server.SetFailure("bundles/Wolves", true);
