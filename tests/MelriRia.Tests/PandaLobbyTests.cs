@@ -73,7 +73,7 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void ALockedMachineShowsItsLockAndAnOpenOneAsksForItsStage()
+        public void ALockedMachineShowsItsLockAndAnOpenOneOpensItsStage()
         {
             Launch.Wait(2f);
             tk2dUIItem store = GameObject.Find("StoreButton").GetComponent<tk2dUIItem>();
@@ -85,7 +85,8 @@ namespace MelriRia.Tests
             Assert.True(store.enabled);
 
             Launch.Tap("WolvesButton");
-            Assert.False(store.enabled);
+            Launch.Wait(1f);
+            Assert.Equal("Wolves", AppEnvironment.instance.getStageName());
         }
 
         [Fact]
