@@ -52,7 +52,7 @@ namespace MelriRia
 		public System.Action timeUpdateEvent=null;
 		public System.Action raceTimeOverEvent=null;
 		public System.Action gotNoRaceResponse=null;
-		private e_raceStates _currentRaceState= e_raceStates.CONNECTED_WITH_NO_RACE_STATE;
+		private e_raceStates _currentRaceState= e_raceStates.FIRST_CONNECTION_STATE;
 
 
 		[HideInInspector]

@@ -90,19 +90,15 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void AMachineOpensByLevelOrByBalanceAsItsRequirementSays()
+        public void DuringARaceItsMachinesAreUnlocked()
         {
+            Relaunch();
+            server.SetRace("Pirates");
             Launch.Wait(2f);
-            server.SetReply("prefs/load", "{\"success\":true,\"prefs\":{\"balance\":\"50000\",\"level\":\"5\"}}");
-            AppEnvironment.instance.syncPlayerPrefs();
-            Launch.Wait(2f);
+
             Assert.False(Locked(PIRATES));
             Assert.True(Locked(MUSKETEERS));
-
-            server.SetReply("prefs/load", "{\"success\":true,\"prefs\":{\"balance\":\"1000000\",\"level\":\"1\"}}");
-            AppEnvironment.instance.syncPlayerPrefs();
-            Launch.Wait(2f);
-            Assert.False(Locked(MUSKETEERS));
+            Assert.NotNull(GameObject.Find("RaceMachineButton(Clone)"));
         }
     }
 }
