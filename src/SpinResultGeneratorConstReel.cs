@@ -1,8 +1,9 @@
 /// <summary>
 /// WILD_VARIABLE marks the places of a constant reel strip that SymbolsGeneratorConstReel fills
-/// with the symbol it picks for the spin: the variable entry of ConstantReelsDefinitions.
+/// with the symbol it picks for the spin: the StringTable.Get(63777) runs of ConstantReelsDefinitions,
+/// an entry that no getReelItems list holds.
 /// </summary>
 public class SpinResultGeneratorConstReel
 {
-	public const string WILD_VARIABLE = ConstantReelsDefinitions.VARIABLE;
+	public static readonly string WILD_VARIABLE = StringTable.Get(63777);
 }
