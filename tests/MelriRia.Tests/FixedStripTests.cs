@@ -21,18 +21,20 @@ namespace MelriRia.Tests
             string[] swaps = ConstantReelsDefinitions.getReelItems(Machine).Append(null).ToArray();
             SpinResult result = null;
             int swapped = 0;
+            bool perReel = false;
             for (int spin = 0; spin < 5; spin++)
             {
                 long balance = player.getBalance();
                 result = (SpinResult)spinService.spin(2, 1);
                 Assert.Equal(balance - 2 + result.winAmount, player.getBalance());
-                for (int reel = 0; reel < 5; reel++)
-                {
-                    Assert.Contains(swaps, swap => IsWindow(result, reel, swap));
-                    swapped += IsWindow(result, reel, null) ? 0 : 1;
-                }
+                string[][] fits = Enumerable.Range(0, 5).Select(reel => swaps.Where(swap => IsWindow(result, reel, swap)).ToArray()).ToArray();
+                Assert.All(fits, Assert.NotEmpty);
+                string[][] placed = fits.Where(fit => !fit.Contains(null)).ToArray();
+                swapped += placed.Length;
+                // Each reel picks its own symbol by the per-reel weights of the spin's variable symbol.
+                perReel |= placed.Any(fit => !fit.Intersect(placed[0]).Any());
             }
-            Assert.True(swapped > 10);
+            Assert.True(swapped > 10 && perReel);
 
             // One line, the middle row: five S09 (the wild stands in on reel 3) pay the S09 (NORMAL_7) row's 60 per coin.
             Assert.Equal(new[] { "S09", "S09", "wild", "S09", "S09" }, result.resultSet.actualSymbols.Select(reel => reel[1].itemIdentifier));
