@@ -60,7 +60,20 @@ public class OddsData
 		return new OddsData(this);
 	}
 
-	public FlyingSackData getOddForSymbol(string itemIdentifier) { throw new NotImplementedException(); }
+	/// <summary>
+	/// The odds of one item as set by setOddsForSymbol: its symbol kind and weight (probability);
+	/// an item without a weight of its own has probability 0.
+	/// </summary>
+	public MelriRia.SymbolOddsData getOddForSymbol(string itemIdentifier)
+	{
+		MelriRia.SymbolOddsData odds = new MelriRia.SymbolOddsData { itemIdentifier = itemIdentifier };
+		if (itemOdds.ContainsKey(itemIdentifier))
+		{
+			odds.symbolType = itemSymbols[itemIdentifier];
+			odds.probability = itemOdds[itemIdentifier];
+		}
+		return odds;
+	}
 
 	/// <summary>
 	/// The weight of a symbol kind, drawn as the configuration's default item of that kind.

@@ -1,18 +1,49 @@
-using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace MelriRia
 {
 	/// <summary>
-	/// The cascade rule of CascadeType.BURSTING machines: it decides whether a step's result
-	/// collapses and removes the bursting symbols from the window, which CascadingSpinService then
-	/// refills.
+	/// The cascade rule of CascadeType.BURSTING machines: the winning symbols burst and collapse
+	/// as in CascadingLogic, and each win's middle cell is the centre of a main explosion.
 	/// </summary>
-	public class BurstingLogic : ICascadeLogic
+	public class BurstingLogic : CascadingLogic
 	{
-		public void addDataToResultSet(ResultSet resultSet) { throw new NotImplementedException(); }
-		public ResultSymbolData[][] collapseResultSet(ResultSymbolData[][] actualSymbols, List<WinningSymbolsCombination> lineWins) { throw new NotImplementedException(); }
-		public void reset() { throw new NotImplementedException(); }
-		public bool shouldCollapse(CascadingSpinResult cascadingSpinResult) { throw new NotImplementedException(); }
+		private List<Vector2> mainExplosions = new List<Vector2>();
+
+		/// <summary>
+		/// A refilled result set carries the burst cells and the main explosions before it.
+		/// </summary>
+		public override void addDataToResultSet(ResultSet resultSet)
+		{
+			if (0 < symbolsToCascade.Count)
+			{
+				resultSet.AddSideExperienceResultData(new BurstingResultData(symbolsToCascade, mainExplosions));
+			}
+		}
+
+		/// <summary>
+		/// A win of three cells explodes from its second; the cells then collapse as in
+		/// CascadingLogic.
+		/// </summary>
+		public override ResultSymbolData[][] collapseResultSet(ResultSymbolData[][] actualSymbols, List<WinningSymbolsCombination> lineWins)
+		{
+			mainExplosions = new List<Vector2>();
+			foreach (WinningSymbolsCombination lineWin in lineWins)
+			{
+				Vector2 centre = lineWin.winningSymbols[lineWin.winningSymbols.Count / 2];
+				if (!mainExplosions.Contains(centre))
+				{
+					mainExplosions.Add(centre);
+				}
+			}
+			return base.collapseResultSet(actualSymbols, lineWins);
+		}
+
+		public override void reset()
+		{
+			base.reset();
+			mainExplosions = new List<Vector2>();
+		}
 	}
 }

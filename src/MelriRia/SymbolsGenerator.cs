@@ -18,7 +18,15 @@ namespace MelriRia
 			this.machineSettings = machineSettings;
 		}
 
-		public SymbolOddsData GetNormalSymbolByOdds(OddsData oddsData, List<string> allowedNormalSymbols) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Draws one of the allowed items by the reel's odds, never a special one, e.g. to put a
+		/// normal symbol where a wild or scatter was.
+		/// </summary>
+		public SymbolOddsData GetNormalSymbolByOdds(OddsData oddsData, List<string> allowedNormalSymbols)
+		{
+			List<KeyValuePair<SymbolOddsData, int>> items = oddsData.getWeightedItems(machineSettings.HEIGHT_CONFIGURATION);
+			return pick(items.FindAll(item => allowedNormalSymbols.Contains(item.Key.itemIdentifier)), false);
+		}
 
 		/// <summary>
 		/// Draws each reel's symbols by that reel's odds (the last odds serve any further reel).
@@ -50,7 +58,52 @@ namespace MelriRia
 			return symbols;
 		}
 
-		public CascadeGenerateResultContainer generate(ResultSymbolData[][] actualResultArea, List<OddsData> oddsList) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Refills a collapsed result area in place: each empty (null) cell gets a symbol drawn by
+		/// its reel's odds, under the limits of a spin with the specials still in the area
+		/// counted. The drawn symbols are the cascaded ones.
+		/// </summary>
+		public CascadeGenerateResultContainer generate(ResultSymbolData[][] actualResultArea, List<OddsData> oddsList)
+		{
+			CascadeGenerateResultContainer container = new CascadeGenerateResultContainer();
+			container.resultSymbols = actualResultArea;
+			container.cascadedSymbols = new List<ResultSymbolData>();
+			int specialsLeft = machineSettings.QUANTITY_OF_SPECIAL_SYMBOLS;
+			foreach (ResultSymbolData[] reel in actualResultArea)
+			{
+				foreach (ResultSymbolData symbol in reel)
+				{
+					if (symbol != null && isSpecial((OddsData.SYMBOLS)symbol.symbolIdentifier))
+					{
+						specialsLeft--;
+					}
+				}
+			}
+			for (int column = 0; column < actualResultArea.Length; column++)
+			{
+				List<KeyValuePair<SymbolOddsData, int>> items = oddsList[Math.Min(column, oddsList.Count - 1)].getWeightedItems(machineSettings.HEIGHT_CONFIGURATION);
+				ResultSymbolData[] reel = actualResultArea[column];
+				bool specialOnReel = Array.Exists(reel, symbol => symbol != null && isSpecial((OddsData.SYMBOLS)symbol.symbolIdentifier));
+				for (int row = 0; row < reel.Length; row++)
+				{
+					if (reel[row] != null)
+					{
+						continue;
+					}
+					bool allowSpecial = !(specialOnReel && machineSettings.LIMIT_SPECIAL_SYMBOLS_TO_ONE_PER_REEL)
+						&& !(machineSettings.LIMIT_NUMBER_OF_SPECIAL_SYMBOLS && specialsLeft <= 0);
+					SymbolOddsData picked = pick(items, allowSpecial);
+					if (isSpecial(picked.symbolType))
+					{
+						specialOnReel = true;
+						specialsLeft--;
+					}
+					reel[row] = new ResultSymbolData(picked.itemIdentifier, (int)picked.symbolType);
+					container.cascadedSymbols.Add(reel[row]);
+				}
+			}
+			return container;
+		}
 
 		public void setIsFreeSpin(bool isFreeSpin)
 		{
