@@ -1,5 +1,3 @@
-using System;
-
 namespace MelriRia
 {
 	/// <summary>
@@ -19,6 +17,14 @@ namespace MelriRia
 			this.maxBonusValue = maxBonusValue;
 		}
 
-		public int GenerateBonusScore() { throw new NotImplementedException(); }
+		/// <summary>
+		/// A whole number of denominations between the minimum and maximum, both reachable: with
+		/// 25, 75 and 625 the score is 75, 100, ... or 625.
+		/// </summary>
+		public int GenerateBonusScore()
+		{
+			int units = UnityEngine.Random.Range((minBonusValue + lowestBonusDenomination - 1) / lowestBonusDenomination, maxBonusValue / lowestBonusDenomination + 1);
+			return units * lowestBonusDenomination;
+		}
 	}
 }
