@@ -113,5 +113,93 @@ namespace MelriRia.Tests
 			spinService.addBonusToSpinResult(score);
 			Assert.Equal(before + score * 2 * BET, player.getBalance());
 		}
+
+		[Fact]
+		public void JackpotSymbolsPayTheMachineJackpot()
+		{
+			OpenMachine("Pharaohs");
+			Assert.Empty(EngineHost.Exceptions);
+			long jackpot = new MachineData("Pharaohs").Jackpot;
+			Assert.True(jackpot >= 100000);
+			ISpinResult result = SpinUntil(r => r.hasJackpot);
+
+			// The JACKPOT row's value for the count, halved, multiplies the jackpot: 2 for three.
+			int count = Count(result, OddsData.SYMBOLS.JACKPOT);
+			int modifier = settings.payTableData.data.First(row => row.symbolIdentifier == OddsData.SYMBOLS.JACKPOT).pay[count - 1];
+			Assert.Equal((long)(jackpot * (modifier / 2f)), result.jackpotWin);
+			Assert.Equal(eJackpotType.REGULAR, result.jackpotType);
+			Assert.Equal(result.jackpotWin + result.lineWinAmount, result.winAmount);
+		}
+
+		[Fact]
+		public void MysteryBoxesPayTheStakeTimesAMysteryMultiplierTimesTheirValue()
+		{
+			OpenMachine("Oracle");
+			Assert.Empty(EngineHost.Exceptions);
+			long before = 0;
+			ISpinResult result = null;
+			for (int i = 0; i < 100 && (result == null || !result.hasMysteryBox); i++)
+			{
+				before = player.getBalance();
+				result = spinService.spin(100, LINES);
+			}
+			Assert.True(result.hasMysteryBox);
+
+			// The MYSTERY_BOX row gives the value for the count; the stake (900) is multiplied by
+			// 10, 15 or 20 and by it (never under 30000).
+			int count = Count(result, OddsData.SYMBOLS.MYSTERY_BOX);
+			int value = settings.payTableData.data.First(row => row.symbolIdentifier == OddsData.SYMBOLS.MYSTERY_BOX).pay[count - 1];
+			Assert.Contains(result.mysteryBoxWin, new long[] { 900 * 10 * value, 900 * 15 * value, 900 * 20 * value });
+			Assert.Equal(result.mysteryBoxWin + result.lineWinAmount, result.winAmount);
+			Assert.Equal(before - 900 + result.winAmount, player.getBalance());
+		}
+
+		[Fact]
+		public void FlyingAndDiamondSacksPayTheStakeTimesTheirOddsWhenCaught()
+		{
+			OpenMachine("Farmers");
+			Assert.Empty(EngineHost.Exceptions);
+
+			// A flying sack is worth 4 to 8 stakes: caught, it goes to the balance and the win.
+			ISpinResult small = SpinUntil(r => r.sackWinType == SackWinType.SMALL);
+			Assert.Equal(0, small.flyingSackWinAmount % (BET * LINES));
+			Assert.InRange(small.flyingSackWinAmount / (BET * LINES), 4, 8);
+			long before = player.getBalance();
+			long lastWin = spinService.LastWinAmount;
+			ISpinResult caught = spinService.addFlyingSackToSpinResult(true, small.flyingSackWinAmount);
+			Assert.Equal(before + small.flyingSackWinAmount, player.getBalance());
+			Assert.Equal(lastWin + small.flyingSackWinAmount, spinService.LastWinAmount);
+			Assert.Equal(SackWinType.NONE, caught.sackWinType);
+
+			// A diamond sack is worth 30 to 60 stakes; missed, it pays nothing.
+			ISpinResult big = SpinUntil(r => r.sackWinType == SackWinType.BIG);
+			Assert.InRange(big.flyingSackWinAmount / (BET * LINES), 30, 60);
+			before = player.getBalance();
+			spinService.addFlyingSackToSpinResult(false, big.flyingSackWinAmount);
+			Assert.Equal(before, player.getBalance());
+		}
+
+		[Fact]
+		public void TheThreeTwoOneSackMachineDrawsItsOwnOddsOnEachReel()
+		{
+			OpenMachine("58-macenglishkentuckyada_mv");
+			Assert.Empty(EngineHost.Exceptions);
+			Assert.True(settings.ENABLE_FLYING_SACK);
+
+			// Its reels weigh NORMAL_1 at 15, 10, 5, 15 and 50 (of 454, 379, 441, 384 and 484),
+			// where other machines weigh it alike on every reel.
+			int[] normal1 = new int[5];
+			for (int i = 0; i < 600; i++)
+			{
+				ResultSet grid = spinService.getResultSet(5, 3);
+				for (int reel = 0; reel < 5; reel++)
+				{
+					normal1[reel] += grid.actualSymbols[reel].Count(cell => cell.symbolIdentifier == (int)OddsData.SYMBOLS.NORMAL_1);
+				}
+			}
+			Assert.True(normal1[4] > 3 * normal1[2]);
+			Assert.True(normal1[0] > normal1[2]);
+			Assert.True(normal1[4] > 2 * normal1[1]);
+		}
 	}
 }
