@@ -12,10 +12,27 @@ namespace MelriRia
 		public string resourceRequestTag;
 		public long winAmount;
 
+		private Action onClose;
+
 		/// <summary>
-		/// Opens the jackpot win screen of a machine; onClose runs when the screen has closed.
+		/// Opens the machine's "JackpotWinScreen" view under parent; onClose runs when the screen
+		/// has closed.
 		/// </summary>
-		public static AbstractJackpotWinScreen Create(string machineTag, GameObject parent, long winAmount, Action onClose) { throw new NotImplementedException(); }
-		public virtual void OnScreenClose() { throw new NotImplementedException(); }
+		public static AbstractJackpotWinScreen Create(string machineTag, GameObject parent, long winAmount, Action onClose)
+		{
+			GameObject screenObject = Instantiate(ResourceManager.sharedManager.LoadPrefab("JackpotWinScreen", machineTag));
+			screenObject.transform.parent = parent.transform;
+			AbstractJackpotWinScreen screen = screenObject.GetComponent<AbstractJackpotWinScreen>();
+			screen.resourceRequestTag = machineTag;
+			screen.winAmount = winAmount;
+			screen.onClose = onClose;
+			screenObject.GetComponent<Screen>().onClose += (Screen closed) => { };
+			return screen;
+		}
+
+		public virtual void OnScreenClose()
+		{
+			onClose();
+		}
 	}
 }

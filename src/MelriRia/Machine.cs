@@ -770,9 +770,6 @@ public class Machine : AbstractStage {
                 machineData.Jackpot = machineSettings.JACKPOT_CONFIGURATION.initialJackpot;
             }
         }
-        if (!player.hasProgressiveJackpotBeenSet() && machineSettings.data.jackpotConfiguration.hasProgressiveJackpots) {
-            setProgressiveJackpots();
-        }
 
         if (machineSettings.MACHINE_TYPE == MachineType.CASCADE) {
             spinService = new CascadingSpinService(machineSettings, machineData);
@@ -816,6 +813,9 @@ public class Machine : AbstractStage {
         machineView.onSpinAnimationEnd               += new MachineView.OnSpinAnimationEnd(spinAnimationEnded);
         machineView.onPauseSpot                      += new Action(onPauseSpot);
         machineGUI.setMachineSettings(machineSettings); 
+        if (!player.hasProgressiveJackpotBeenSet() && machineSettings.data.jackpotConfiguration.hasProgressiveJackpots) {
+            setProgressiveJackpots();
+        }
         machineGUI.onBetDownPressed                  += new MachineGUI.betDownPressed(betDownPressed);
         machineGUI.onBetUpPressed                    += new MachineGUI.betUpPressed(betUpPressed);
         machineGUI.onLinesUpPressed                  += new MachineGUI.LinesUpPressed(linesUpPressed);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace MelriRia
@@ -9,7 +8,24 @@ namespace MelriRia
 	/// </summary>
 	public class ProgressiveJackpotsGUI : MonoBehaviour
 	{
-		public void setProgressiveJackpotAmount(eJackpotType jackpotType, long amount) { throw new NotImplementedException(); }
-		public void setProgressiveJackpotStatus(eJackpotType jackpotType, bool isActive) { throw new NotImplementedException(); }
+		/// <summary>
+		/// The bronze, silver and gold amounts, in that order.
+		/// </summary>
+		public tk2dTextMesh[] amountLabels = new tk2dTextMesh[3];
+
+		/// <summary>
+		/// The bronze, silver and gold marks, shown while the bet reaches the tier.
+		/// </summary>
+		public GameObject[] activeMarks = new GameObject[3];
+
+		public void setProgressiveJackpotAmount(eJackpotType jackpotType, long amount)
+		{
+			amountLabels[(int)jackpotType - (int)eJackpotType.BRONZE].text = Tools.getNumericFormatString(amount);
+		}
+
+		public void setProgressiveJackpotStatus(eJackpotType jackpotType, bool isActive)
+		{
+			activeMarks[(int)jackpotType - (int)eJackpotType.BRONZE].SetActive(isActive);
+		}
 	}
 }

@@ -1,4 +1,7 @@
+using System.Collections;
 using System.Linq;
+using System.Reflection;
+using Example;
 using UnityEngine;
 using Xunit;
 
@@ -129,6 +132,24 @@ namespace MelriRia.Tests
 			Assert.Equal((long)(jackpot * (modifier / 2f)), result.jackpotWin);
 			Assert.Equal(eJackpotType.REGULAR, result.jackpotType);
 			Assert.Equal(result.jackpotWin + result.lineWinAmount, result.winAmount);
+
+			// Shown, the jackpot goes back to its initial 100000.
+			ShowJackpotWin(result);
+			Assert.Equal(Tools.getNumericFormatString(result.jackpotWin), Text("WinAmount"));
+			Assert.Equal(100000, new MachineData("Pharaohs").Jackpot);
+		}
+
+		/// <summary>
+		/// Runs the machine's jackpot display for the win (the machine view that raises it is
+		/// another issue) until its screen shows.
+		/// </summary>
+		private void ShowJackpotWin(ISpinResult result)
+		{
+			Machine machine = Object.FindObjectOfType<Machine>();
+			MethodInfo display = typeof(Machine).GetMethod("DisplayJackpotWin", BindingFlags.NonPublic | BindingFlags.Instance);
+			machine.StartCoroutine((IEnumerator)display.Invoke(machine, new object[] { new JackpotWin(result.jackpotWin, result.jackpotType) }));
+			Launch.Wait(2.1f);
+			Assert.Empty(EngineHost.Exceptions);
 		}
 
 		[Fact]
@@ -200,6 +221,45 @@ namespace MelriRia.Tests
 			Assert.True(normal1[4] > 3 * normal1[2]);
 			Assert.True(normal1[0] > normal1[2]);
 			Assert.True(normal1[4] > 2 * normal1[1]);
+		}
+	}
+
+	/// <summary>
+	/// Panda Slots' bronze, silver and gold jackpots on its Bamboo machine.
+	/// </summary>
+	public class ProgressiveJackpotTests : SpinTest
+	{
+		public ProgressiveJackpotTests() : base("PandaSlots")
+		{
+		}
+
+		[Fact]
+		public void JackpotSymbolsPayTheHighestTierTheBetAndCountReachAndResetIt()
+		{
+			OpenMachine("Bamboo");
+			Assert.Empty(EngineHost.Exceptions);
+			// The tiers rise by 5, 10 and 20 every 2 seconds from 50000, 200000 and 1000000.
+			Launch.Wait(4.5f);
+			Assert.Equal(50010, player.BronzeJackpot);
+			Assert.Equal(200020, player.SilverJackpot);
+
+			// Three jackpot symbols at a bet of 10 reach bronze only (silver needs four).
+			ISpinResult result = spinService.spin(10, 9);
+			for (int i = 0; i < 100 && !result.hasJackpot; i++)
+			{
+				result = spinService.spin(10, 9);
+			}
+			Assert.Equal(3, result.resultSet.actualSymbols.Sum(reel => reel.Count(cell => cell.symbolIdentifier == (int)OddsData.SYMBOLS.JACKPOT)));
+			Assert.Equal(eJackpotType.BRONZE, result.jackpotType);
+			Assert.Equal(50010, result.jackpotWin);
+
+			Machine machine = Object.FindObjectOfType<Machine>();
+			MethodInfo display = typeof(Machine).GetMethod("DisplayJackpotWin", BindingFlags.NonPublic | BindingFlags.Instance);
+			machine.StartCoroutine((IEnumerator)display.Invoke(machine, new object[] { new JackpotWin(result.jackpotWin, result.jackpotType) }));
+			Launch.Wait(2.1f);
+			Assert.Empty(EngineHost.Exceptions);
+			Assert.InRange(player.BronzeJackpot, 50000, 50005);
+			Assert.True(player.SilverJackpot > 200020);
 		}
 	}
 }
