@@ -1,10 +1,8 @@
-using System;
-
 namespace MelriRia
 {
 	/// <summary>
-	/// Draws the bonus score of a machine whose bonus pays one of a fixed set of options
-	/// (BonusConfiguration.fixedOptionBonus), chosen by the machine's FixedOptionBonusType.
+	/// The bonus score of a machine whose bonus pays a fixed option (BonusConfiguration.fixedOptionBonus)
+	/// instead of a drawn one: the option its FixedOptionBonusType stands for.
 	/// </summary>
 	public class FixedOptionBonusScoreGenerator
 	{
@@ -15,6 +13,9 @@ namespace MelriRia
 			this.bonusType = bonusType;
 		}
 
-		public int GenerateBonusScore() { throw new NotImplementedException(); }
+		public int GenerateBonusScore()
+		{
+			return (int)bonusType;
+		}
 	}
 }

@@ -1,8 +1,8 @@
 namespace MelriRia
 {
 	/// <summary>
-	/// The set of options a fixed-option bonus pays from (BonusConfiguration.fixedOptionBonusType).
-	/// The code names no value.
+	/// The fixed option a fixed-option bonus pays (BonusConfiguration.fixedOptionBonusType): its
+	/// value is the bonus score. The code names no value, so a machine's settings give the number.
 	/// </summary>
 	public enum FixedOptionBonusType
 	{
