@@ -305,7 +305,7 @@ public class CascadingSpinService : ISpinService
             else
             {
                 lastSpinWasFreeSpin = false;
-                if (currencyType == CurrencyType.PREMIUM_CURRENCY)
+                if (currencyType == CurrencyType.COINS)
                 {
                     player.addBalance(-bet * lines);
                 }

@@ -9,8 +9,7 @@ public class PayTableValue
     {
         SPECIAL = 0,
         BET_MULTIPLIER,
-        MIN_MATCH,
-        FINAL_VALUE
+        MIN_MATCH
     }
 
     private PayTableValue.PayTableValueType _type;

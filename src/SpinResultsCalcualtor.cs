@@ -123,7 +123,7 @@ public class SpinResultsCalcualtor
                             if (0 < countSpecialSymbolsRolled)
                             {
                                 // A BET_MULTIPLIER entry adds modifier times bet straight to the
-                                // win. A FINAL_VALUE entry instead triggers the symbol's feature,
+                                // win. A SPECIAL entry instead triggers the symbol's feature,
                                 // and its modifier is read per symbol as free spins, bonus
                                 // multiplier, jackpot factor or mystery box value.
                                 long modifier = data.values[arrayRowNumber];
@@ -133,7 +133,7 @@ public class SpinResultsCalcualtor
                                     resultWin.winAmount += (modifier * bet);
                                     resultWin.lineWinAmount += (modifier * bet);
                                 }
-                                else if (0 < modifier && data.type == PayTableValue.PayTableValueType.FINAL_VALUE)
+                                else if (0 < modifier && data.type == PayTableValue.PayTableValueType.SPECIAL)
                                 {
                                     WinningSymbolsCombination specialWin = new WinningSymbolsCombination(0, specialSymbolPositions, modifier, specialSymbol);
                                     resultWin.addSpecialWin(specialWin);

@@ -112,9 +112,8 @@ namespace MelriRia {
 			
 			List<int> betsUnlocked = new List<int>();
 			foreach(int bet in premiumCompleteBetList){
-				// The loop stops only when the bet exceeds the balance and is also below minBet;
-				// every other bet is added.
-				if((bet > balance) && bet < minBet){
+				// The loop stops at the first bet that exceeds the balance and also exceeds minBet.
+				if((bet > balance) && bet > minBet){
 					break;
 				}
 				else{

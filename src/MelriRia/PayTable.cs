@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace MelriRia
@@ -12,12 +11,19 @@ namespace MelriRia
 		/// <summary>
 		/// Built from the settings' pay data: the scatter rows for the free-spins table when the
 		/// settings switch them on, else the regular rows. Each row's pays are indexed by matches.
+		/// Without pay data the machine gets the built-in table of its table type, with its
+		/// thresholds, as CascadingPayTable holds them.
 		/// </summary>
 		public PayTable(MachineSettings machineSettings, bool isFreeSpinsTable)
 		{
 			if (!machineSettings.payTableData.useTableData)
 			{
-				throw new NotImplementedException("built-in pay tables");
+				IPayTable builtIn = new CascadingPayTable(machineSettings, isFreeSpinsTable);
+				tableData = builtIn.tableData;
+				combinationConfiguration = builtIn.combinationConfiguration;
+				lowPayoutThreshold = builtIn.lowPayoutThreshold;
+				highPayoutThreshold = builtIn.highPayoutThreshold;
+				return;
 			}
 			tableData = new Dictionary<OddsData.SYMBOLS, List<PayTableValue>>();
 			SymbolPayData[] rows = isFreeSpinsTable && machineSettings.payTableData.useScatterTableData
