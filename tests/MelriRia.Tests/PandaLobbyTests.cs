@@ -87,6 +87,7 @@ namespace MelriRia.Tests
             Launch.Tap("WolvesButton");
             Launch.Wait(1f);
             Assert.Equal("Wolves", AppEnvironment.instance.getStageName());
+            Assert.Empty(EngineHost.Exceptions);
         }
 
         [Fact]
