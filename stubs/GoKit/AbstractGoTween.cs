@@ -58,10 +58,13 @@ public abstract class AbstractGoTween
 			state = GoTweenState.Paused;
 	}
 
-	/// <summary>Jumps to the end, applying the final values and firing onComplete.</summary>
+	/// <summary>
+	/// Jumps to the end, applying the final values and firing onComplete; as in GoKit this also
+	/// finishes a destroyed tween (a chain stopped by hand is then completed).
+	/// </summary>
 	public void complete()
 	{
-		if (state == GoTweenState.Complete || state == GoTweenState.Destroyed)
+		if (state == GoTweenState.Complete)
 			return;
 		// A tween that loops forever ends with its current iteration.
 		float end = iterations >= 0 ? totalDuration : (_iteration + 1) * duration;
