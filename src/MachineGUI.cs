@@ -305,7 +305,7 @@ public class MachineGUI : MonoBehaviour
         moreGamesButton.OnClick += this.MoreGamesPressed;
         openStoreButton.OnClick += this.OpenStorePressed;
         if (openPremiumStoreButton != null)
-            openPremiumStoreButton.OnClick += onOpenPremiumStorePressed;
+            openPremiumStoreButton.OnClick += () => onOpenPremiumStorePressed();
         if (settingsButton != null)
             settingsButton.OnClick += this.SettingsPressed;
         if (payTableButton != null)
@@ -319,6 +319,10 @@ public class MachineGUI : MonoBehaviour
         
         betUpButton.OnClick += this.betUpPress;
         betDownButton.OnClick += this.betDownPress;
+        if (premiumBetUpButton != null && premiumBetUpButton != betUpButton)
+            premiumBetUpButton.OnClick += this.betUpPress;
+        if (premiumBetDownButton != null && premiumBetDownButton != betDownButton)
+            premiumBetDownButton.OnClick += this.betDownPress;
         
         if( linesUp !=null)
             linesUp.OnClick += linesUpPressed;

@@ -361,7 +361,7 @@ public class SpinAnimator : MonoBehaviour, ISpinAnimator
 		{
 			switch(machineType)
 			{
-			case MachineType.NORMAL:
+			default:
 				this.stopNormalSpinAnimation(reelIndex);
 				break;
 			case MachineType.CLASSIC:

@@ -598,13 +598,13 @@ public partial class SpinDirector : MonoBehaviour
     }
 
     /// <summary>
-    /// Scatter, not jackpot, is read into hasJackpot here; any special win not yet shown, a level
-    /// up, or any queued side-experience win also counts.
+    /// A jackpot, any special win not yet shown, a level up, or any queued side-experience win
+    /// counts.
     /// </summary>
     protected bool hasSpecialResultToDisplay()
     {
         bool hasLevelUp = spinResult.hasLevelUp;
-        bool hasJackpot = spinResult.hasScatter;
+        bool hasJackpot = spinResult.hasJackpot;
         bool hasSideExperienceWins = this.hasSideExperienceWins();
         bool hasSpecialWinsLeft = (currentlyDisplayedWinIndex < spinResult.specialWins.Count);
 

@@ -29,7 +29,15 @@ namespace MelriRia
 		}
 
 		public void playAddedFreeSpinsAnimation(int freeSpins, string machineTag) { throw new NotImplementedException(); }
-		public void setFreeSpins(int freeSpins) { throw new NotImplementedException(); }
+
+		/// <summary>
+		/// The counter shows while free spins remain, with their number.
+		/// </summary>
+		public void setFreeSpins(int freeSpins)
+		{
+			container.SetActive(0 < freeSpins);
+			freeSpinsAmount.text = freeSpins.ToString();
+		}
 
 		public void setPosition(Vector3 position)
 		{

@@ -150,7 +150,7 @@ public class Machine : AbstractStage {
                 });
                 if (displayer.hasSideExperienceToDisplay(win)) {
                     machineView.Pause();
-                    displayer.DisplaySideExperience(win, isBonusMode, (winAmount) => {
+                    displayer.DisplaySideExperience(win, isStopAvailable, (winAmount) => {
                         winAmountDisplayed += winAmount;
                         machineGUI.setWinAmount(winAmountDisplayed);
                         machineView.Continue();

@@ -36,7 +36,18 @@ namespace MelriRia
 		private ReelSystem reelSystem;
 		private SpinDirector spinDirector;
 
-		public void Continue() { throw new NotImplementedException(); }
+		/// <summary>
+		/// The key of the pauses the machine takes without naming one (Pause(), Continue()).
+		/// </summary>
+		private const string VIEW_PAUSE_REFERENCE = "MachineView";
+
+		private DirectorDisplayBehaviour displayBehaviour;
+		private GameObject scatterEffect;
+
+		public void Continue()
+		{
+			spinDirector.Continue(VIEW_PAUSE_REFERENCE);
+		}
 
 		public void Continue(string pauseReference)
 		{
@@ -45,7 +56,8 @@ namespace MelriRia
 
 
 		/// <summary>
-		/// The view object under the machine, with the reel system over the stage's reels.
+		/// The view object under the machine, with the reel system over the stage's reels and the
+		/// scatter effect (off).
 		/// </summary>
 		public static MachineView Create(MachineSettings machineSettings, Transform parent)
 		{
@@ -55,22 +67,69 @@ namespace MelriRia
 			view.machineSettings = machineSettings;
 			view.reelSystem = viewObject.AddComponent<ReelSystem>();
 			view.reelSystem.Construct(machineSettings);
+			view.scatterEffect = new GameObject("ScatterEffect");
+			view.scatterEffect.transform.parent = viewObject.transform;
+			view.scatterEffect.SetActive(false);
 			return view;
 		}
 
-		public bool IsDisplayingLineResults() { throw new NotImplementedException(); }
-		public bool IsSpinAnimationInProgress() { throw new NotImplementedException(); }
-		public void Pause() { throw new NotImplementedException(); }
+		public bool IsDisplayingLineResults()
+		{
+			return spinDirector.IsDisplayingLines();
+		}
+
+		public bool IsSpinAnimationInProgress()
+		{
+			return spinDirector.IsReelAnimationStarted();
+		}
+
+		public void Pause()
+		{
+			spinDirector.Pause(VIEW_PAUSE_REFERENCE);
+		}
 
 		public void Pause(string pauseReference)
 		{
 			spinDirector.Pause(pauseReference);
 		}
 
-		public void ShowAllActiveLines(int activeLines) { throw new NotImplementedException(); }
-		public void StopReelMovement(int reelIndex) { throw new NotImplementedException(); }
-		public void StopWinCoroutine() { throw new NotImplementedException(); }
-		public void changeSpinResult(ISpinResult spinResult) { throw new NotImplementedException(); }
+		public void ShowAllActiveLines(int activeLines)
+		{
+			spinDirector.ShowAllActiveLines(activeLines);
+		}
+
+		/// <summary>
+		/// Stops a turning reel early. The animator needs the strip index of the symbol now at the
+		/// top of the window: the lowest strip symbol at or above the resting top row.
+		/// </summary>
+		public void StopReelMovement(int reelIndex)
+		{
+			if (!spinDirector.IsCurrentReelMoving(reelIndex))
+			{
+				return;
+			}
+			Reel reel = reelSystem.reelsList[reelIndex];
+			float topRowY = reel.positionToAdd.y + reel.getSymbolHeight() * (reel.symbolList.Count - 1);
+			int firstVisibleSymbol = 0;
+			for (int i = 0; i < reel.stripList.Count; i++)
+			{
+				if (reel.stripList[i].transform.position.y >= topRowY)
+				{
+					firstVisibleSymbol = i;
+				}
+			}
+			spinDirector.StopReelMovement(reelIndex, firstVisibleSymbol);
+		}
+
+		public void StopWinCoroutine()
+		{
+			spinDirector.StopWinCoroutine();
+		}
+
+		public void changeSpinResult(ISpinResult spinResult)
+		{
+			spinDirector.changeSpinResult(spinResult);
+		}
 
 		public ReelSystem getReelSystem()
 		{
@@ -86,7 +145,10 @@ namespace MelriRia
 		{
 			reelSystem.showSymbols(initialResult.actualSymbolsArray);
 			spinDirector = gameObject.AddComponent<SpinDirector>();
-			spinDirector.Construct(new SpinAnimator(reelSystem, machineSettings), new LineAnimator(), reelSystem, machineSettings);
+			SpinAnimator spinAnimator = new SpinAnimator(reelSystem, machineSettings);
+			spinAnimator.handleInitialresultSetData(initialResult);
+			spinDirector.Construct(spinAnimator, new LineAnimator(reelSystem, machineSettings), reelSystem, machineSettings);
+			spinDirector.onSpinEnd += onDirectorSpinEnd;
 			spinDirector.onPauseSpotEnter += () => { if (onPauseSpot != null) onPauseSpot(); };
 			spinDirector.displaySpinResultCallBack += (spinResult) => { if (onDisplayResult != null) onDisplayResult(spinResult); };
 			spinDirector.onWinCallBack += (win) => { if (onWin != null) onWin(win); };
@@ -100,11 +162,49 @@ namespace MelriRia
 			return spinDirector.isPaused();
 		}
 
-		public void overrideSpinSpeedThisSpin(SPIN_SPEED_SETTINGS spinSpeed) { throw new NotImplementedException(); }
-		public void setIsAutoSpinOn(bool isAutoSpinOn) { throw new NotImplementedException(); }
-		public void setScatterEffect(bool isScatterEffectOn) { throw new NotImplementedException(); }
-		public void show(ISpinResult spinResult, DirectorDisplayBehaviour displayBehaviour, SPIN_SPEED_SETTINGS spinSpeed) { throw new NotImplementedException(); }
-		public void show(ISpinResult spinResult, SPIN_SPEED_SETTINGS spinSpeed) { throw new NotImplementedException(); }
+		/// <summary>
+		/// A spin (with its follow-ups) has shown everything: a follow-up spin the machine hands
+		/// back (free spin or cascade step) is shown the same way; otherwise the spin ends.
+		/// </summary>
+		private void onDirectorSpinEnd(ISpinResult spinResult, SPIN_SPEED_SETTINGS speed)
+		{
+			ISpinResult nextSpinResult = onNextSpinRequest();
+			if (nextSpinResult != null)
+			{
+				spinDirector.startSpin(nextSpinResult, displayBehaviour, speed);
+				return;
+			}
+			onSpinEnd();
+		}
+
+		public void overrideSpinSpeedThisSpin(SPIN_SPEED_SETTINGS spinSpeed)
+		{
+			spinDirector.overrideSpinSpeedThisSpin(spinSpeed);
+		}
+
+		public void setIsAutoSpinOn(bool isAutoSpinOn)
+		{
+			spinDirector.setIsAutoSpinOn(isAutoSpinOn);
+		}
+
+		/// <summary>
+		/// The scatter effect over the reels is on while free spins run.
+		/// </summary>
+		public void setScatterEffect(bool isScatterEffectOn)
+		{
+			scatterEffect.SetActive(isScatterEffectOn);
+		}
+
+		public void show(ISpinResult spinResult, DirectorDisplayBehaviour displayBehaviour, SPIN_SPEED_SETTINGS spinSpeed)
+		{
+			this.displayBehaviour = displayBehaviour;
+			spinDirector.startSpin(spinResult, displayBehaviour, spinSpeed);
+		}
+
+		public void show(ISpinResult spinResult, SPIN_SPEED_SETTINGS spinSpeed)
+		{
+			show(spinResult, DirectorDisplayBehaviour.DEFAULT_DISPLAY, spinSpeed);
+		}
 
 		public void showSymbols(SymbolsArray symbols)
 		{

@@ -5,7 +5,8 @@ namespace MelriRia
 {
 	/// <summary>
 	/// The machine's spin button: it starts a spin at the chosen speed, offers and stops auto
-	/// spin, and shows a text while the reels turn.
+	/// spin, and shows a text while the reels turn. The quick button (btn_quick) switches the
+	/// chosen speed between default and quick.
 	/// </summary>
 	public class SpinButton : MonoBehaviour
 	{
@@ -18,11 +19,90 @@ namespace MelriRia
 		public Action<SPIN_SPEED_SETTINGS> spinSpeedChanged;
 		public Action stopAutoSpin;
 
-		public void SetButtonText(string buttonText) { throw new NotImplementedException(); }
-		public void ShowAutoSpin() { throw new NotImplementedException(); }
-		public void StopAutoSpin() { throw new NotImplementedException(); }
-		public SPIN_SPEED_SETTINGS getChosenSpinSpeed() { throw new NotImplementedException(); }
-		public void onSpinPressedOutsideThisButton() { throw new NotImplementedException(); }
-		public void updateTextualPositions() { throw new NotImplementedException(); }
+		private SPIN_SPEED_SETTINGS chosenSpinSpeed = SPIN_SPEED_SETTINGS.DEFAULT;
+		private bool isAutoSpinShown;
+
+		protected virtual void Start()
+		{
+			UIButton.OnClick += onSpinPressed;
+			if (btn_quick != null)
+			{
+				btn_quick.GetComponent<tk2dUIItem>().OnClick += onQuickPressed;
+			}
+		}
+
+		/// <summary>
+		/// While auto spin is shown a press ends it; otherwise it spins at the chosen speed.
+		/// </summary>
+		private void onSpinPressed()
+		{
+			if (isAutoSpinShown)
+			{
+				stopAutoSpin();
+				return;
+			}
+			onSpin(chosenSpinSpeed);
+		}
+
+		private void onQuickPressed()
+		{
+			chosenSpinSpeed = chosenSpinSpeed == SPIN_SPEED_SETTINGS.QUICK ? SPIN_SPEED_SETTINGS.DEFAULT : SPIN_SPEED_SETTINGS.QUICK;
+			if (spinSpeedChanged != null)
+			{
+				spinSpeedChanged(chosenSpinSpeed);
+			}
+		}
+
+		/// <summary>
+		/// The text is the first text mesh under the button.
+		/// </summary>
+		public void SetButtonText(string buttonText)
+		{
+			GetComponentInChildren<tk2dTextMesh>().text = buttonText;
+		}
+
+		public void ShowAutoSpin()
+		{
+			isAutoSpinShown = true;
+			if (onShowAutoSpin != null)
+			{
+				onShowAutoSpin();
+			}
+		}
+
+		public void StopAutoSpin()
+		{
+			isAutoSpinShown = false;
+			if (onStopAutoSpin != null)
+			{
+				onStopAutoSpin();
+			}
+		}
+
+		public SPIN_SPEED_SETTINGS getChosenSpinSpeed()
+		{
+			return chosenSpinSpeed;
+		}
+
+		/// <summary>
+		/// A spin started elsewhere (the reels button) also ends the auto spin this button shows.
+		/// </summary>
+		public void onSpinPressedOutsideThisButton()
+		{
+			if (isAutoSpinShown)
+			{
+				StopAutoSpin();
+			}
+		}
+
+		/// <summary>
+		/// Centres the button text over the button, which may have moved since the view was laid
+		/// out (MachineGUI.disableQuickSpin shifts it).
+		/// </summary>
+		public void updateTextualPositions()
+		{
+			Transform textTransform = GetComponentInChildren<tk2dTextMesh>().transform;
+			textTransform.position = new Vector3(transform.position.x, textTransform.position.y, textTransform.position.z);
+		}
 	}
 }
