@@ -51,7 +51,8 @@ public abstract class AbstractGoTweenCollection : AbstractGoTween
 			float local = iterationTime - start;
 			if (tween.state == GoTweenState.Destroyed || tween.state == GoTweenState.Paused || (local < 0 && !tween.hasStarted))
 				continue;
-			float time = Math.Clamp(local, 0, tween.span);
+			// At the collection's end every child is at its own end, whatever float rounding says.
+			float time = iterationTime >= duration ? tween.span : Math.Clamp(local, 0, tween.span);
 			if (!tween.hasStarted || time != tween.time)
 				tween.goTo(time);
 		}
