@@ -24,6 +24,8 @@ namespace MelriRia
 
 		protected StageOpenTriggerType stageOpenTriggerType;
 
+		private const string DAILY_BONUS_PREFAB = "DailyBonusOverlayGUI";
+
 		public abstract void setStagesRequirements(List<StageRequirements> listOfRequirements);
 		public abstract void setLevelProgress(int level, long progress);
 		public abstract void setLevel(int level);
@@ -49,9 +51,21 @@ namespace MelriRia
 			stageOpenTriggerType = openTriggerType;
 		}
 
+		/// <summary>
+		/// Shows the daily bonus screen for the player's run of consecutive days. The bonus is the
+		/// hourly bonus of the player's level for each day of the run (day 3 at level 1: 3 x 500);
+		/// its collect button credits it.
+		/// </summary>
 		public void OnShowDailyBonus(string resourceRequestTag, Player player)
 		{
-			throw new NotImplementedException();
+			int days = player.getConcurrentDaysPlayed();
+			long bonus = (long)AppEnvironment.instance.getCollectAmountForLevel(player.getLevel()) * days;
+			GameObject screen = Instantiate(ResourceManager.sharedManager.LoadPrefab(DAILY_BONUS_PREFAB, resourceRequestTag));
+			screen.GetComponent<DailyBonusScreen>().Show(days, bonus, delegate {
+				player.addBalance(bonus);
+				setBalance(player.getBalance(), 2f);
+				shootCoinsAnimation();
+			});
 		}
 
 		public virtual void runStageEnterAnimationSequence(Action onCompletion)

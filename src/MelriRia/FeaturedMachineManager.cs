@@ -9,6 +9,9 @@ namespace MelriRia
 	/// </summary>
 	public class FeaturedMachineManager : MonoBehaviour
 	{
+		private const string FEATURED_ROUTE = "featured";
+		private const string MACHINE_FIELD = "machine";
+
 		private static FeaturedMachineManager _instance;
 
 		public static bool wasDestroyed;
@@ -34,6 +37,28 @@ namespace MelriRia
 			wasDestroyed = true;
 		}
 
-		public void getFeaturedMachineFromServer(Player player) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Asks the server for the featured machine; a named machine is kept and reported through
+		/// onSuccess. A failed request or a reply with no machine changes nothing.
+		/// </summary>
+		public void getFeaturedMachineFromServer(Player player)
+		{
+			ServerRequest request = Reporter.getStandardServerRequest(player);
+			request.sendRequest(FEATURED_ROUTE, delegate (ServerResponse response) {
+				JSONObject json = new JSONObject(response.text);
+				JSONObject machine = json.GetField(MACHINE_FIELD);
+				if (!json.hasFieldOfType("success", JSONObject.Type.BOOL) || !json.GetField("success").b || machine == null || !machine.IsString || string.IsNullOrEmpty(machine.str))
+				{
+					return;
+				}
+				FeaturedMachineName = machine.str;
+				if (onSuccess != null)
+				{
+					onSuccess(FeaturedMachineName);
+				}
+			}, delegate (ServerResponse response) {
+				LogManager.sharedManager.Log("No featured machine from the server: " + response.error);
+			});
+		}
 	}
 }

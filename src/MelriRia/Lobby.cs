@@ -155,8 +155,7 @@ namespace MelriRia
         /// <summary>
         /// Daily bonus streak rules: zero days means the first visit, so the streak starts at 1.
         /// Last played yesterday adds one day. Last played earlier than yesterday resets the streak
-        /// to 1. Last played today changes nothing and shows no bonus. The date is stored as UtcNow
-        /// but compared with local DateTime.Today.
+        /// to 1. Last played today changes nothing and shows no bonus.
         /// </summary>
         private void showDailyBonus() {
             // Compares calendar dates only, so a visit at 23:59 yesterday counts the same as one
@@ -166,19 +165,19 @@ namespace MelriRia
             if (player.getConcurrentDaysPlayed() == 0)
             {
                 player.setConcurrentDaysPlayed(1);
-                player.setLastPlayedDate(System.DateTime.UtcNow);
+                player.setLastPlayedDate(System.DateTime.Now);
                 lobbyGUI.OnShowDailyBonus(lobbyStageSettings.lobbyTag, player);
             }
             else if (lastPlayedIsYesterday)
             {
                 player.setConcurrentDaysPlayed(player.getConcurrentDaysPlayed() + 1);
-                player.setLastPlayedDate(System.DateTime.UtcNow);
+                player.setLastPlayedDate(System.DateTime.Now);
                 lobbyGUI.OnShowDailyBonus(lobbyStageSettings.lobbyTag ,player);
             }
             else if (player.getLastPlayedDate().Date < DateTime.Today.AddDays(-1).Date)
             {
                 player.setConcurrentDaysPlayed(1);
-                player.setLastPlayedDate(System.DateTime.UtcNow);
+                player.setLastPlayedDate(System.DateTime.Now);
 
                 lobbyGUI.OnShowDailyBonus(lobbyStageSettings.lobbyTag, player);
             }
