@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 namespace MelriRia
 {
@@ -23,7 +23,41 @@ namespace MelriRia
 			return _sharedManager;
 		}
 
-		public Dialog displayAlert(string title, string message, string buttonText, string resourceRequestTag) { throw new NotImplementedException(); }
-		public Dialog displayDialog(string dialogName, string message, string button1Text, string button2Text, string resourceRequestTag) { throw new NotImplementedException(); }
+		/// <summary>
+		/// The alert view with the title, the message and one button.
+		/// </summary>
+		public Dialog displayAlert(string title, string message, string buttonText, string resourceRequestTag)
+		{
+			Dialog dialog = createDialog(ALERT_DIALOG_TYPE, resourceRequestTag);
+			if (dialog != null)
+			{
+				dialog.setTexts(title, message, buttonText, null);
+			}
+			return dialog;
+		}
+
+		/// <summary>
+		/// The named dialog view with the message and two buttons; null when there is no such view.
+		/// </summary>
+		public Dialog displayDialog(string dialogName, string message, string button1Text, string button2Text, string resourceRequestTag)
+		{
+			Dialog dialog = createDialog(dialogName, resourceRequestTag);
+			if (dialog != null)
+			{
+				dialog.setTexts(null, message, button1Text, button2Text);
+			}
+			return dialog;
+		}
+
+		private Dialog createDialog(string dialogName, string resourceRequestTag)
+		{
+			GameObject prefab = ResourceManager.sharedManager.LoadPrefab(dialogName, resourceRequestTag);
+			if (prefab == null)
+			{
+				LogManager.sharedManager.LogError("No dialog view named " + dialogName);
+				return null;
+			}
+			return Object.Instantiate(prefab).GetComponent<Dialog>();
+		}
 	}
 }

@@ -29,14 +29,14 @@ public class RateWindow : MonoBehaviour {
 	
 	private void onRate()
 	{
-		UniRate.Instance.SendMessage("RemindLater");
+		UniRate.Instance.SendMessage("UniRateUserWantToRate");
 		screen.Close();
 	}
 	
 	
 	protected void onClose()
 	{
-		UniRate.Instance.SendMessage("DonRate");
+		UniRate.Instance.SendMessage("UniRateUserDeclinedPrompt");
 		screen.Close();
 	}
 }

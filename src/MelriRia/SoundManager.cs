@@ -25,6 +25,7 @@ namespace MelriRia
 		private AudioSource spinSound;
 		private AudioClip spinClip;
 		private readonly Dictionary<string, float> blockedUntil = new Dictionary<string, float>();
+		private readonly Dictionary<AudioSource, Coroutine> fades = new Dictionary<AudioSource, Coroutine>();
 
 		public static SoundManager sharedManager()
 		{
@@ -43,6 +44,7 @@ namespace MelriRia
 			if (host == null)
 			{
 				host = new GameObject("SoundManager");
+				fades.Clear();
 				host.AddComponent<SoundRunner>();
 				backgroundMusic = newSource(true);
 				secondaryBackgroundMusic = newSource(true);
@@ -71,7 +73,9 @@ namespace MelriRia
 		/// </summary>
 		public void changeBackgroundMusic(AudioClip clip)
 		{
-			runner().StopAllCoroutines();
+			runner();
+			stopFade(backgroundMusic);
+			stopFade(secondaryBackgroundMusic);
 			play(backgroundMusic, clip, musicValueCoefficient);
 		}
 
@@ -89,18 +93,19 @@ namespace MelriRia
 			backgroundMusic = secondaryBackgroundMusic;
 			secondaryBackgroundMusic = fading;
 			play(backgroundMusic, clip, 0f);
-			runner().StartCoroutine(fade(backgroundMusic, musicValueCoefficient, CROSS_FADE_DURATION));
-			runner().StartCoroutine(fade(secondaryBackgroundMusic, 0f, CROSS_FADE_DURATION));
+			startFade(backgroundMusic, musicValueCoefficient, CROSS_FADE_DURATION);
+			startFade(secondaryBackgroundMusic, 0f, CROSS_FADE_DURATION);
 		}
 
 		public void fadeOutSecondryBackgroundMusic()
 		{
-			runner().StartCoroutine(fade(secondaryBackgroundMusic, 0f, CROSS_FADE_DURATION));
+			startFade(secondaryBackgroundMusic, 0f, CROSS_FADE_DURATION);
 		}
 
 		public void StopSecondryBackgroundMusic()
 		{
-			runner().StopAllCoroutines();
+			runner();
+			stopFade(secondaryBackgroundMusic);
 			secondaryBackgroundMusic.Stop();
 		}
 
@@ -188,7 +193,7 @@ namespace MelriRia
 		/// </summary>
 		public void FadeSource(AudioSource source, float duration, int targetVolume)
 		{
-			runner().StartCoroutine(fade(source, targetVolume, duration));
+			startFade(source, targetVolume, duration);
 		}
 
 		public void LoadSpinSound(string requestTag)
@@ -206,23 +211,43 @@ namespace MelriRia
 		{
 			runner();
 			play(spinSound, spinClip, 0f);
-			runner().StartCoroutine(fade(spinSound, effectsValueCoefficient, CROSS_FADE_DURATION));
+			startFade(spinSound, effectsValueCoefficient, CROSS_FADE_DURATION);
 		}
 
 		public void stopSpinSound()
 		{
-			runner().StopAllCoroutines();
+			runner();
+			stopFade(spinSound);
 			spinSound.Stop();
 		}
 
 		public void stopSpinSound(float fadeDuration)
 		{
-			runner().StartCoroutine(fade(spinSound, 0f, fadeDuration));
+			startFade(spinSound, 0f, fadeDuration);
 		}
 
 		public void playLevelUpSound(string requestTag)
 		{
 			playEffectFromClip(ResourceManager.sharedManager.LoadSound(LEVEL_UP_SOUND_NAME, requestTag));
+		}
+
+		/// <summary>
+		/// Fades the source, replacing a fade already running on it; other sources' fades go on.
+		/// </summary>
+		private void startFade(AudioSource source, float targetVolume, float duration)
+		{
+			stopFade(source);
+			fades[source] = runner().StartCoroutine(fade(source, targetVolume, duration));
+		}
+
+		private void stopFade(AudioSource source)
+		{
+			Coroutine running;
+			if (source != null && fades.TryGetValue(source, out running))
+			{
+				runner().StopCoroutine(running);
+				fades.Remove(source);
+			}
 		}
 
 		private IEnumerator fade(AudioSource source, float targetVolume, float duration)

@@ -104,7 +104,7 @@ namespace MelriRia
 			versionText.text = "V" + GameConfig.data.APP_VERSION;
 			// Looks the emitter up by exact object name; if no object has that name, Find returns
 			// null and this line throws.
-			m_oneSignalHelper = GameObject.Find("OneSignal Emitter").GetComponent<OneSignalHelper>();
+			m_oneSignalHelper = GameObject.Find("NotificationsManager").GetComponent<OneSignalHelper>();
 		}
 
 		void Start()
@@ -142,12 +142,12 @@ namespace MelriRia
 			// the reverse of the player flag; keep both branches in step if either changes.
 			if (notificationsEnabled)
 			{
-				m_oneSignalHelper.setNotificationState("Off");
+				m_oneSignalHelper.setNotificationState(NOTIFICATIONS_DISABLED);
 				AppEnvironment.instance.setAllCollectionNotifications();
 			}
 			else
 			{
-				m_oneSignalHelper.setNotificationState("On");
+				m_oneSignalHelper.setNotificationState(NOTIFICATIONS_ENABLED);
 				NotificationManager.CancelRegularCollectNotifications((Player)m_player);
 			}
 			setCorrectNotificationImage();

@@ -32,4 +32,18 @@ namespace Facebook.Unity
         public AccessToken AccessToken { get { return null; } }
         public string RequestID { get { return null; } }
     }
+
+    /// <summary>A sign-in that a test allowed: the user's token.</summary>
+    internal sealed class SignedInResult : ILoginResult
+    {
+        public SignedInResult(AccessToken token)
+        {
+            AccessToken = token;
+        }
+
+        public string Error { get { return null; } }
+        public bool Cancelled { get { return false; } }
+        public string RawResult { get { return "{\"access_token\":\"" + AccessToken.TokenString + "\"}"; } }
+        public AccessToken AccessToken { get; private set; }
+    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Application (platform, data path, quitting, log event) and RuntimePlatform.
+// Stand-in for the Unity engine (UnityEngine): Application (platform, data path, quitting, links, log event) and RuntimePlatform.
 using System;
 
 namespace UnityEngine
@@ -21,6 +21,9 @@ namespace UnityEngine
         public static event Action<string, string, LogType> logMessageReceived;
 
         public static void Quit() => quitRequested = true;
+
+        // There is no browser or store app: the link is only logged.
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 
         // Scenes are not shipped: the operation completes on the next frame having loaded nothing.
         public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
