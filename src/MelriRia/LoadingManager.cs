@@ -49,7 +49,7 @@ namespace MelriRia
 		{
 			if (loadingScreen != null)
 			{
-				Object.Destroy(loadingScreen.gameObject);
+				loadingScreen.GetComponent<Screen>().Close();
 			}
 			loadingScreen = null;
 		}

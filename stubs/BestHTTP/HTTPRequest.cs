@@ -47,6 +47,8 @@ namespace BestHTTP
         {
             if (state != HTTPRequestStates.Initial) return this;
             state = HTTPRequestStates.Queued;
+            // Counted as background work (like WWW), so the host's frames wait for the reply.
+            EngineHost.BackgroundWorkStarted();
             Task.Run(Run);
             return this;
         }
@@ -81,6 +83,10 @@ namespace BestHTTP
             {
                 Exception = e;
                 state = HTTPRequestStates.Error;
+            }
+            finally
+            {
+                EngineHost.BackgroundWorkEnded();
             }
         }
 
