@@ -6,12 +6,14 @@ namespace MelriRia
 	/// <summary>
 	/// The machine's spin button: it starts a spin at the chosen speed, offers and stops auto
 	/// spin, and shows a text while the reels turn. The quick button (btn_quick) switches the
-	/// chosen speed between default and quick.
+	/// chosen speed between default and quick. The auto spin button (optional) starts auto spin and,
+	/// while it is on, ends it, as a press on this button does; its tick shows whether it is on.
 	/// </summary>
 	public class SpinButton : MonoBehaviour
 	{
 		public tk2dUIItem UIButton;
 		public GameObject btn_quick;
+		public AutoSpinButton autoSpinButton;
 		public Action onAutoSpin;
 		public Action onShowAutoSpin;
 		public Action<SPIN_SPEED_SETTINGS> onSpin;
@@ -29,6 +31,10 @@ namespace MelriRia
 			{
 				btn_quick.GetComponent<tk2dUIItem>().OnClick += onQuickPressed;
 			}
+			if (autoSpinButton != null)
+			{
+				autoSpinButton.onPress += onAutoSpinPressed;
+			}
 		}
 
 		/// <summary>
@@ -42,6 +48,16 @@ namespace MelriRia
 				return;
 			}
 			onSpin(chosenSpinSpeed);
+		}
+
+		private void onAutoSpinPressed()
+		{
+			if (isAutoSpinShown)
+			{
+				stopAutoSpin();
+				return;
+			}
+			onAutoSpin();
 		}
 
 		private void onQuickPressed()
@@ -64,6 +80,10 @@ namespace MelriRia
 		public void ShowAutoSpin()
 		{
 			isAutoSpinShown = true;
+			if (autoSpinButton != null)
+			{
+				autoSpinButton.setButtonPressedState(true);
+			}
 			if (onShowAutoSpin != null)
 			{
 				onShowAutoSpin();
@@ -73,6 +93,10 @@ namespace MelriRia
 		public void StopAutoSpin()
 		{
 			isAutoSpinShown = false;
+			if (autoSpinButton != null)
+			{
+				autoSpinButton.setButtonPressedState(false);
+			}
 			if (onStopAutoSpin != null)
 			{
 				onStopAutoSpin();
