@@ -424,7 +424,7 @@ public class MachineGUI : MonoBehaviour
                 positionTransform = scoreLabelObject.transform.parent;
                 positionTransform.localPosition = new Vector3(positionTransform.localPosition.x, -22.0f, positionTransform.localPosition.z);
             }
-            if (premiumTotalBetLabelObject != null)
+            if (premiumBalanceLabelObject != null)
             {
                 positionTransform = premiumBalanceLabelObject.transform.parent;
                 positionTransform.localPosition = new Vector3(positionTransform.localPosition.x, -22.0f, positionTransform.localPosition.z);

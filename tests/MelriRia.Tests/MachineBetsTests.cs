@@ -36,6 +36,11 @@ namespace MelriRia.Tests
             return GameObject.Find(name).GetComponent<tk2dTextMesh>().color;
         }
 
+        private static string AutoSpinTick()
+        {
+            return GameObject.Find("AutoSpinButton").GetComponent<tk2dSprite>().CurrentSprite.name;
+        }
+
         [Fact]
         public void BetAndLinesButtonsChangeTheLabelsAndTheNextSpinsStake()
         {
@@ -121,9 +126,11 @@ namespace MelriRia.Tests
             Launch.Tap("AutoSpinButton");
             Launch.Wait(20);
             Assert.True(player.getEventCounter() - spins >= 3);
+            Assert.Equal("WhiteTick_Button_ON", AutoSpinTick());
 
             Launch.Tap("SpinButton");
             Launch.Wait(6);
+            Assert.Equal("WhiteTick_Button", AutoSpinTick());
             spins = player.getEventCounter();
             Launch.Wait(10);
             Assert.Equal(spins, player.getEventCounter());
