@@ -53,6 +53,7 @@ namespace MelriRia.Tests
             Launch.Tap("BetDownButton");
             Launch.Tap("LinesDownButton");
             Assert.Equal(new[] { "5", "40", "8" }, new[] { Text("BetLabel"), Text("TotalBetLabel"), Text("LineLabel") });
+            // The lines button cycles 8, 9, then back to 1.
             Launch.Tap("LinesButton");
             Launch.Tap("LinesButton");
             Assert.Equal(new[] { "1", "5" }, new[] { Text("LineLabel"), Text("TotalBetLabel") });
@@ -60,6 +61,7 @@ namespace MelriRia.Tests
 
             Launch.Tap("SpinButton");
             Launch.Wait(5);
+            // Seed 1 draws no win: the spin cost bet 5 on 2 lines.
             Assert.Equal("0", Text("WinLabel"));
             Assert.Equal(50000 - 5 * 2, player.getBalance());
             Assert.Empty(EngineHost.Exceptions);
