@@ -68,6 +68,21 @@ namespace Example
         }
 
         /// <summary>
+        /// A press of the device's key of that name (e.g. Escape, Android's back key).
+        /// </summary>
+        public static bool Key(string name)
+        {
+            KeyCode key;
+            if (!Enum.TryParse(name, true, out key))
+            {
+                return false;
+            }
+            EngineHost.PressKey(key);
+            EngineHost.Frame();
+            return true;
+        }
+
+        /// <summary>
         /// A drag on the scroll area of that name that leaves it at this position (0 to 1).
         /// </summary>
         public static bool Scroll(string name, float position)

@@ -150,5 +150,24 @@ namespace MelriRia.Tests
             Assert.Null(GameObject.Find("LoadingText"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void TheFifthRatedEventInAMachinePromptsAndRatingStopsThePrompts()
+        {
+            Launch.Tap("WolvesButton");
+            Launch.Wait(1f);
+
+            // Machine logs an event after each big win; the fifth prompts through the rate screen.
+            for (int i = 0; i < 5; i++) UniRate.Instance.LogEvent(true);
+            Launch.Wait(1f);
+            Assert.True(Launch.Tap("RateButton"));
+            Launch.Wait(1f);
+
+            Assert.Null(GameObject.Find("RateButton"));
+            UniRate.Instance.LogEvent(true);
+            Launch.Wait(1f);
+            Assert.Null(GameObject.Find("RateButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
