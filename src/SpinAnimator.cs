@@ -679,7 +679,7 @@ public class SpinAnimator : MonoBehaviour, ISpinAnimator
     {
         // Only a running spin chain can be stopped by touch. This stays false before the chain
         // starts and after it has been completed or destroyed.
-        return updateSymbolPositionChain[reelIndex].state == GoTweenState.Running;
+        return updateSymbolPositionChain[reelIndex]?.state == GoTweenState.Running;
     }
 
     private void playReelStopSound()
