@@ -26,8 +26,14 @@ namespace UnityEngine
 
         public TextureFormat format { get; }
 
-        // The image is accepted but not decoded: the texture keeps its size.
-        public bool LoadImage(byte[] data) => data != null;
+        // A PNG takes the size its header gives (no pixels are kept); other data is refused and the texture keeps its size.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+            height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            return true;
+        }
         public bool LoadImage(byte[] data, bool markNonReadable) => LoadImage(data);
     }
 
