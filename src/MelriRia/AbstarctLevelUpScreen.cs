@@ -24,8 +24,22 @@ namespace MelriRia
 		}
 
 		/// <summary>
-		/// Opens the level-up screen of a machine; onClose runs when the player closes it.
+		/// Opens the level-up screen of a machine; onClose runs when the player closes it. With scenes
+		/// the screen is the one the loaded scene holds, otherwise the machine's "LevelUpScreen" view.
 		/// </summary>
-		public static void Create(bool useScenesInsteadOfScreens, int newLevel, long bonusAmount, string machineTag, Action onClose) { throw new NotImplementedException(); }
+		public static void Create(bool useScenesInsteadOfScreens, int newLevel, long bonusAmount, string machineTag, Action onClose)
+		{
+			AbstarctLevelUpScreen levelUpScreen;
+			if (useScenesInsteadOfScreens)
+			{
+				levelUpScreen = FindObjectOfType<AbstarctLevelUpScreen>();
+			}
+			else
+			{
+				GameObject screenObject = Instantiate(ResourceManager.sharedManager.LoadPrefab("LevelUpScreen", machineTag));
+				levelUpScreen = screenObject.GetComponent<AbstarctLevelUpScreen>();
+			}
+			levelUpScreen.Construct(newLevel, bonusAmount, () => { onClose(); });
+		}
 	}
 }
