@@ -78,7 +78,7 @@ namespace MelriRia {
 					// slash.
 					valuesObject.text += paytable.getPayTableValue(symbolsArray[i],PayTableValue.PayTableValueType.BET_MULTIPLIER,LINE_COUNT).ToString();
 					// E.g. with 3 paying counts, j runs 3 then 2, giving values for 4, 3 and 2.
-					for (int j = (LINE_COUNT-1) ; j > ((LINE_COUNT-1)-numberOfPayingLinesForSymbol) ; j--) {
+					for (int j = (LINE_COUNT-1) ; j > ((LINE_COUNT)-numberOfPayingLinesForSymbol) ; j--) {
 						valuesObject.text += "\n/" + paytable.getPayTableValue(symbolsArray[i],PayTableValue.PayTableValueType.BET_MULTIPLIER,j).ToString();
 					}
 			
