@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace MelriRia
@@ -10,8 +9,17 @@ namespace MelriRia
 	public class DebugMenu : MonoBehaviour
 	{
 		public Screen bonusScreen;
+		public tk2dUIItem skipBonusButton;
+		public GameObject menu;
 
-		public void SkipBonusButtonState(bool isEnabled) { throw new NotImplementedException(); }
-		public void hideMenuState(bool hide) { throw new NotImplementedException(); }
+		public void SkipBonusButtonState(bool isEnabled)
+		{
+			skipBonusButton.enabled = isEnabled;
+		}
+
+		public void hideMenuState(bool hide)
+		{
+			menu.SetActive(!hide);
+		}
 	}
 }
