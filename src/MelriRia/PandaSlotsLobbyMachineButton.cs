@@ -6,9 +6,10 @@ namespace MelriRia
 	/// <summary>
 	/// A machine's button in the Panda slots lobby (PandaSlotsLobbyGUI): it reports presses, shows
 	/// the machine's lock state and its stage download, and progressive machines follow the golden
-	/// jackpot.
+	/// jackpot. As a page of the race's swipe container it holds the slideshow while its stage
+	/// downloads.
 	/// </summary>
-	public class PandaSlotsLobbyMachineButton : MonoBehaviour
+	public class PandaSlotsLobbyMachineButton : MonoBehaviour, ISwipeableAnimationObject
 	{
 		private const float LOCK_SHAKE_DURATION = 0.5f;
 
@@ -91,6 +92,11 @@ namespace MelriRia
 		{
 			button.enabled = false;
 			stageDownloadLayer.StartDownloadSequence();
+		}
+
+		public bool canBeSkipped()
+		{
+			return button.enabled;
 		}
 
 		public void setStageDownloadProgress(float progress)

@@ -94,12 +94,16 @@ namespace MelriRia.Tests
         public void DuringARaceItsMachinesAreUnlocked()
         {
             Relaunch();
-            server.SetRace("Pirates");
+            server.SetRace("Pirates-Wolves");
             Launch.Wait(2f);
 
             Assert.False(Locked(PIRATES));
             Assert.True(Locked(MUSKETEERS));
             Assert.NotNull(GameObject.Find("RaceMachineButton(Clone)"));
+            string timeLeft = Text("CompetitionTime");
+            Launch.Wait(6f);
+            Assert.NotEqual(timeLeft, Text("CompetitionTime"));
+            Assert.Empty(EngineHost.Exceptions);
         }
     }
 }
