@@ -27,8 +27,7 @@ namespace MelriRia
 
         /// <summary>
         /// Only these item identifiers can be replaced by a dragon wild; the teaser also picks its
-        /// displayed item from this list, so each entry must also be a name in OddsData.SYMBOLS or
-        /// Enum.Parse throws.
+        /// displayed item from this list, so each entry must be an item of the machine's symbols.
         /// </summary>
         private List<string> m_WildDragonSymbols = new List<string>() {"ITEM_WILD", "ITEM_BAR", "ITEM_BAR_7", "ITEM_DOUBLE_BAR", "ITEM_DOUBLE_BAR_7", "ITEM_TRIPPLE_BAR", "ITEM_TRIPPLE_BAR_7", "ITEM_BELL"};
 
@@ -247,7 +246,7 @@ namespace MelriRia
                             // within the list.
                             string itemToDisplay = m_WildDragonSymbols[Random.Range(0, m_WildDragonSymbols.Count)];
                             ResultSymbolData wildDragonSymbol = wildDragons[Random.Range(0, wildDragons.Count)]; 
-                            int origSymbolIdentifier = (int)System.Enum.Parse(typeof(OddsData.SYMBOLS), itemToDisplay);
+                            int origSymbolIdentifier = (int)m_Settings.HEIGHT_CONFIGURATION.getSymbolDimensionByItemId(itemToDisplay).symbolIdentifier;
                             wildDragonSymbol.AddSideExperienceData(new WildDragonSideExperienceSymbolData(itemToDisplay, origSymbolIdentifier));
                             // False tells the display this is a teaser and not a completed
                             // experience.

@@ -1,3 +1,5 @@
+using System;
+
 namespace MelriRia
 {
 	/// <summary>
@@ -6,6 +8,7 @@ namespace MelriRia
 	/// symbol then turns wild, their free-spin counterparts, the teaser's chance, and whether the
 	/// experience rests during sticky wilds.
 	/// </summary>
+	[Serializable]
 	public class WildDragonValues
 	{
 		public bool DisableDuringStickyWilds;

@@ -11,9 +11,9 @@ namespace MelriRia
 	/// </summary>
 	public abstract class WildExpandedAnimationControllerBase : MonoBehaviour
 	{
-		public virtual void RunExpandedWildsAnimation(List<WildExpandedSideExperienceSymbolData> symbolsList, Action onCompletion) { throw new NotImplementedException(); }
-		public virtual void SetMachineSettings(MachineSettings machineSettings) { throw new NotImplementedException(); }
-		public virtual void destroyExpandedWildSymbols(int reelIndex) { throw new NotImplementedException(); }
-		public virtual void resetAnimations() { throw new NotImplementedException(); }
+		public abstract void RunExpandedWildsAnimation(List<WildExpandedSideExperienceSymbolData> symbolsList, Action onCompletion);
+		public abstract void SetMachineSettings(MachineSettings machineSettings);
+		public abstract void destroyExpandedWildSymbols(int reelIndex);
+		public abstract void resetAnimations();
 	}
 }
