@@ -69,6 +69,7 @@ namespace MelriRia
 				if (symbolData.symbol != null)
 				{
 					symbolData.symbol.setSymbol(OddsData.SYMBOLS.WILD, machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames(OddsData.SYMBOLS.WILD, WILD_DRAGON_ITEM), machineSettings.HEIGHT_CONFIGURATION);
+					symbolData.symbol.setSymbol(machineSettings.HEIGHT_CONFIGURATION.getSymbolDimensionByItemId(WILD_DRAGON_ITEM));
 				}
 			}
 			yield return new WaitForSeconds(REVEAL_DURATION);

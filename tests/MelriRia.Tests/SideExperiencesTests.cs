@@ -35,6 +35,8 @@ namespace MelriRia.Tests
             Assert.Null(Object.FindObjectOfType<DragonReferenceHolder>());
             Assert.Equal("35", Text("WinLabel"));
             Assert.Equal("50,026", Text("BalanceLabel"));
+            // The dragon wilds leave the reels with the next spin.
+            Spin();
             Assert.Empty(EngineHost.Exceptions);
         }
 
