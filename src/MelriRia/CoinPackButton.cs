@@ -11,12 +11,35 @@ namespace MelriRia
 	{
 		public string coinPackID;
 
+		public GameObject coinsTextObj;
+		public GameObject bonusPercentTextObj;
+		public GameObject totalCoinsTextObj;
+		public GameObject priceTextObj;
+
+		//Shown while this pack is the one the buy button buys
+		public GameObject selectedIndication;
+
 		public void setCoinPackID(string coinPackID)
 		{
 			this.coinPackID = coinPackID;
 		}
 
-		public void setDisplay(string coinsText, string bonusPercentText, string totalCoinsText, string priceText) { throw new NotImplementedException(); }
-		public void setIsSelected(bool isSelected) { throw new NotImplementedException(); }
+		public void setDisplay(string coinsText, string bonusPercentText, string totalCoinsText, string priceText)
+		{
+			setText(coinsTextObj, coinsText);
+			setText(bonusPercentTextObj, bonusPercentText);
+			setText(totalCoinsTextObj, totalCoinsText);
+			setText(priceTextObj, priceText);
+		}
+
+		public void setIsSelected(bool isSelected)
+		{
+			selectedIndication.SetActive(isSelected);
+		}
+
+		private static void setText(GameObject textObj, string text)
+		{
+			((ITextComponent)textObj.GetComponent(typeof(ITextComponent))).text = text;
+		}
 	}
 }

@@ -129,7 +129,7 @@ public class CoinStoreCollectComponent : MonoBehaviour {
 		while (collectButton.gameObject.activeSelf) {
 			this.scrollProp = 1;
 			GoTweenConfig tweenProps = new GoTweenConfig ();
-			FloatTweenProperty scrollProp = new FloatTweenProperty (this.shaderPropName, -1f, false);
+			FloatTweenProperty scrollProp = new FloatTweenProperty ("scrollProp", -1f, false);
 			tweenProps.addTweenProperty (scrollProp);
 			// Tweens the scrollProp property through reflection, so the setter pushes each value
 			// to the material.

@@ -66,7 +66,7 @@ namespace MelriRia
 		#endregion
 		#region Static Callers
 		/// <summary>
-		/// Store tab depends on currency: chip purchases open the horizontal offers, every other
+		/// Store tab depends on currency: coin purchases open the horizontal offers, every other
 		/// currency opens the one-click offers.
 		/// </summary>
 		public static CombinedCoinStore Create(string resourceRequestTag, Dictionary<string, Texture2D> displayOptions, StoreCurrencyType currencyType)
@@ -79,7 +79,7 @@ namespace MelriRia
 			// Construct must run before ChangeState, since it wires both offer panels and the tab
 			// and close buttons.
 			coinStoreScreen.Construct(displayOptions);
-			if(currencyType == StoreCurrencyType.CHIP)
+			if(currencyType == StoreCurrencyType.COINS)
 			{
 				coinStoreScreen.ChangeState(TABState.HORIZONTAL);
 			}

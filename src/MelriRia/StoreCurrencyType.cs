@@ -6,7 +6,6 @@ namespace MelriRia
     public enum StoreCurrencyType
     {
         COINS,
-        PREMIUM_COINS,
-        CHIP
+        PREMIUM_COINS
     }
 }
