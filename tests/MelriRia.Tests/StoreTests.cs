@@ -1,0 +1,83 @@
+using System.Linq;
+using System.Reflection;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// The coin store and the promotions, opened as a lobby or a machine opens them. The billing
+    /// stand-in answers unpaid; only the test's own call completes a purchase.
+    /// </summary>
+    public class StoreTests : GameTest
+    {
+        // The third pack of the stand-in's store: 100,000 coins and 400,000 free for $19.99.
+        private const string PACK3 = "com.melriria.slots.s19";
+
+        public StoreTests()
+        {
+            // The store manager is the game's static: each launch is a new process with a closed store.
+            typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Launch.Wait(2);
+        }
+
+        [Fact]
+        public void TheLobbyStoreShowsThePacksAndAnUnpaidPurchaseCreditsNothing()
+        {
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            Assert.Equal("500,000", Text("Packs/CoinPack3/TotalText"));
+            Assert.Equal("400%", Text("Packs/CoinPack3/BonusText"));
+            Assert.Equal("$19.99", Text("Packs/CoinPack3/PriceText"));
+
+            Launch.Tap("Packs/CoinPack3");
+            Assert.True(GameObject.Find("Packs/CoinPack3/Selected").activeSelf);
+            Launch.Tap("BuyButton");
+            Launch.Wait(1);
+            Assert.Equal("UNIBILL_PURCHASE_ERROR_%19", Text("DialogMessage"));
+            Assert.Equal("50,000", Text("BalanceText"));
+            Assert.DoesNotContain(server.Requests, call => call.Route == "inAppRoute_payLoad");
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void APurchaseTheStoreCompletesCreditsThePackAndReportsIt()
+        {
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            Launch.Tap("Packs/CoinPack3");
+            Launch.Tap("BuyButton");
+            Unibiller.CompletePurchaseForTest(PACK3, "receipt-1");
+            Launch.Wait(2);
+            Assert.Equal("550,000", Text("BalanceText"));
+            var report = server.Requests.Single(call => call.Route == "inAppRoute_payLoad");
+            Assert.Equal(PACK3, report.Fields["productId"]);
+            Assert.Equal("500000", report.Fields["coins"]);
+            Assert.Equal("receipt-1", report.Fields["receipt"]);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void AMachineOpensTheStoreFromItsButtonAndWhenTheCoinsRunOut()
+        {
+            Launch.Tap("Wolves");
+            Launch.Wait(2);
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            Assert.Equal("$0.99", Text("Packs/CoinPack6/PriceText"));
+            Launch.Tap("CloseButton");
+            Launch.Wait(2);
+            Assert.Null(GameObject.Find("Packs"));
+
+            // Without coins for the bet, the spin opens the store (the server offers no packs of its own).
+            Machine machine = Object.FindObjectOfType<Machine>();
+            Player player = (Player)typeof(Machine).GetField("player", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(machine);
+            player.addBalance(-player.getBalance());
+            Launch.Tap("SpinButton");
+            Launch.Wait(2);
+            Assert.NotNull(GameObject.Find("Packs/CoinPack1"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
