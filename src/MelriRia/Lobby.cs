@@ -375,18 +375,18 @@ namespace MelriRia
                     m_promotionScreen.Close();
                 });
 
-                if (data.promotionType.Equals(unbiffedEndians[894090]))
+                if (data.promotionType.Equals(SinglePackScreen.PROMOTION_TYPE))
                 {
 					((m_promotionScreen as SinglePackScreen).onPurchase) = ((pack, reciept, saleId) =>
                     {
                         onPurchaseSinglePackScreen(pack, reciept, placement, saleId);
                     });
                 }
-                else if (data.promotionType.Equals(unbiffedEndians[894253]))
+                else if (data.promotionType.Equals(FacebookPromotionScreen.PROMOTION_TYPE))
                 {
 					(m_promotionScreen as FacebookPromotionScreen).onFacebookConnectDone = onFacebookConnectFBPromotionScreen;
                 }
-                else if (data.promotionType.Equals(unbiffedEndians[894208]))
+                else if (data.promotionType.Equals(EmailPromotionScreen.PROMOTION_TYPE))
                 {
 					(m_promotionScreen as EmailPromotionScreen).onSubmittedEmail = onEmailPromotionScreen;
 
