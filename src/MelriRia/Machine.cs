@@ -1044,7 +1044,7 @@ public class Machine : AbstractStage {
     /// through the pop-up queue and get purchase or connect handlers by type.
     /// </summary>
     private void onShowPromotion(IPromotionData data, string placement) {
-        if (data.promotionType.Equals("Sliding")) {
+        if (data.promotionType.Equals(A.j.afs(57822))) {
             if (this.slidingObject == null) {
                 GameObject slidingObjectPrefab = ResourceManager.sharedManager.LoadPrefab(data.prefabName, machineSettings.MACHINE_TAG);
                 GameObject slidingObjectObject = Instantiate(slidingObjectPrefab) as GameObject;

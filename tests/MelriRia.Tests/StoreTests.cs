@@ -14,6 +14,7 @@ namespace MelriRia.Tests
     {
         // The third pack of the stand-in's store: 100,000 coins and 400,000 free for $19.99.
         private const string PACK3 = "com.melriria.slots.s19";
+        private const string NO_PROMOTIONS = "{\"success\":true,\"promotions\":[]}";
 
         public StoreTests()
         {
@@ -77,6 +78,51 @@ namespace MelriRia.Tests
             Launch.Tap("SpinButton");
             Launch.Wait(2);
             Assert.NotNull(GameObject.Find("Packs/CoinPack1"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        // A deal of the third pack in the promotion data's own (hidden) names.
+        private string Deal(string type, string extra = "")
+        {
+            return "{\"success\":true,\"promotions\":[{\"type\":\"" + type + "\",\"afs86020\":true,\"afs89169\":{\"afs91185\":\"" + PACK3
+                + "\",\"afs87617\":19.99,\"afs87606\":100000,\"afs91461\":400000,\"afs87632\":0},\"afs89178\":\"" + server.ImageUrl + "\",\"afs91660\":\"sale7\"" + extra + "}]}";
+        }
+
+        [Fact]
+        public void TheLobbyShowsTheServersSinglePackDealAndABoughtDealIsCredited()
+        {
+            server.SetReply("promotions", Deal(SinglePackScreen.PROMOTION_TYPE));
+            AdManager.instance.showPromotion(AdManager.OPENED_LOBBY_PLACEMENT);
+            Launch.Wait(2);
+            Assert.Equal("500,000", Text("SinglePackCoinsText"));
+            Assert.Equal("$19.99", Text("SinglePackPriceText"));
+            Launch.Tap("SinglePackBuyButton");
+            Assert.Equal("50,000", Text("BalanceText"));
+            // A purchase asks for the purchase-success promotion: there is none now.
+            server.SetReply("promotions", NO_PROMOTIONS);
+            Unibiller.CompletePurchaseForTest(PACK3, "receipt-2");
+            Launch.Wait(2);
+            Assert.Equal("550,000", Text("BalanceText"));
+            Assert.Empty(Object.FindObjectsOfType<SinglePackScreen>());
+            Assert.Contains(server.Requests, call => call.Route == "inAppRoute_payLoad" && call.Fields["receipt"] == "receipt-2");
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void AMachineSlidesInTheServersOfferWithItsEffectsAndABoughtOfferIsCredited()
+        {
+            server.SetReply("promotions", Deal("afs57822", ",\"afs93748\":[\"#twinkle\"]"));
+            Launch.Tap("Wolves");
+            Launch.Wait(2);
+            Assert.Equal("500,000", Text("SlidingOfferCoinsText"));
+            Assert.NotNull(GameObject.Find("SlidingOfferEffects/Twinkle"));
+            Assert.Null(GameObject.Find("SlidingOfferEffects/GreenSmoke"));
+            Launch.Tap("SlidingOfferBuyButton");
+            server.SetReply("promotions", NO_PROMOTIONS);
+            Unibiller.CompletePurchaseForTest(PACK3, "receipt-3");
+            Launch.Wait(2);
+            Assert.Equal("550,000", Text("BalanceLabel"));
+            Assert.Null(GameObject.Find("SlidingOfferBuyButton"));
             Assert.Empty(EngineHost.Exceptions);
         }
     }
