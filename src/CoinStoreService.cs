@@ -74,7 +74,7 @@ public class CoinStoreService
 					if (json.hasFieldOfType("store_type", JSONObject.Type.STRING))
 					{
 						string store_type = json.GetField("store_type").str;
-						JSONObject promotion_data = null;
+						JSONObject promotion_data = new JSONObject();
 						if(json.hasFieldOfType("promotion_data", JSONObject.Type.OBJECT))
 						{
 							promotion_data = json.GetField("promotion_data");

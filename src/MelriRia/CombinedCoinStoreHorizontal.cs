@@ -155,9 +155,9 @@ namespace MelriRia
 				string bonusCoins = Tools.getNumericFormatString(coinPack.freeCoins);
 				
 				// Needs a decimal point in the dollar string; a whole amount gives one part and
-				// price[1] throws. E.g. 4.9 shows as MONEY_SYMBOL plus 4.999 after appending 99.
+				// price[1] throws.
 				string[] price		= coinPack.dollars.ToString().Split('.');
-				string price_Str	= CoinStore.MONEY_SYMBOL + price[0] + "." + price[1] + "99";
+				string price_Str	= CoinStore.MONEY_SYMBOL + price[0] + "." + price[1];
 				
 				int baseCoinAmount		= coinPack.coins;
 				

@@ -125,5 +125,50 @@ namespace MelriRia.Tests
             Assert.Null(GameObject.Find("SlidingOfferBuyButton"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        // The stand-in's store with the six packs under another store type, promotion data or sale image.
+        private void SetStore(string type, string extra)
+        {
+            server.SetReply("buycoins", "{\"store_type\":\"" + type + "\",\"sale_id\":\"9\"" + extra + ",\"pack\":{"
+                + "\"pack1\":{\"dollars\":500000,\"free\":3500000,\"display_properties\":[]},\"pack2\":{\"dollars\":250000,\"free\":1250000,\"display_properties\":[]},"
+                + "\"pack3\":{\"dollars\":100000,\"free\":400000,\"display_properties\":[]},\"pack4\":{\"dollars\":50000,\"free\":150000,\"display_properties\":[]},"
+                + "\"pack5\":{\"dollars\":25000,\"free\":50000,\"display_properties\":[]},\"pack6\":{\"dollars\":5000,\"free\":5000,\"display_properties\":[]}},\"premium_pack\":{}}");
+            // Back from the background, the game reloads the daily sale.
+            EngineHost.Pause(true);
+            EngineHost.Pause(false);
+            Launch.Wait(2);
+        }
+
+        [Fact]
+        public void TheDailySaleSetsUpTheOneClickStoreWhereATapOnAPackBuysIt()
+        {
+            SetStore("OneClickStore", ",\"promotion_data\":{\"PromotedPackImage\":\"" + server.ImageUrl + "\",\"AdLogo\":\"" + server.BaseUrl + "images/logo.png\"}");
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            Assert.Equal("500,000", Text("OneClickPacks/OneClickPack3/Coins"));
+            Assert.Equal("$19.99", Text("OneClickPacks/OneClickPack3/Price"));
+            Launch.Tap("OneClickPacks/OneClickPack3");
+            Assert.Equal("UNIBILL_PURCHASE_ERROR_%19", Text("DialogMessage"));
+            Unibiller.CompletePurchaseForTest(PACK3, "receipt-4");
+            Launch.Wait(2);
+            Assert.Equal("550,000", Text("BalanceText"));
+            Assert.Single(server.Requests, call => call.Route == "inAppRoute_payLoad");
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TheDailySalesPromoOpensTheStoreAndClosesWithIt()
+        {
+            server.SetReply("ads/should_display", "{\"success\":true,\"display\":true}");
+            AdManager.instance.LoadShouldDisplayAds(new Player());
+            SetStore("RegularStore", ",\"sale_image\":\"" + server.ImageUrl + "\"");
+            Launch.Tap("SalePromoBuyButton");
+            Launch.Wait(1);
+            Assert.Equal("$19.99", Text("Packs/CoinPack3/PriceText"));
+            Launch.Tap("CloseButton");
+            Launch.Wait(1);
+            Assert.Null(GameObject.Find("SalePromoBuyButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
