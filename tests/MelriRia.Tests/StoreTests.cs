@@ -170,5 +170,23 @@ namespace MelriRia.Tests
             Assert.Null(GameObject.Find("SalePromoBuyButton"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void TheFacebookPromotionEndsOnItsFailureMessageWhenTheSignInFails()
+        {
+            server.SetReply("promotions", "{\"success\":true,\"promotions\":[{\"type\":\"" + FacebookPromotionScreen.PROMOTION_TYPE
+                + "\",\"needs_connection\":true,\"reward\":{\"coins\":20000,\"premium_coins\":5},\"image\":\"" + server.ImageUrl + "\"}]}");
+            AdManager.instance.showPromotion(AdManager.OPENED_LOBBY_PLACEMENT);
+            Launch.Wait(2);
+            Assert.Equal("20,000", Text("FacebookPromotionRewardText"));
+            Launch.Tap("FacebookPromotionConnectButton");
+            Launch.Wait(1);
+            Assert.Equal("FACEBOOK_CONNECT_FAILED", Text("FacebookPromotionFailed"));
+            Assert.Equal("50,000", Text("BalanceText"));
+            Launch.Tap("FacebookPromotionCloseButton");
+            Launch.Wait(1);
+            Assert.Null(GameObject.Find("FacebookPromotionConnectButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
