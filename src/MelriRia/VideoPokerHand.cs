@@ -110,7 +110,7 @@ public class VideoPokerHand : MonoBehaviour
 				result = ePokerResult.POKER_RESULT_THREEOFAKIND;
 			}
 			
-			if(cardsCount[i] == 4 || (cardsCount[i] == 3 && numOfTwoWilds == 1) || (cardsCount[i] == 2 && numOfTwoWilds == 2) || (cardsCount[i] == 1 && numOfTwoWilds == 3))
+			if(cardsCount[i] == 4 && numOfTwoWilds == 0 || (cardsCount[i] == 3 && numOfTwoWilds == 1) || (cardsCount[i] == 2 && numOfTwoWilds == 2) || (cardsCount[i] == 1 && numOfTwoWilds == 3))
 			{
 				result = ePokerResult.POKER_RESULT_FOUROFAKIND;
 				break;

@@ -77,8 +77,8 @@ public class VideoPokerLevelUpController : AbstarctLevelUpScreen
 	
 	private void onClose()
 	{
-		// disable the close button
-		closeButton.enabled = false;
+		// disable the close buttons
+		screenButton.enabled = closeButton.enabled = false;
 		
 		float delayTimerForLobby = 1.5f;
 		// The bonus callback gets the same delay the screen waits before closing;

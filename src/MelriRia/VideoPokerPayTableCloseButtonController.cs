@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace MelriRia
 {
-	public class videoPokerPayTableCloseButtonController : MonoBehaviour
+	public class VideoPokerPayTableCloseButtonController : MonoBehaviour
 	{
 		public GameObject m_payTable;
 		// Use this for initialization

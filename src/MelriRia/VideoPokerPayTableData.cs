@@ -19,7 +19,7 @@ public static class  VideoPokerPayTableData
 
             // This table pays from jacks or better up, from 1× for a high pair to 250× for a royal
             // flush.
-            if (theme == eVideoPokerThemes.VideoPokerDemo)
+            if (theme == eVideoPokerThemes.JACKS_OR_BETTER)
             {
                 // Entries are added in code order, not payout order. Each key may appear only
                 // once, or Add throws.

@@ -213,7 +213,7 @@ namespace MelriRia
             m_betText.text = Tools.getNumericFormatString(m_betsArray[m_betArray] * m_betFactor);
             checkBetState();
 
-            m_balanceText.text = Tools.getNumericFormatString(player.getBalance());
+            balance = player.getBalance();
             m_guiLevelComponent.setLevel(player.getLevel());
             m_guiLevelComponent.setScore(player.getScore(), player.getLevel());
             dynamicNoMoreCoins = new DynamicNoMoreCoins();

@@ -6,7 +6,6 @@ namespace MelriRia
     public enum eVideoPokerThemes
     {
         JACKS_OR_BETTER,
-        DUCES_WILD,
-        VideoPokerDemo = JACKS_OR_BETTER
+        DUCES_WILD
     }
 }
