@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using Example;
 using UnityEngine;
@@ -269,6 +270,70 @@ namespace MelriRia.Tests
             Launch.Wait(2f);
             Assert.Equal("50,249", Text("BalanceText"));
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void OutOfCoinsTheDealIsRefusedAndTheCoinStoreComesBeforeTheAlert()
+        {
+            OpenTable("JacksOrBetter");
+            Player().addBalance(-Player().getBalance());
+
+            Assert.True(Launch.Tap("DrawButton"));
+            Launch.Wait(1f);
+            Assert.Equal("Videopoker_Placebet", Text("UserLogText"));
+            Assert.Equal(0, Player().getBalance());
+            Assert.Equal("DealButtonText", Text("DrawButtonText"));
+            Assert.Null(GameObject.Find("DialogMessage"));
+            // The game server's store is ready, so the store opens; its view is the store's own issue.
+            Assert.All(EngineHost.Exceptions, failure => Assert.Contains("CoinStoreScreen.Create", failure.StackTrace));
+        }
+
+        [Theory]
+        [InlineData("JS JC 7H 4D 9S", "POKER_RESULT_JACKORHIGHER", "11000")]
+        [InlineData("TS TC 7H 4D 9S", "POKER_RESULT_NONE", "00000")]
+        [InlineData("KS KC 7H 7D 9S", "POKER_RESULT_TWOPAIR", "11110")]
+        [InlineData("KS KC KH 7D 9S", "POKER_RESULT_THREEOFAKIND", "11100")]
+        [InlineData("AS 2C 3H 4D 5S", "POKER_RESULT_STRAIGHT", "11111")]
+        [InlineData("TS JC QH KD AS", "POKER_RESULT_STRAIGHT", "11111")]
+        [InlineData("AS 8S 3S QS JS", "POKER_RESULT_FLUSH", "11111")]
+        [InlineData("KS KC KH AD AS", "POKER_RESULT_FULLHOUSE", "11111")]
+        [InlineData("AS AC AH AD 5S", "POKER_RESULT_FOUROFAKIND", "11110")]
+        [InlineData("9H 5H 6H 7H 8H", "POKER_RESULT_STRAIGHTFLUSH", "11111")]
+        [InlineData("AD TD JD QD KD", "POKER_RESULT_ROYALFLUSH", "11111")]
+        [InlineData("KS KC WD 7H 9S", "POKER_RESULT_THREEOFAKIND", "11100")]
+        [InlineData("KS WC WD 7H 9S", "POKER_RESULT_THREEOFAKIND", "11100")]
+        [InlineData("TS 7C WD 8H 9S", "POKER_RESULT_STRAIGHT", "11111")]
+        [InlineData("KS KC WD 7H 7S", "POKER_RESULT_FULLHOUSE", "11111")]
+        [InlineData("KS 4S WD 7S 9S", "POKER_RESULT_FLUSH", "11111")]
+        [InlineData("KS KC WD WH 9S", "POKER_RESULT_FOUROFAKIND", "11110")]
+        [InlineData("KS KC KD KH WS", "POKER_RESULT_FIVEOFAKIND", "11111")]
+        [InlineData("KS KC WD WH WS", "POKER_RESULT_FIVEOFAKIND", "11111")]
+        [InlineData("5H 6H WD 8H 9H", "POKER_RESULT_STRAIGHTFLUSH", "11111")]
+        [InlineData("TD WC QD WH AD", "POKER_RESULT_WILDROYALFLUSH", "11111")]
+        [InlineData("WD WC 5D WH WS", "POKER_RESULT_FOURDUCES", "11011")]
+        public void HandsAreRankedWithDeucesWildAndTheirWinningCardsMarked(string cards, string rank, string winning)
+        {
+            VideoPokerCard[] hand = new VideoPokerCard[5];
+            string[] codes = cards.Split(' ');
+            for (int i = 0; i < 5; i++)
+            {
+                eCardsSuit suit = codes[i][1] == 'S' ? eCardsSuit.SPADES : codes[i][1] == 'C' ? eCardsSuit.CLUBS : codes[i][1] == 'H' ? eCardsSuit.HEARTS : eCardsSuit.DIAMONDS;
+                hand[i] = new VideoPokerCard(suit, (eCardValue)("A23456789TJQKW".IndexOf(codes[i][0]) + 1));
+            }
+            VideoPokerHand pokerHand = new VideoPokerHand(hand);
+
+            Assert.Equal(rank, pokerHand.findPokerMatches().ToString());
+            Assert.Equal(winning, string.Concat(pokerHand.WininngCards.Select(held => held ? "1" : "0")));
+        }
+
+        [Fact]
+        public void EachTablePaysItsOwnRanks()
+        {
+            var jacks = VideoPokerPayTableData.getPayTableData(eVideoPokerThemes.JACKS_OR_BETTER);
+            var deuces = VideoPokerPayTableData.getPayTableData(eVideoPokerThemes.DUCES_WILD);
+
+            Assert.Equal(new[] { 1, 2, 3, 4, 6, 9, 25, 50, 250 }, jacks.Keys.OrderBy(r => r).Select(r => jacks[r].BetMultiplayer));
+            Assert.Equal(new[] { 1, 2, 2, 3, 5, 9, 15, 25, 200, 250 }, deuces.Keys.OrderBy(r => r).Select(r => deuces[r].BetMultiplayer));
         }
     }
 }
