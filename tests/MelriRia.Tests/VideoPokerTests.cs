@@ -59,6 +59,22 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void TheLobbyCollectButtonPaysTheHourlyBonusAndCountsDownToTheNext()
+        {
+            Launch.Wait(1f);
+            Assert.True(Launch.Tap("DailyBonusCollectButton"));
+            Launch.Wait(3f);
+            Assert.NotNull(GameObject.Find("DucesWild"));
+
+            Assert.True(Launch.Tap("CollectButton"));
+            Launch.Wait(3f);
+            Assert.Equal("51,000", Text("BalanceText"));
+            Assert.StartsWith("02:59:", Text("CollectTime"));
+            Assert.False(GameObject.Find("CollectButton").GetComponent<tk2dUIItem>().enabled);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void DeucesWildOpensFromTheLobbyHoldsItsWildThreeOfAKindAndLeaves()
         {
             OpenTable("DucesWild");
