@@ -61,6 +61,7 @@ namespace MelriRia
 			int days = player.getConcurrentDaysPlayed();
 			long bonus = (long)AppEnvironment.instance.getCollectAmountForLevel(player.getLevel()) * days;
 			GameObject screen = Instantiate(ResourceManager.sharedManager.LoadPrefab(DAILY_BONUS_PREFAB, resourceRequestTag));
+			screen.transform.parent = transform;
 			screen.GetComponent<DailyBonusScreen>().Show(days, bonus, delegate {
 				player.addBalance(bonus);
 				setBalance(player.getBalance(), 2f);
