@@ -88,7 +88,7 @@ namespace MelriRia
 		{
 			get
 			{
-				return this._symbolToCollect;
+				return this.symbolToCollect;
 			}
 		}
 		

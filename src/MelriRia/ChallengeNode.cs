@@ -211,7 +211,7 @@ namespace MelriRia
 
         public string GetActiveChallengeId()
         {
-            return challengeIds[currentChallengeIndex];
+            return challengeIds[Mathf.Min(currentChallengeIndex, challengeIds.Length - 1)];
         }
         public bool IsChallengeActive()
         {

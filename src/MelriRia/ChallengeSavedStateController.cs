@@ -22,9 +22,17 @@ namespace MelriRia
 
         private readonly static string PREFS_PROGRESS_KEY = "PREFS_PROGRESS_KEY";
 
+        /// <summary>
+        /// The saved state of the challenge, or null when it was never saved.
+        /// </summary>
         public ChallengeState GetChallengeState(string id)
         {
-            return null;
+            string key = PREFS_PROGRESS_KEY + defaultBonanzaCoinStageSetting + id;
+            if (!PlayerPreferencesWriter.HasKey(key))
+            {
+                return null;
+            }
+            return JsonUtility.FromJson<ChallengeState>(PlayerPreferencesWriter.GetString(key));
         }
 
         /// <summary>
@@ -39,11 +47,13 @@ namespace MelriRia
             SaveChallengeState(id, challenge_state);
         }
 
+        /// <summary>
+        /// Keeps the state as JSON under the progress key, the stage and the challenge id.
+        /// </summary>
         public void SaveChallengeState(string id, ChallengeState challenge_state)
         {
-
-
-
+            PlayerPreferencesWriter.SetString(PREFS_PROGRESS_KEY + defaultBonanzaCoinStageSetting + id, JsonUtility.ToJson(challenge_state));
+            PlayerPreferencesWriter.Save();
         }
         [System.Serializable]
         public class ChallengeState
