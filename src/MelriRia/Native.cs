@@ -3,10 +3,14 @@ using System;
 namespace MelriRia
 {
 	/// <summary>
-	/// Gives the string of a localisation key, such as the race leaderboard's prefab name.
+	/// Gives the string of a localisation key, such as the race leaderboard's prefab name. No
+	/// language table ships: a key's string is its name, as the localisation plug-in's are.
 	/// </summary>
 	public static class Native
 	{
-		public static string GetString(e_LocalizationKeys key) { throw new NotImplementedException(); }
+		public static string GetString(e_LocalizationKeys key)
+		{
+			return key.ToString();
+		}
 	}
 }
