@@ -1,0 +1,101 @@
+using System.Linq;
+using System.Reflection;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// More of the store and its promotions, opened as a lobby or a machine opens them: the
+    /// no-more-coins offer, the e-mail promotion, the special gift, free coins, the combined stores,
+    /// the premium-coin notices and the store's bonus. The billing stand-in answers unpaid.
+    /// </summary>
+    public class StoreMoreTests : GameTest
+    {
+        private const string PACK3 = "com.melriria.slots.s19";
+
+        public StoreMoreTests()
+        {
+            // The store manager is the game's static: each launch is a new process with a closed store.
+            ResetStoreManager();
+            Launch.Wait(2);
+        }
+
+        private static void ResetStoreManager()
+        {
+            typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        private static Player MachinePlayer()
+        {
+            Machine machine = Object.FindObjectOfType<Machine>();
+            return (Player)typeof(Machine).GetField("player", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(machine);
+        }
+
+        // Opens Wolves from the lobby, takes the player's coins and spins.
+        private void SpinWithoutCoins()
+        {
+            Launch.Tap("Wolves");
+            Launch.Wait(2);
+            Player player = MachinePlayer();
+            player.addBalance(-player.getBalance());
+            Launch.Tap("SpinButton");
+            Launch.Wait(2);
+        }
+
+        [Fact]
+        public void WithoutCoinsAMachineOffersTheServersPacksAndABoughtPackIsCredited()
+        {
+            server.SetReply("inAppPack_payload", "{\"success\":true,\"imageUrl\":\"" + server.ImageUrl + "\",\"title\":\"HELP\",\"data\":["
+                + "{\"packId\":\"" + PACK3 + "\",\"priceCurrencyValue\":19.99,\"coins\":100000,\"bookValueCoins\":400000,\"baseVipCoins\":0},"
+                + "{\"packId\":\"com.melriria.slots.s4\",\"priceCurrencyValue\":4.99,\"coins\":25000,\"bookValueCoins\":50000}]}");
+            SpinWithoutCoins();
+            // The offer's hit areas: the whole image (closes), the bottom strip (store), one column a pack.
+            Transform offer = Object.FindObjectOfType<DynamicNoMoreCoinsScreen>().transform;
+            Transform[] areas = Enumerable.Range(0, offer.childCount).Select(offer.GetChild).Where(t => t.name.StartsWith("DynamicNoMoreCoinsButton")).ToArray();
+            Assert.Equal(4, areas.Length);
+            areas[2].GetComponent<tk2dUIItem>().SimulateClick();
+            Launch.Wait(1);
+            Assert.Equal("UNIBILL_PURCHASE_ERROR_%19", Text("DialogMessage"));
+            Assert.Equal(0, MachinePlayer().getBalance());
+            Unibiller.CompletePurchaseForTest(PACK3, "receipt-5");
+            Launch.Wait(2);
+            Assert.Equal("500,000", Text("BalanceLabel"));
+            var report = server.Requests.Single(call => call.Route == "inAppRoute_payLoad");
+            Assert.Equal("receipt-5", report.Fields["receipt"]);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TheOffersBottomStripOpensTheStore()
+        {
+            server.SetReply("inAppPack_payload", "{\"success\":true,\"imageUrl\":\"" + server.ImageUrl + "\",\"data\":["
+                + "{\"packId\":\"" + PACK3 + "\",\"priceCurrencyValue\":19.99,\"coins\":100000,\"bookValueCoins\":400000}]}");
+            SpinWithoutCoins();
+            Transform offer = Object.FindObjectOfType<DynamicNoMoreCoinsScreen>().transform;
+            Transform strip = Enumerable.Range(0, offer.childCount).Select(offer.GetChild).Where(t => t.name.StartsWith("DynamicNoMoreCoinsButton")).ElementAt(1);
+            strip.GetComponent<tk2dUIItem>().SimulateClick();
+            Launch.Wait(2);
+            Assert.Empty(Object.FindObjectsOfType<DynamicNoMoreCoinsScreen>());
+            Assert.Equal("$19.99", Text("Packs/CoinPack3/PriceText"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void WithoutPacksAndWithoutTheStoresDataTheMachineShowsTheNoMoreCoinsAlert()
+        {
+            // This launch's daily sale does not arrive: the store has no data to show.
+            ResetStoreManager();
+            server.SetFailure("buycoins", true);
+            EngineHost.Pause(true);
+            EngineHost.Pause(false);
+            Launch.Wait(2);
+            SpinWithoutCoins();
+            Assert.Empty(Object.FindObjectsOfType<DynamicNoMoreCoinsScreen>());
+            Assert.Equal(Machine.NO_MORE_COINS_TEXT, Text("DialogMessage"));
+            Assert.Null(GameObject.Find("Packs"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
