@@ -97,5 +97,53 @@ namespace MelriRia.Tests
             Assert.Null(GameObject.Find("Packs"));
             Assert.Empty(EngineHost.Exceptions);
         }
-    }
+    
+        // The server's e-mail promotion in a lobby: 20,000 coins and 5 premium coins.
+        private void ShowEmailPromotion()
+        {
+            server.SetReply("promotions", "{\"success\":true,\"promotions\":[{\"type\":\"" + EmailPromotionScreen.PROMOTION_TYPE
+                + "\",\"success\":true,\"data\":{\"coins\":20000,\"baseVipCoins\":5},\"imageUrl\":\"" + server.ImageUrl + "\"}]}");
+            AdManager.instance.showPromotion(AdManager.OPENED_LOBBY_PLACEMENT);
+            Launch.Wait(2);
+        }
+
+        private static void TypeEmail(string email)
+        {
+            Object.FindObjectOfType<tk2dUITextInput>().Text = email;
+        }
+
+        [Fact]
+        public void TheLobbysEmailPromotionCreditsItsRewardForAnAddressTheServerAccepts()
+        {
+            ShowEmailPromotion();
+            TypeEmail("player@example.com");
+            Launch.Tap("EmailSubmitButton");
+            Launch.Wait(2);
+            Assert.Equal("player@example.com", server.Requests.Single(call => call.Route == "submitEmail").Fields["email"]);
+            Assert.Equal("70,000", Text("BalanceText"));
+            Assert.Null(GameObject.Find("EmailSubmitButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TheEmailPromotionRefusesAMalformedAddressItselfAndARedeemedOneOnTheServersWord()
+        {
+            ShowEmailPromotion();
+            TypeEmail("not an address");
+            Launch.Tap("EmailSubmitButton");
+            Launch.Wait(1);
+            Assert.Equal("EMAIL_INVALID", Text("EmailMessage"));
+            Assert.DoesNotContain(server.Requests, call => call.Route == "submitEmail");
+
+            // The server has this address already: an alert, no reward, the promotion closes.
+            server.SetReply("submitEmail", "{\"validEmail\":false,\"duplicateEmail\":true,\"emptyContact\":false}");
+            TypeEmail("player@example.com");
+            Launch.Tap("EmailSubmitButton");
+            Launch.Wait(2);
+            Assert.Equal("The submited email was already redeemed!", Text("DialogMessage"));
+            Assert.Equal("50,000", Text("BalanceText"));
+            Assert.Null(GameObject.Find("EmailSubmitButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+}
 }
