@@ -145,5 +145,39 @@ namespace MelriRia.Tests
             Assert.Null(GameObject.Find("EmailSubmitButton"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        // The server's gift of 20,000 coins, 5 premium coins and a level, found when the game comes back.
+        private void SendSpecialGift()
+        {
+            server.SetReply("specialgift", "{\"active\":true,\"coins\":\"20000\",\"premium_coins\":\"5\",\"levels\":\"1\",\"msg\":\"A GIFT\","
+                + "\"background_image_url\":\"" + server.ImageUrl + "\",\"coin_graphics_image_url\":\"" + server.BaseUrl + "images/coins.png\"}");
+            EngineHost.Pause(true);
+            EngineHost.Pause(false);
+            Launch.Wait(2);
+            Assert.Equal("A GIFT", Text("SpecialGiftMessage"));
+            Assert.Equal("20,000", Text("SpecialGiftAmount"));
+            Launch.Tap("SpecialGiftCollectButton");
+            Launch.Wait(2);
+            Assert.Null(GameObject.Find("SpecialGiftCollectButton"));
+        }
+
+        [Fact]
+        public void TheLobbyShowsTheServersSpecialGiftAndCollectingItCreditsIt()
+        {
+            SendSpecialGift();
+            Assert.Equal("70,000", Text("BalanceText"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void AMachineShowsTheServersSpecialGiftAndCollectingItCreditsIt()
+        {
+            Launch.Tap("Wolves");
+            Launch.Wait(2);
+            SendSpecialGift();
+            Assert.Equal("70,000", Text("BalanceLabel"));
+            Assert.Equal(5, MachinePlayer().getPremiumBalance());
+            Assert.Empty(EngineHost.Exceptions);
+        }
 }
 }
