@@ -179,5 +179,108 @@ namespace MelriRia.Tests
             Assert.Equal(5, MachinePlayer().getPremiumBalance());
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void AMachinesFreeCoinsEndOnTheVideosFailureMessageAndAFailedFacebookSignInCreditsNothing()
+        {
+            Launch.Tap("Wolves");
+            Launch.Wait(2);
+            Launch.Tap("MoreCoinsButton");
+            Launch.Wait(1);
+            // A video is worth the level's collect bonus; connecting, the level times 1,000.
+            Assert.Equal(AppEnvironment.instance.getCollectAmountForLevel(1).ToString(), Text("MoreCoinsVideoReward"));
+            Assert.Equal("1000", Text("MoreCoinsFacebookReward"));
+
+            Launch.Tap("MoreCoinsVideoButton");
+            Launch.Wait(1);
+            Assert.Equal(Constants.WARNING_VIDEO_IS_NOT_LOADED, Text("DialogMessage"));
+            Launch.Tap("MoreCoinsFacebookButton");
+            Launch.Wait(1);
+            Assert.NotNull(GameObject.Find("MoreCoinsFacebookButton"));
+            Assert.Equal(50000, MachinePlayer().getBalance());
+            Launch.Tap("MoreCoinsCloseButton");
+            Launch.Wait(1);
+            Assert.Null(GameObject.Find("MoreCoinsCloseButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void APremiumMachineExplainsItselfOnceAndAsksBeforeTheFirstPremiumSpin()
+        {
+            Player lobbyPlayer = (Player)typeof(Lobby).GetField("player", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<Lobby>());
+            lobbyPlayer.addPremiumBalance(10);
+            Launch.Tap("Emperors");
+            Launch.Wait(2);
+            Assert.NotNull(Object.FindObjectOfType<PremiumCoinMachineIndicationScript>());
+            Launch.Tap("OkButton");
+            Launch.Wait(1);
+            Assert.Empty(Object.FindObjectsOfType<PremiumCoinMachineIndicationScript>());
+
+            // The first premium spin asks first: cancelled, nothing is spent, and it does not ask again.
+            Launch.Tap("SpinButton");
+            Assert.NotNull(Object.FindObjectOfType<PremiumCoinSpinIndicationScript>());
+            Launch.Tap("CancelButton");
+            Launch.Wait(1);
+            Assert.Equal(10, MachinePlayer().getPremiumBalance());
+            Launch.Tap("SpinButton");
+            Assert.Empty(Object.FindObjectsOfType<PremiumCoinSpinIndicationScript>());
+            Launch.Wait(5);
+            Assert.Equal(9 + long.Parse(Text("WinLabel")), MachinePlayer().getPremiumBalance());
+
+            // Back in the lobby and in again: the machine's notice is not shown a second time.
+            Launch.Tap("LobbyButton");
+            Launch.Wait(2);
+            Launch.Tap("Emperors");
+            Launch.Wait(2);
+            Assert.Empty(Object.FindObjectsOfType<PremiumCoinMachineIndicationScript>());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TheStoresBonusIsCollectedFromTheStoreOnceUntilItsTimeComesAgain()
+        {
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            int bonus = AppEnvironment.instance.getCollectCoinStoreAmount();
+            Assert.Equal(bonus.ToString("N0"), Text("CollectBonus/CollectButton/AmountText"));
+            Launch.Tap("CollectBonus/CollectButton");
+            Launch.Wait(3);
+            Assert.Equal((50000 + bonus).ToString("N0"), Text("BalanceText"));
+            Launch.Tap("CloseButton");
+            Launch.Wait(2);
+
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            Assert.Null(GameObject.Find("CollectBonus/CollectButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TheDailySaleSetsUpTheHorizontalOffersStoreWhichAMachineOpensAndWhoseBoughtPackIsCredited()
+        {
+            // The game's six default packs under the horizontal-offers store, with its two offer images.
+            server.SetReply("buycoins", "{\"store_type\":\"HorizontalOffersStore\",\"sale_id\":\"9\",\"promotion_data\":{\"50PercentOffer\":\"" + server.ImageUrl
+                + "\",\"75PercentOffer\":\"" + server.BaseUrl + "images/offer75.png\"},\"pack\":{\"pack3\":{\"dollars\":100000,\"free\":400000,\"display_properties\":[]}},\"premium_pack\":{}}");
+            EngineHost.Pause(true);
+            EngineHost.Pause(false);
+            Launch.Wait(2);
+            Launch.Tap("Wolves");
+            Launch.Wait(2);
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            Assert.Equal("500,000", Text("Packs/HorizontalPack3/TotalText"));
+            Assert.Equal("400,000", Text("Packs/HorizontalPack3/FreeText"));
+            Assert.Equal("$19.99", Text("Packs/HorizontalPack3/PriceText"));
+            Launch.Tap("Packs/HorizontalPack3");
+            Launch.Tap("BuyButton");
+            Launch.Wait(1);
+            Assert.Equal("UNIBILL_PURCHASE_ERROR_%19", Text("DialogMessage"));
+            Assert.Equal(50000, MachinePlayer().getBalance());
+            Unibiller.CompletePurchaseForTest(PACK3, "receipt-6");
+            Launch.Wait(2);
+            Assert.Equal("550,000", Text("BalanceLabel"));
+            Assert.Equal("receipt-6", server.Requests.Single(call => call.Route == "inAppRoute_payLoad").Fields["receipt"]);
+            Assert.Empty(EngineHost.Exceptions);
+        }
 }
 }
