@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// Side experiences, each switched on in a machine of its own (Wolves' reels, bet 1 on 9 lines),
+    /// spun from the machine's spin button with Random seeded so that the feature triggers.
+    /// </summary>
+    public class SideExperiences2Tests : SpinTest
+    {
+        /// <summary>
+        /// Taps spin and lets the spin run to its end; gives the result the view showed.
+        /// </summary>
+        private static ISpinResult Spin(float seconds = 6)
+        {
+            Launch.Tap("SpinButton");
+            Launch.Wait(seconds);
+            SpinDirector director = Object.FindObjectOfType<SpinDirector>();
+            return (ISpinResult)typeof(SpinDirector).GetField("spinResult", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(director);
+        }
+
+        private static List<T> SymbolData<T>(ISpinResult result)
+        {
+            return result.resultSet.actualSymbolsArray.getResultSymbolsList().SelectMany(symbol => symbol.sideExperiences).OfType<T>().ToList();
+        }
+
+        [Fact]
+        public void AWildMultipliesTheSpinWinByItsRolledMultiplier()
+        {
+            OpenMachine("WildMultipliers", 2);
+            ISpinResult result = Spin();
+            // One wild, rolled x2: the lines pay 13, the wild adds another 13.
+            WildMultiplierSideExperienceSymbolData wild = Assert.Single(SymbolData<WildMultiplierSideExperienceSymbolData>(result));
+            Assert.Equal(2, wild.multiplier);
+            Assert.Equal(13, result.sideExperincesWins);
+            Assert.Equal("26", Text("WinLabel"));
+            Assert.Equal("50,017", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
