@@ -164,9 +164,7 @@ namespace MelriRia
 
 		public bool hasSideExperienceToDisplay(IWin win)
 		{
-			// Always true, so every win is handed to DisplaySideExperience, which then filters by
-			// win type.
-			return true;
+			return win.getWinType() == WIN_TYPE.SIDE_EXPERIENCE && ((ISideExperienceWin)win).getSideWinType() == SIDE_WIN_TYPE.SYMBOLS_TO_WILD_WIN;
 		}
 
 		public bool shouldPromptProgressLossOnExit()

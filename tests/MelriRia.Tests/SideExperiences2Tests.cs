@@ -42,5 +42,22 @@ namespace MelriRia.Tests
             Assert.Equal("50,017", Text("BalanceLabel"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void APickedSymbolTurnsWildEverywhereBeforeTheLinesPay()
+        {
+            OpenMachine("SymbolsToWild", 1);
+            ISpinResult result = Spin();
+            // Seed 1 picks the moon (NORMAL_2): its three cells are wild when the lines are paid,
+            // and after the side reel settles the view shows them as wilds.
+            List<SymbolsToWildSideExperienceSymbolData> changed = SymbolData<SymbolsToWildSideExperienceSymbolData>(result);
+            Assert.Equal(3, changed.Count);
+            Assert.All(changed, cell => Assert.Equal((int)OddsData.SYMBOLS.NORMAL_2, cell.preSymbolType));
+            Assert.All(changed, cell => Assert.Equal("Wild", cell.symbol.spriteName));
+            Assert.DoesNotContain(result.resultSet.actualSymbolsArray.getResultSymbolsList(), cell => cell.itemIdentifier == "NORMAL_2");
+            Assert.Equal("40", Text("WinLabel"));
+            Assert.Equal("50,031", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
