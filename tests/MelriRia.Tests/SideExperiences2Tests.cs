@@ -59,5 +59,21 @@ namespace MelriRia.Tests
             Assert.Equal("50,031", Text("BalanceLabel"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void AWeightedReelTurnsEntirelyWildAndPays()
+        {
+            OpenMachine("AllWaysWild", 5);
+            ISpinResult result = Spin();
+            // Seed 5 draws the second reel (weight 4 of 21): its three cells are wild, shown as
+            // wilds, and the lines through it pay 60 at bet 1.
+            List<AllWaysWildSideExperienceSymbolData> wildReel = SymbolData<AllWaysWildSideExperienceSymbolData>(result);
+            Assert.Equal(3, wildReel.Count);
+            Assert.All(result.resultSet.actualSymbols[1], cell => Assert.Equal((int)OddsData.SYMBOLS.WILD, cell.symbolIdentifier));
+            Assert.All(wildReel, cell => Assert.Equal("Wild", cell.Symbol.spriteName));
+            Assert.Equal("60", Text("WinLabel"));
+            Assert.Equal("50,051", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
