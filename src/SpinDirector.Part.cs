@@ -32,7 +32,9 @@ public partial class SpinDirector
         }
         yield return PauseSpot();
 
+        // A displayer that takes a side win holds the view until it hands the win back.
         yield return DisplaySideExperienceWin(spinResult, SideExperienceWinPosition.BEFORE_LINE_DISPLAY);
+        yield return StartCoroutine(PauseRoutine());
         yield return PauseSpot();
 
         if (spinResult.lineWinsList.Count > 0)
@@ -69,6 +71,7 @@ public partial class SpinDirector
         }
 
         yield return DisplaySideExperienceWin(spinResult, SideExperienceWinPosition.AFTER_LINE_DISPLAY);
+        yield return StartCoroutine(PauseRoutine());
         yield return PauseSpot();
 
         for (; currentlyDisplayedWinIndex < spinResult.specialWins.Count; currentlyDisplayedWinIndex++)
@@ -113,13 +116,15 @@ public partial class SpinDirector
 
     /// <summary>
     /// Collects the directors' wins for a position (afresh, so a second scatter does not send the
-    /// first one's again), sends them, then waits at a pause spot.
+    /// first one's again), sends them, waits for the displayers that took them, then waits at a
+    /// pause spot.
     /// </summary>
     private IEnumerator displaySideExperienceWinsAt(SideExperienceWinPosition winPosition)
     {
         sideExperienceWins[winPosition].Clear();
         SumUpSideExperiencesForWinPosition(winPosition);
         yield return DisplaySideExperienceWin(spinResult, winPosition);
+        yield return StartCoroutine(PauseRoutine());
         yield return PauseSpot();
     }
 }

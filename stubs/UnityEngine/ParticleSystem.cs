@@ -6,6 +6,7 @@ namespace UnityEngine
         public float duration { get; set; } = 5f;
         public bool isPlaying { get; private set; }
         public int particleCount { get; private set; }
+        public Color startColor { get; set; } = Color.white;
 
         public void Play() => Play(true);
         public void Play(bool withChildren) => ForEach(withChildren, p => p.isPlaying = true);

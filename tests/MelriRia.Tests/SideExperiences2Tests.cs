@@ -75,5 +75,25 @@ namespace MelriRia.Tests
             Assert.Equal("50,051", Text("BalanceLabel"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void ARespinSeriesLocksTheLeftColumnAndPlaysItsSpinsForFree()
+        {
+            OpenMachine("Respins", 5);
+            ISpinResult trigger = Spin(10);
+            // Seed 5 starts a series of 3 respins (the only weight): the left column turns to the
+            // phoenix and the popup counts the spins.
+            Assert.True(trigger.hasRespin);
+            Assert.All(trigger.resultSet.actualSymbols[0], cell => Assert.Equal("NORMAL_5", cell.itemIdentifier));
+            Assert.Equal("3", Text("RespinsLeftLabel"));
+            Assert.Equal("49,991", Text("BalanceLabel"));
+
+            // The three respins run by themselves, the column standing; they cost nothing (and
+            // none of them pays).
+            Launch.Wait(10);
+            Assert.Null(GameObject.Find("RespinsLeftLabel"));
+            Assert.Equal("49,991", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
