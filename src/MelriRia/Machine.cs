@@ -140,7 +140,7 @@ public class Machine : AbstractStage {
             return;
         }
         // Side-experience wins do not pause the view unless a displayer claims the win, and each
-        // claiming displayer resumes it from its own callback. The win-gain and free-spins
+        // claiming displayer releases its own hold from its own callback. The win-gain and free-spins
         // callbacks are set again on every such win.
         if (win.getWinType() == WIN_TYPE.SIDE_EXPERIENCE) {
             foreach (ISideExperienceDisplayer displayer in sideExperienceDisplayers) {
@@ -149,11 +149,13 @@ public class Machine : AbstractStage {
                     machineGUI.setWinAmount(winAmountDisplayed);
                 });
                 if (displayer.hasSideExperienceToDisplay(win)) {
-                    machineView.Pause();
+                    // Each claiming displayer holds the view under its own key until it answers.
+                    string pauseReference = displayer.GetType().Name;
+                    machineView.Pause(pauseReference);
                     displayer.DisplaySideExperience(win, isStopAvailable, (winAmount) => {
                         winAmountDisplayed += winAmount;
                         machineGUI.setWinAmount(winAmountDisplayed);
-                        machineView.Continue();
+                        machineView.Continue(pauseReference);
                     });
                     displayer.SetOnFreeSpinsUpdate(() => { UpdateFreeSpinsState(); });
                 }

@@ -7,10 +7,44 @@ namespace MelriRia
 {
 	/// <summary>
 	/// Plays the end of a respin experience when it ends from the sticky-symbols experience
-	/// (StickySymbolsAnimationController runs it as a coroutine).
+	/// (StickySymbolsAnimationController runs it as a coroutine, on the object named
+	/// RespinAnimationObject): the extra graphics of the respin column fade out, the series' win
+	/// shows over the locked symbols for finaleDuration, then the locked copies leave the reels and
+	/// control goes back.
 	/// </summary>
 	public class RespinAnimationController : MonoBehaviour
 	{
-		public IEnumerator runEndOfExperienceFromStickyExperience(List<GameObject> stickySymbols, GameObject[][] symbolsArray, Action onCompletion, long winAmount, List<GameObject> additionalStickyPrefabs) { throw new NotImplementedException(); }
+		public TMPro.TextMeshPro winAmountText;
+		public float finaleDuration = 2f;
+
+		public IEnumerator runEndOfExperienceFromStickyExperience(List<GameObject> stickySymbols, GameObject[][] symbolsArray, Action onCompletion, long winAmount, List<GameObject> additionalStickyPrefabs)
+		{
+			foreach (GameObject graphics in additionalStickyPrefabs)
+			{
+				graphics.GetComponent<StickySymbolSideExperienceAdditionalGraphicsScript>().endAnimation();
+				Destroy(graphics, 0.3f);
+			}
+			winAmountText.text = Tools.getNumericFormatString(winAmount);
+			winAmountText.gameObject.SetActive(true);
+			yield return new WaitForSeconds(finaleDuration);
+			winAmountText.gameObject.SetActive(false);
+			// The sticky copies (stickySymbols among them) are cleared from the grid too, so the
+			// next series locks its own.
+			foreach (GameObject[] reel in symbolsArray)
+			{
+				for (int row = 0; row < reel.Length; row++)
+				{
+					if (reel[row] != null)
+					{
+						Destroy(reel[row]);
+						reel[row] = null;
+					}
+				}
+			}
+			if (onCompletion != null)
+			{
+				onCompletion();
+			}
+		}
 	}
 }

@@ -95,5 +95,26 @@ namespace MelriRia.Tests
             Assert.Equal("49,991", Text("BalanceLabel"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void PhoenixesStickThroughTheRespinsAndTurnWildForTheFinale()
+        {
+            OpenMachine("StickySymbols", 5);
+            ISpinResult last = Spin(22.5f);
+            // Seed 5 starts a series of 3 respins; every phoenix that lands stays where it is, and
+            // on the last respin the 7 locked phoenixes (the left column, two each on the next two
+            // reels) are wild: the finale shows their 820, on top of the 5 won before.
+            List<StickySymbolsSideExperienceSymbolData> locked = SymbolData<StickySymbolsSideExperienceSymbolData>(last);
+            Assert.Equal(7, locked.Count);
+            Assert.All(last.resultSet.actualSymbolsArray.getResultSymbolsList().Where(cell => cell.itemIdentifier == "NORMAL_5"), cell => Assert.Equal((int)OddsData.SYMBOLS.WILD, cell.symbolIdentifier));
+            Assert.Equal(820, last.winAmount);
+            Assert.Equal("820", Text("RespinWinLabel"));
+
+            Launch.Wait(3);
+            Assert.Null(GameObject.Find("RespinWinLabel"));
+            Assert.Equal("825", Text("WinLabel"));
+            Assert.Equal("50,816", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
