@@ -42,10 +42,9 @@ namespace MelriRia {
 
 								symbol.sprite.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 0f);
 							} else if (swappingData.swappingMethod.Equals(e_swappingMethod.SINGULAR)) {
-								// Enum.Parse throws if uniformSymbolToChangeTo is not a SYMBOLS
-								// name, which is case-sensitive. Only the first sprite name is
-								// used.
-								List<string> spriteNames = machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames((OddsData.SYMBOLS)Enum.Parse(typeof(OddsData.SYMBOLS), swappingData.uniformSymbolToChangeTo));
+								// uniformSymbolToChangeTo is an item identifier. Only the first
+								// sprite name is used.
+								List<string> spriteNames = machineSettings.SYMBOL_SPRITES_DEFINITIONS.GetSymbolSpriteNames(machineSettings.HEIGHT_CONFIGURATION.getSymbolDimensionByItemId(swappingData.uniformSymbolToChangeTo).symbolIdentifier, swappingData.uniformSymbolToChangeTo);
 
 								bool status = symbol.sprite.SetSprite(spriteNames[0]);
 							}

@@ -116,5 +116,57 @@ namespace MelriRia.Tests
             Assert.Equal("50,816", Text("BalanceLabel"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void AfterThePayoutSomeSymbolsSwapTheirArt()
+        {
+            OpenMachine("SymbolSwapping", 5);
+            ISpinResult result = Spin();
+            // Seed 5 passes the swap odds and swaps two cells at random: each gets the swapper
+            // overlay, which plays, fades and goes, and the symbol shows again.
+            List<SymbolSwappingSideExperienceSymbolData> swapped = SymbolData<SymbolSwappingSideExperienceSymbolData>(result);
+            Assert.Equal(2, swapped.Count);
+            Assert.All(swapped, cell => Assert.True(cell.swappingSymbol == null));
+            Assert.All(swapped, cell => Assert.Equal(1f, cell.symbol.sprite.GetComponent<tk2dSprite>().color.a));
+            Assert.Equal("49,991", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void ALosingSpinGetsMatchAnyWildsThatMakeItPay()
+        {
+            OpenMachine("MatchAny", 5);
+            ISpinResult result = Spin();
+            // Seed 5 draws a losing grid, rolls under the lose odds (0.29) and places 5 regular
+            // wilds: the lines now pay 423, and each wild shows the wild overlay over its symbol.
+            List<MatchAnySideExperienceSymbolData> wilds = SymbolData<MatchAnySideExperienceSymbolData>(result);
+            Assert.Equal(5, wilds.Count);
+            Assert.All(wilds, wild => Assert.Equal(MatchAnySideExperienceSymbolData.matchExperienceType.REGULAR_WILD, wild.experienceType));
+            Assert.All(wilds, wild => Assert.False(wild.symbol.sprite.gameObject.activeSelf));
+            Assert.All(wilds, wild => Assert.NotNull(wild.symbol.transform.Find("MatchAnyWild(Clone)")));
+            Assert.Equal("423", Text("WinLabel"));
+            Assert.Equal("50,414", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void AWildReelThatStandsInTheNextSpinDoesNotTurn()
+        {
+            // Seeds 3 and 4 both draw the fourth reel wild: in the second spin it stays still while
+            // the others turn.
+            OpenMachine("AllWaysWild", 3);
+            Spin();
+            Transform wildReel = GameObject.Find("Reel3").transform;
+            Transform turningReel = GameObject.Find("Reel2").transform;
+            Vector3 wildReelAtRest = wildReel.localPosition;
+            Vector3 turningReelAtRest = turningReel.localPosition;
+            Random.InitState(4);
+            Launch.Tap("SpinButton");
+            Launch.Wait(0.5f);
+            Assert.Equal(wildReelAtRest, wildReel.localPosition);
+            Assert.NotEqual(turningReelAtRest, turningReel.localPosition);
+            Launch.Wait(5);
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
