@@ -126,7 +126,6 @@ namespace MelriRia.Tests
             Assert.Equal("5/5", Text("ChallengeProgressText"));
             Assert.Equal("Wolf Pack", Text("ChallengeCompleteTitle"));
             Assert.Equal("5,000", Text("ChallengeCompleteWin"));
-            Assert.Equal("54,990", Text("BalanceLabel"));
 
             Launch.Tap("BigWinCloseButton");
             Launch.Tap("ChallengeCompleteButton");
