@@ -1,5 +1,6 @@
 using System.Collections;
 using MelriRia;
+using UnityEngine;
 
 public partial class SpinDirector
 {
@@ -81,6 +82,7 @@ public partial class SpinDirector
             }
             m_lineAnimator.clearLine();
             m_lineAnimator.showLineWithSquares(specialWin, false);
+            yield return WaitWhilePaused();
             yield return PauseSpot();
             m_lineAnimator.clearLine();
             if (isScatter)
@@ -96,6 +98,7 @@ public partial class SpinDirector
         if (hasBigWin())
         {
             onWinCallBack(new BigWin(spinResult.winAmount, spinResult.bigWinType));
+            yield return WaitWhilePaused();
             yield return PauseSpot();
             yield return displaySideExperienceWinsAt(SideExperienceWinPosition.AFTER_BIG_WIN_DISPLAY);
         }
@@ -103,6 +106,7 @@ public partial class SpinDirector
         if (spinResult.hasLevelUp)
         {
             onWinCallBack(new LevelUp(spinResult.levelUpAmount));
+            yield return WaitWhilePaused();
             yield return PauseSpot();
         }
 
@@ -121,5 +125,17 @@ public partial class SpinDirector
         SumUpSideExperiencesForWinPosition(winPosition);
         yield return DisplaySideExperienceWin(spinResult, winPosition);
         yield return PauseSpot();
+    }
+
+    /// <summary>
+    /// Waits while the win just raised holds the flow (its screen resumes it on close), polling as
+    /// the classic display does; a pause spot reached while paused would resume it at once.
+    /// </summary>
+    private IEnumerator WaitWhilePaused()
+    {
+        while (pauseActivated)
+        {
+            yield return new WaitForSeconds(0.1f);
+        }
     }
 }
