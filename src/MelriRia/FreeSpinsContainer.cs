@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace MelriRia
@@ -28,7 +27,19 @@ namespace MelriRia
 			get { return false; }
 		}
 
-		public void playAddedFreeSpinsAnimation(int freeSpins, string machineTag) { throw new NotImplementedException(); }
+		/// <summary>
+		/// A retrigger: the counter shows with its sparkles lit, and the machine's free-spins award
+		/// sound plays.
+		/// </summary>
+		public void playAddedFreeSpinsAnimation(int freeSpins, string machineTag)
+		{
+			container.SetActive(true);
+			if (sparkles != null)
+			{
+				sparkles.SetActive(true);
+			}
+			SoundManager.sharedManager().playEffect(ResourceManager.sharedManager.LoadSound("AwardFreeSpins", machineTag));
+		}
 
 		/// <summary>
 		/// The counter shows while free spins remain, with their number.

@@ -12,7 +12,25 @@ namespace MelriRia
 		public tk2dUIItem UIButton;
 		public Action onClick;
 
-		public void DisableButton() { throw new NotImplementedException(); }
-		public void EnableButton() { throw new NotImplementedException(); }
+		void Awake()
+		{
+			UIButton.OnClick += () => { if (onClick != null) onClick(); };
+		}
+
+		/// <summary>
+		/// Hides the button: there is no win to gamble.
+		/// </summary>
+		public void DisableButton()
+		{
+			gameObject.SetActive(false);
+		}
+
+		/// <summary>
+		/// Shows the button after a win.
+		/// </summary>
+		public void EnableButton()
+		{
+			gameObject.SetActive(true);
+		}
 	}
 }

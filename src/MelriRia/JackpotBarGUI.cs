@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace MelriRia
@@ -10,6 +9,17 @@ namespace MelriRia
 	{
 		public bool IsEligible;
 
-		public void ChangeEligibilityStatus(bool isEligible) { throw new NotImplementedException(); }
+		/// <summary>
+		/// The banner shown while the bet is eligible, and the one shown while it is not.
+		/// </summary>
+		public GameObject eligibleBanner;
+		public GameObject notEligibleBanner;
+
+		public void ChangeEligibilityStatus(bool isEligible)
+		{
+			IsEligible = isEligible;
+			eligibleBanner.SetActive(isEligible);
+			notEligibleBanner.SetActive(!isEligible);
+		}
 	}
 }
