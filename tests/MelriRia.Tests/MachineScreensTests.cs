@@ -70,7 +70,7 @@ namespace MelriRia.Tests
             Assert.False(screen.megaWinTitle.activeSelf);
 
             Launch.Tap("BigWinCloseButton");
-            Launch.Wait(1);
+            Launch.Wait(2);
             Assert.Null(Object.FindObjectOfType<WinBigScreen>());
             Assert.True(GameObject.Find("SpinButton").GetComponent<tk2dUIItem>().enabled);
             Assert.Equal("50,071", Text("BalanceLabel"));

@@ -1,0 +1,173 @@
+using System.Linq;
+using Example;
+using MelriRia.Bonuses;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+	/// <summary>
+	/// The machine features as the player sees them, on Turbo Slots machines opened from the lobby
+	/// (bet 1 on 9 lines) with Random seeded so that the feature triggers: free spins, the bonus
+	/// game, the machine jackpot, the mystery box and the flying sack.
+	/// </summary>
+	public class MachineFeaturesTests : GameTest
+	{
+		private void OpenMachine(string machine, int seed)
+		{
+			Launch.Wait(2);
+			Launch.Tap(machine);
+			Launch.Wait(2);
+			Random.InitState(seed);
+		}
+
+		/// <summary>
+		/// Closes the big-win screens that the wins open until the spin ends (the lobby button comes back).
+		/// </summary>
+		private static void CloseBigWinsUntilTheSpinEnds()
+		{
+			for (int i = 0; i < 10 && !GameObject.Find("LobbyButton").GetComponent<tk2dUIItem>().enabled; i++)
+			{
+				Launch.Tap("BigWinCloseButton");
+				Launch.Wait(8);
+			}
+			Assert.True(GameObject.Find("LobbyButton").GetComponent<tk2dUIItem>().enabled);
+		}
+
+		[Fact]
+		public void ThreeScattersShowTheFreeSpinsScreenAndTheFreeSpinsRunByThemselvesUntilTheyEnd()
+		{
+			// Seed 20 draws three scatters on Dragons: 5 free spins.
+			OpenMachine("Dragons", 20);
+			Launch.Tap("SpinButton");
+			Launch.Wait(6);
+			Assert.Equal("5", Text("ScatterSummaryScreen(Clone)/FreeSpins"));
+			Assert.Equal("49,991", Text("BalanceLabel"));
+
+			Launch.Tap("CloseButton");
+			Launch.Wait(1);
+			Assert.Equal("5", Text("FreeSpinsAmount"));
+			Launch.Wait(2);
+			// The first free spin is under way.
+			Assert.Equal("4", Text("FreeSpinsAmount"));
+			CloseBigWinsUntilTheSpinEnds();
+			// The free spins won 240 + 640 + 2,240 + 2,060 on the scatter pay table, at no stake.
+			Assert.Equal("5,180", Text("WinLabel"));
+			Assert.Equal("55,171", Text("BalanceLabel"));
+			Assert.Null(GameObject.Find("FreeSpinsAmount"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void BonusSymbolsOpenTheGoldenGobletGameWhoseScoreIsPaidOnTheBonusWinScreen()
+		{
+			// Seed 16 draws three bonus symbols on Dragons (and a line win of 25).
+			OpenMachine("Dragons", 16);
+			Launch.Tap("SpinButton");
+			Launch.Wait(5);
+			Assert.True(GameObject.Find("BonusScreen(Clone)/Instructions").activeSelf);
+
+			Launch.Tap("GoButton");
+			for (int i = 0; i < 60 && GameObject.Find("BonusWinCloseButton") == null; i++)
+			{
+				// A click on a goblet (the engine sends OnMouseDown to the clicked collider).
+				GameObject.Find("Goblet" + (1 + i % 3)).SendMessage("OnMouseDown");
+				Launch.Wait(2);
+			}
+			// The bonus score 75 times the multiplier 2 times the bet 1.
+			Assert.Equal("150", Text("BonusWinAmount"));
+			Assert.Null(GameObject.Find("BonusScreen(Clone)"));
+
+			Launch.Tap("BonusWinCloseButton");
+			Launch.Wait(2);
+			Assert.Equal("175", Text("WinLabel"));
+			CloseBigWinsUntilTheSpinEnds();
+			Assert.Equal("50,166", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void JackpotSymbolsShowTheJackpotWinAndTheJackpotBarStartsAgainFromItsInitialValue()
+		{
+			// Seed 5 draws three jackpot symbols on Pharaohs, whose jackpot rose by 10 a second.
+			OpenMachine("Pharaohs", 5);
+			Assert.Equal("100,020", Text("JackpotLabel"));
+			Launch.Tap("SpinButton");
+			Launch.Wait(5);
+			Assert.Equal("100,020", Text("JackpotWinScreen(Clone)/WinAmount"));
+			Assert.Equal("100,010", Text("JackpotLabel"));
+
+			Launch.Wait(5);
+			Launch.Tap("CloseButton");
+			Launch.Wait(1);
+			Assert.Null(GameObject.Find("JackpotWinScreen(Clone)"));
+			Assert.Equal("100,025", Text("WinLabel"));
+			CloseBigWinsUntilTheSpinEnds();
+			Assert.Equal("150,016", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void AMysteryBoxWinShowsItsScreenAndClosingItEndsTheSpin()
+		{
+			// Seed 4 on Oracle draws a mystery box of 30,000 and no line win.
+			OpenMachine("Oracle", 4);
+			Launch.Tap("SpinButton");
+			Launch.Wait(6);
+			Assert.Equal("30,000", Text("MysteryBoxWinScreen(Clone)/WinAmount"));
+			Assert.Equal("49,991", Text("BalanceLabel"));
+
+			Launch.Tap("CloseButton");
+			Launch.Wait(3);
+			Assert.Null(Object.FindObjectOfType<MysteryBoxWinScreen>());
+			Assert.Equal("30,000", Text("WinLabel"));
+			CloseBigWinsUntilTheSpinEnds();
+			Assert.Equal("79,991", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		/// <summary>
+		/// Farmers draws a sack once two spins have passed since the last one: two spins, then seed
+		/// 0 draws a flying sack of 8 stakes.
+		/// </summary>
+		private void SpinAFlyingSack()
+		{
+			OpenMachine("Farmers", 1);
+			for (int i = 0; i < 2; i++)
+			{
+				Launch.Tap("SpinButton");
+				Launch.Wait(6);
+			}
+			Random.InitState(0);
+			Launch.Tap("SpinButton");
+			Launch.Wait(2);
+			Assert.Equal("72", Text("FlyingSackSmall(Clone)/Sack/SackAmount"));
+		}
+
+		[Fact]
+		public void AFlyingSackCaughtWithATapIsCredited()
+		{
+			SpinAFlyingSack();
+			long balance = long.Parse(Text("BalanceLabel").Replace(",", ""));
+			Launch.Tap("Sack");
+			Launch.Wait(3);
+			Assert.Null(GameObject.Find("FlyingSackSmall(Clone)"));
+			Assert.Equal("72", Text("WinLabel"));
+			CloseBigWinsUntilTheSpinEnds();
+			Assert.Equal(Tools.getNumericFormatString(balance + 72), Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void AFlyingSackLeftToFlyAwayPaysNothing()
+		{
+			SpinAFlyingSack();
+			long balance = long.Parse(Text("BalanceLabel").Replace(",", ""));
+			Launch.Wait(6);
+			Assert.Null(GameObject.Find("FlyingSackSmall(Clone)"));
+			Assert.Equal("0", Text("WinLabel"));
+			Assert.Equal(Tools.getNumericFormatString(balance), Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	}
+}
