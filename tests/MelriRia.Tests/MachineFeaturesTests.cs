@@ -170,4 +170,48 @@ namespace MelriRia.Tests
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	}
+
+	/// <summary>
+	/// Panda Slots' progressive jackpots on Bamboo, opened from the lobby's second page.
+	/// </summary>
+	public class ProgressiveJackpotFeatureTests : GameTest
+	{
+		public ProgressiveJackpotFeatureTests() : base("PandaSlots")
+		{
+		}
+
+		[Fact]
+		public void TheTierPickerSetsTheBetAndJackpotSymbolsPayTheBronzeTierWhichStartsAgain()
+		{
+			Launch.Wait(2);
+			foreach (string button in new[] { "NextPageButton", "BambooButton" })
+			{
+				Launch.Tap(button);
+				Launch.Wait(1);
+			}
+			Assert.Equal("50,000", Text("ProgressiveJackpotScreen(Clone)/BronzeAmount"));
+			Launch.Tap("BronzeButton");
+			Launch.Wait(1);
+			Assert.Null(GameObject.Find("ProgressiveJackpotScreen(Clone)"));
+			Assert.Equal("1", Text("BetLabel"));
+
+			// Seed 5 draws three jackpot symbols and a line win of 5: bronze, which rose to 50,005,
+			// is paid and reset.
+			Random.InitState(5);
+			Launch.Tap("SpinButton");
+			Launch.Wait(5);
+			Assert.Equal("50,005", Text("JackpotWinScreen(Clone)/WinAmount"));
+			Assert.Equal("50,000", Text("BronzeAmount"));
+			Assert.Equal("200,030", Text("SilverAmount"));
+
+			Launch.Wait(5);
+			Launch.Tap("CloseButton");
+			Launch.Wait(2);
+			Launch.Tap("BigWinCloseButton");
+			Launch.Wait(3);
+			Assert.Equal("50,010", Text("WinLabel"));
+			Assert.Equal("100,001", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	}
 }
