@@ -214,4 +214,64 @@ namespace MelriRia.Tests
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	}
+
+	/// <summary>
+	/// Gamble on the Gamble machine (Wolves with ENABLE_GAMBLE), opened as the lobby opens it: seed
+	/// 32 wins 80 at bet 1 on 9 lines; the gamble screen's slider starts on the second of its four
+	/// slices, even odds, paying the stake times 0.97 / 0.5.
+	/// </summary>
+	public class GambleFeatureTests : SpinTest
+	{
+		private void OpenTheGambleScreen()
+		{
+			OpenMachine("Gamble", 32);
+			Assert.Null(GameObject.Find("GambleButton"));
+			Launch.Tap("SpinButton");
+			Launch.Wait(4);
+			Launch.Tap("BigWinCloseButton");
+			Launch.Wait(3);
+			Launch.Tap("GambleButton");
+			Launch.Wait(2);
+			// The rules show the first time.
+			Launch.Tap("InfoContinueButton");
+			Launch.Wait(1);
+			Assert.Equal("80", Text("RiskedAmount"));
+			Assert.Equal("155", Text("PotentialWinAmount"));
+		}
+
+		[Fact]
+		public void AWinGambledOnTheWheelAndWonIsCollectedIntoTheWinAndTheBalance()
+		{
+			OpenTheGambleScreen();
+			Random.InitState(1);
+			Launch.Tap("GambleSpinButton");
+			Launch.Wait(14);
+			Assert.Equal("155", Text("GambleWinAmount"));
+
+			Launch.Tap("CollectButton");
+			Launch.Wait(2);
+			Assert.Null(GameObject.Find("GambleScreen(Clone)"));
+			Assert.Equal("155", Text("WinLabel"));
+			Assert.Equal("50,146", Text("BalanceLabel"));
+			Assert.Equal(50146, player.getBalance());
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void ALostGambleKeepsOnlyThePartOfTheWinThatWasNotRisked()
+		{
+			OpenTheGambleScreen();
+			// Down by a fifth of the win: 64 risked, 16 kept.
+			Launch.Tap("DecreaseBetButton");
+			Assert.Equal("64", Text("RiskedAmount"));
+			Assert.Equal("124", Text("PotentialWinAmount"));
+			Random.InitState(2);
+			Launch.Tap("GambleSpinButton");
+			Launch.Wait(14);
+			Assert.Null(GameObject.Find("GambleScreen(Clone)"));
+			Assert.Equal("16", Text("WinLabel"));
+			Assert.Equal("50,007", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	}
 }
