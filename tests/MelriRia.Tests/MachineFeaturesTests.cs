@@ -274,4 +274,27 @@ namespace MelriRia.Tests
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	}
+
+	/// <summary>
+	/// The Jackpot machine: Pharaohs whose jackpot needs a bet of 2 or more.
+	/// </summary>
+	public class JackpotEligibilityTests : SpinTest
+	{
+		[Fact]
+		public void BelowTheEligibleBetTheJackpotBarSaysSoAndJackpotSymbolsPayNoJackpot()
+		{
+			OpenMachine("Jackpot", 5);
+			JackpotBarGUI bar = Object.FindObjectOfType<JackpotBarGUI>();
+			Assert.False(bar.IsEligible);
+			Assert.True(bar.notEligibleBanner.activeSelf);
+			Assert.False(bar.eligibleBanner.activeSelf);
+
+			// Seed 5 draws three jackpot symbols and a line win of 5, at bet 1.
+			Launch.Tap("SpinButton");
+			Launch.Wait(5);
+			Assert.Equal("0", Text("JackpotWinScreen(Clone)/WinAmount"));
+			Assert.Equal("5", Text("WinLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	}
 }
