@@ -52,7 +52,8 @@ namespace Example
         }
 
         /// <summary>
-        /// A tap on the active object of that name (or path): its tk2d item raises its events.
+        /// A tap on the active object of that name (or path): its tk2d item raises its events; an
+        /// object with a collider and no tk2d item gets the engine's OnMouseDown and OnMouseUp.
         /// </summary>
         public static bool Tap(string name)
         {
@@ -60,7 +61,14 @@ namespace Example
             tk2dUIItem item = target != null ? target.GetComponent<tk2dUIItem>() : null;
             if (item == null)
             {
-                return false;
+                if (target == null || (target.GetComponent<Collider>() == null && target.GetComponent<Collider2D>() == null))
+                {
+                    return false;
+                }
+                target.SendMessage("OnMouseDown");
+                target.SendMessage("OnMouseUp");
+                EngineHost.Frame();
+                return true;
             }
             item.SimulateClick();
             EngineHost.Frame();
