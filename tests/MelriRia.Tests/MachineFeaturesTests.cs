@@ -1,6 +1,5 @@
 using System.Linq;
 using Example;
-using MelriRia.Bonuses;
 using UnityEngine;
 using Xunit;
 
@@ -70,8 +69,7 @@ namespace MelriRia.Tests
 			Launch.Tap("GoButton");
 			for (int i = 0; i < 60 && GameObject.Find("BonusWinCloseButton") == null; i++)
 			{
-				// A click on a goblet (the engine sends OnMouseDown to the clicked collider).
-				GameObject.Find("Goblet" + (1 + i % 3)).SendMessage("OnMouseDown");
+				Launch.Tap("Goblet" + (1 + i % 3));
 				Launch.Wait(2);
 			}
 			// The bonus score 75 times the multiplier 2 times the bet 1.
