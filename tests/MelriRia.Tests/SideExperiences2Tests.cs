@@ -145,6 +145,8 @@ namespace MelriRia.Tests
             Assert.All(wilds, wild => Assert.False(wild.symbol.sprite.gameObject.activeSelf));
             Assert.All(wilds, wild => Assert.NotNull(wild.symbol.transform.Find("MatchAnyWild(Clone)")));
             Assert.Equal("423", Text("WinLabel"));
+            Assert.True(Launch.Tap("BigWinCloseButton"));
+            Launch.Wait(2f);
             Assert.Equal("50,414", Text("BalanceLabel"));
             Assert.Empty(EngineHost.Exceptions);
         }
