@@ -141,7 +141,7 @@ namespace MelriRia
             int frequencyCounter = 0;
 
             // Accumulate the weights until the random point is reached
-            for (int i = 0; i < maxWeight; i++)
+            for (int i = 0; i < integerArray.Length; i++)
             {
                 frequencyCounter += integerArray[i].weight;
                 if (rand < frequencyCounter)
@@ -164,9 +164,9 @@ namespace MelriRia
             replacementData.preSymbolIdentifier = symbolData.symbolIdentifier;
             symbolData.AddSideExperienceData(replacementData);
 
-            // Marked as SPECIAL_WILD, so a later pass of this experience's filter will not pick
-            // this symbol again.
-            symbolData.symbolIdentifier = (int)Symbol.SymbolIdentifier.SPECIAL_WILD;
+            // Marked as WILD, so it pays as a wild and a later pass of this experience's filter
+            // will not pick this symbol again.
+            symbolData.symbolIdentifier = (int)Symbol.SymbolIdentifier.WILD;
             symbolData.itemIdentifier   = OddsData.SYMBOLS.WILD.ToString();
         }
 
