@@ -16,6 +16,10 @@ namespace MelriRia.Tests
         {
             Launch.Tap("SpinButton");
             Launch.Wait(8);
+            if (Launch.Tap("BigWinCloseButton"))
+            {
+                Launch.Wait(3);
+            }
         }
 
         private static int Wilds()
