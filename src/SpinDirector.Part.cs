@@ -63,9 +63,17 @@ public partial class SpinDirector
             }
         }
 
+        // A spin that ends here asks for its spin-end wins first (once), and waits for them if any.
+        bool spinEndWinsCollected = false;
         if (!shouldWaitForLineDisplay && !hasSpecialResult)
         {
-            EndSpin();
+            sideExperienceWins[SideExperienceWinPosition.BEFORE_SPIN_END].Clear();
+            SumUpSideExperiencesForWinPosition(SideExperienceWinPosition.BEFORE_SPIN_END);
+            spinEndWinsCollected = true;
+            if (sideExperienceWins[SideExperienceWinPosition.BEFORE_SPIN_END].Count == 0)
+            {
+                EndSpin();
+            }
         }
 
         yield return DisplaySideExperienceWin(spinResult, SideExperienceWinPosition.AFTER_LINE_DISPLAY);
@@ -106,7 +114,15 @@ public partial class SpinDirector
             yield return PauseSpot();
         }
 
-        yield return displaySideExperienceWinsAt(SideExperienceWinPosition.BEFORE_SPIN_END);
+        if (spinEndWinsCollected)
+        {
+            yield return DisplaySideExperienceWin(spinResult, SideExperienceWinPosition.BEFORE_SPIN_END);
+            yield return PauseSpot();
+        }
+        else
+        {
+            yield return displaySideExperienceWinsAt(SideExperienceWinPosition.BEFORE_SPIN_END);
+        }
 
         EndSpin();
     }
