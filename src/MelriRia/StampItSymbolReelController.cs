@@ -23,14 +23,24 @@ namespace MelriRia
 
         public Action onComplete { get { return innerCompletion; } set { innerCompletion = value; } }
 
+        /// <summary>
+        /// Shows the reel covered: the cover up, both number reels hidden until the spin.
+        /// </summary>
         public System.Collections.IEnumerator setupRoutine(int result)
         {
-            throw new NotImplementedException();
+            abe.SetActive(true);
+            blurredNumberReel.SetActive(false);
+            numberReel.SetActive(false);
+            yield return null;
         }
 
+        /// <summary>
+        /// Spins the reel to the result; onFinished is called at its end when notify is set.
+        /// </summary>
         public void animateTo(int result, Action onFinished, bool notify)
         {
-            throw new NotImplementedException();
+            onComplete = notify ? onFinished : null;
+            StartCoroutine(DisplayNumberAnimation(result, false));
         }
 
         public System.Collections.IEnumerator DisplayNumberAnimation(int result, bool specialEffect)

@@ -1,0 +1,57 @@
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// Side experiences, part 2, each switched on in a shipped machine of its own (bet 1 on 9
+    /// lines), from a tap on the spin button with Random seeded so that the feature triggers.
+    /// </summary>
+    public class SideExperiencesPart2Tests : SpinTest
+    {
+        private static void Spin(float seconds = 8)
+        {
+            Launch.Tap("SpinButton");
+            Launch.Wait(seconds);
+        }
+
+        [Fact]
+        public void AFreeSpinRunEndsOnTheSummaryOfItsSpinsAndTotalWin()
+        {
+            OpenMachine("Summaries", 7);
+            Spin();
+            // Seed 7 lands three scatters (5 free spins); the run's spins and big wins follow.
+            Launch.Tap("CloseButton");
+            Launch.Wait(60);
+            while (Launch.Tap("BigWinCloseButton"))
+            {
+                Launch.Wait(1);
+            }
+            Launch.Wait(30);
+            Assert.Equal("5", Text("SummaryFreeSpins"));
+            Assert.Equal("870", Text("SummaryWinAmount"));
+            Launch.Tap("SummaryCloseButton");
+            Launch.Wait(2);
+            Assert.Null(GameObject.Find("SummaryWinAmount"));
+            Assert.Equal("50,861", Text("BalanceLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void EachScatterRollsItsOwnFreeSpinsOnAStampReelAndTheAwardIsTheirSum()
+        {
+            OpenMachine("Stamps", 7);
+            Spin();
+            // Seed 7 lands three scatters; each rolls a number on its stamp reel (a 1 shows none)
+            // and the 11 free spins are the rolls' sum, not the scatter table's 5.
+            StampItSymbolReelController[] stamps = Object.FindObjectsOfType<StampItSymbolReelController>();
+            Assert.NotEmpty(stamps);
+            Assert.All(stamps, stamp => Assert.True(stamp.numberReel.activeSelf && !stamp.abe.activeSelf));
+            GameObject freeSpins = Object.FindObjectOfType<WinScatterScreen>().TextFreeSpinsObject;
+            Assert.Equal("11", ((ITextComponent)freeSpins.GetComponent(typeof(ITextComponent))).text);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
