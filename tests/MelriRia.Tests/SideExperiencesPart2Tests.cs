@@ -53,5 +53,18 @@ namespace MelriRia.Tests
             Assert.Equal("11", ((ITextComponent)freeSpins.GetComponent(typeof(ITextComponent))).text);
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void AfterTheScatterTheTigerStampsEverySymbolOnTheReels()
+        {
+            OpenMachine("Tigers", 7);
+            Spin(4);
+            // Seed 7 lands three scatters: after the scatter display a stamp lands on each of the
+            // 15 symbols on the reels, and stays on its reel.
+            StampController[] stamps = Object.FindObjectsOfType<StampController>();
+            Assert.Equal(15, stamps.Length);
+            Assert.All(stamps, stamp => Assert.NotNull(stamp.GetComponentInParent<Reel>()));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
