@@ -41,9 +41,7 @@ namespace MelriRia
 
         public bool hasSideExperienceToDisplay(IWin win)
         {
-            // Always reports something to show, even for wins of other types;
-            // DisplaySideExperience filters them.
-            return true;
+            return win.getWinType() == WIN_TYPE.SIDE_EXPERIENCE && ((ISideExperienceWin)win).getSideWinType() == SIDE_WIN_TYPE.WILD_PATH_WIN;
         }
 
         public bool shouldPromptProgressLossOnExit()

@@ -66,5 +66,22 @@ namespace MelriRia.Tests
             Assert.All(stamps, stamp => Assert.NotNull(stamp.GetComponentInParent<Reel>()));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void TheCompassPointsAPathWhoseSymbolsTurnWildBeforeThePayout()
+        {
+            OpenMachine("Compasses", 4);
+            Spin(9);
+            // Seed 4 lands a compass: its needle points a way across the reels, the two symbols
+            // on it glow into wilds, and the lines they complete pay 28.
+            Assert.Single(Object.FindObjectsOfType<CompassSymbolAnimationScript>());
+            WildSymbolWildPathScript[] wilds = Object.FindObjectsOfType<WildSymbolWildPathScript>();
+            Assert.Equal(2, wilds.Length);
+            Assert.All(wilds, wild => Assert.True(wild.wildSymbol.activeSelf));
+            Assert.Equal("28", Text("WinLabel"));
+            Assert.Equal("50,019", Text("BalanceLabel"));
+            Spin();
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
