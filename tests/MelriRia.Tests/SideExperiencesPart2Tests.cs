@@ -11,7 +11,7 @@ namespace MelriRia.Tests
     /// </summary>
     public class SideExperiencesPart2Tests : SpinTest
     {
-        private static void Spin(float seconds = 8)
+        private static void Spin(float seconds = 12)
         {
             Launch.Tap("SpinButton");
             Launch.Wait(seconds);
@@ -24,12 +24,12 @@ namespace MelriRia.Tests
             Spin();
             // Seed 7 lands three scatters (5 free spins); the run's spins and big wins follow.
             Launch.Tap("CloseButton");
-            Launch.Wait(60);
-            while (Launch.Tap("BigWinCloseButton"))
+            // Each big win of the run holds it until its screen is closed.
+            for (int i = 0; i < 30 && GameObject.Find("SummaryFreeSpins") == null; i++)
             {
-                Launch.Wait(1);
+                Launch.Tap("BigWinCloseButton");
+                Launch.Wait(3);
             }
-            Launch.Wait(30);
             Assert.Equal("5", Text("SummaryFreeSpins"));
             Assert.Equal("870", Text("SummaryWinAmount"));
             Launch.Tap("SummaryCloseButton");
@@ -58,9 +58,11 @@ namespace MelriRia.Tests
         public void AfterTheScatterTheTigerStampsEverySymbolOnTheReels()
         {
             OpenMachine("Tigers", 7);
-            Spin(4);
-            // Seed 7 lands three scatters: after the scatter display a stamp lands on each of the
-            // 15 symbols on the reels, and stays on its reel.
+            Spin(6);
+            Assert.True(Launch.Tap("CloseButton"));
+            Launch.Wait(4);
+            // Seed 7 lands three scatters: after the scatter display (its screen closed) a stamp
+            // lands on each of the 15 symbols on the reels, and stays on its reel.
             StampController[] stamps = Object.FindObjectsOfType<StampController>();
             Assert.Equal(15, stamps.Length);
             Assert.All(stamps, stamp => Assert.NotNull(stamp.GetComponentInParent<Reel>()));
