@@ -31,8 +31,9 @@ namespace GameServer
             {
                 // AppSettingsManager.onModifiersReceived: the values of setDefaultValues.
                 ["get/app/modifiers"] = _ => Modifiers,
-                // CoinStoreService.LoadDailySale: the regular store and the game's six default packs.
-                ["buycoins"] = _ => CoinStore,
+                // CoinStoreService.LoadDailySale: the regular store and the game's six default packs;
+                // the Video Poker app (its app_id) gets the combined store with the same packs.
+                ["buycoins"] = fields => Field(fields, "app_id") == VideoPokerAppId ? CombinedStore() : CoinStore,
                 // SpecialGiftService.checkForSpecialGift (SpecialGiftScreen.cs): no gift.
                 ["specialgift"] = _ => """{"active":false}""",
                 // FacebookManager.getFacebookDetails: the reply is only logged.
@@ -85,6 +86,24 @@ namespace GameServer
               "pack6":{"dollars":5000,"free":5000,"display_properties":[]}},
              "premium_pack":{}}
             """;
+
+        // Video Poker's APP_ID (src/Resources/VideoPoker/GameConfig.json).
+        private const string VideoPokerAppId = "melriria.videopoker";
+
+        // CoinStoreManager.parseCombinedStoreData: the three store images and the DisplayOptions the
+        // combined store's tabs draw (CombinedCoinStore.Construct), each at its own blank image URL.
+        private string CombinedStore()
+        {
+            string images = imageUrl.Substring(0, imageUrl.LastIndexOf('/') + 1);
+            string promotion = Serialize(new
+            {
+                RegularStore = images + "regular.png",
+                HorizontalStore = images + "horizontal.png",
+                OneClickStore = images + "oneclick.png",
+                DisplayOptions = new { BarBackground = images + "bar.png", BarSelector = images + "selector.png", OneClickBackground = images + "oneclickbackground.png" },
+            });
+            return CoinStore.Replace("\"RegularStore\",", "\"CombinedStore\",\"promotion_data\":" + promotion + ",");
+        }
 
         /// <summary>Null machines: no race running.</summary>
         public void SetRace(string machines, int secondsLeft)
