@@ -1048,6 +1048,7 @@ namespace MelriRia
                     // A purchase credits the coins through updateBalance, so the balance display
                     // animates and the bet colour is refreshed.
                     bool isValidBalance = updateBalance(pack.totalCoins);
+                    player.addPremiumBalance(pack.premiumCoins);
                     CoinStoreManager.ReportPurchase(player, pack, reciept, coinStore.type.ToString(),"placementtype_VideoPoker", CoinStoreManager.instance.coinStoreSaleId);
                 };
                 coinStore.onCoinStoreClosed += delegate () { };
