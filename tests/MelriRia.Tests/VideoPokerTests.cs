@@ -291,6 +291,8 @@ namespace MelriRia.Tests
         [Fact]
         public void OutOfCoinsTheDealIsRefusedAndTheCoinStoreComesBeforeTheAlert()
         {
+            // The store manager is the game's static: each launch is a new process with a closed store.
+            typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             OpenTable("JacksOrBetter");
             Player().addBalance(-Player().getBalance());
 
@@ -300,8 +302,9 @@ namespace MelriRia.Tests
             Assert.Equal(0, Player().getBalance());
             Assert.Equal("DealButtonText", Text("DrawButtonText"));
             Assert.Null(GameObject.Find("DialogMessage"));
-            // The game server's store is ready, so the store opens; its view is the store's own issue.
-            Assert.All(EngineHost.Exceptions, failure => Assert.Contains("CoinStoreScreen.Create", failure.StackTrace));
+            // The game server's combined store is ready, so it opens on its coin offers.
+            Assert.NotNull(GameObject.Find("HorizontalOffers"));
+            Assert.Empty(EngineHost.Exceptions);
         }
 
         [Theory]
