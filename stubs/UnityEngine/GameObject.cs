@@ -135,6 +135,10 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value)
         {
             if (!activeInHierarchy) return;
+            // The host's mouse messages are the device's press: Input holds it, for the frame, at the
+            // screen point where Camera.main sees this object.
+            if (methodName == "OnMouseDown" || methodName == "OnMouseUp")
+                Input.SetMouse(Camera.main != null ? Camera.main.WorldToScreenPoint(transform.position) : transform.position, methodName == "OnMouseDown");
             foreach (Component c in components.ToArray())
             {
                 MethodInfo method = Messages.FindMethod(c.GetType(), methodName, value != null);

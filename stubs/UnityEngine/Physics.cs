@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies and raycasts (plain state; rays only test collider boxes).
+// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies, raycasts and trigger contacts (plain state; rays and
+// triggers only test collider boxes).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -8,6 +10,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
@@ -55,6 +58,9 @@ namespace UnityEngine
 
     public sealed class Rigidbody : Component
     {
+        internal static readonly List<Rigidbody> all = new List<Rigidbody>();
+        public Rigidbody() => all.Add(this);
+
         public Vector3 velocity { get; set; }
         public void MovePosition(Vector3 position) => transform.position = position;
         public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
@@ -71,6 +77,33 @@ namespace UnityEngine
 
     public static class Physics
     {
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // One physics step: a collider of an object with a Rigidbody whose box starts to overlap a trigger's box sends
+        // OnTriggerEnter to both objects (each gets the other collider).
+        internal static void Step()
+        {
+            Rigidbody.all.RemoveAll(r => r.destroyed || r.gameObject == null);
+            if (touching.Count == 0 && !Rigidbody.all.Exists(r => r.gameObject.activeInHierarchy)) return;
+            var colliders = Scene.FindObjects(typeof(Collider)).ConvertAll(o => (Collider)o).FindAll(c => c.enabled);
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (Collider body in colliders.FindAll(c => c.GetComponent<Rigidbody>() != null))
+                foreach (Collider other in colliders)
+                    if (other != body && (other.isTrigger || body.isTrigger) && Overlap(body.bounds, other.bounds) && now.Add((body, other)) && !touching.Contains((body, other)))
+                    {
+                        body.gameObject.SendMessage("OnTriggerEnter", other);
+                        other.gameObject.SendMessage("OnTriggerEnter", body);
+                    }
+            touching = now;
+        }
+
+        static bool Overlap(Bounds a, Bounds b)
+        {
+            for (int axis = 0; axis < 3; axis++)
+                if (a.min[axis] > b.max[axis] || b.min[axis] > a.max[axis]) return false;
+            return true;
+        }
+
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
 
         // The nearest enabled collider of an active object whose box the ray enters.

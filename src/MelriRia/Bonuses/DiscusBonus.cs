@@ -269,6 +269,7 @@ namespace MelriRia.Bonuses
 
         private void discDestroyed (GameObject disc) 
 		{
+            if (isGameFinished) return;
             // Each hit lowers the bar by its share of the total, e.g. entry 250 of a 1000 total
             // lowers it by 0.25. The entry is cut to int before dividing.
             winBarPartRatio = (int)_bonusMassegesResults[_currentMessageIndex].EntryValue / totalBonusAmount;
@@ -300,6 +301,7 @@ namespace MelriRia.Bonuses
             // On the last entry the index stops moving and spawning stops; endGame runs 2 seconds
             // later by name through Invoke.
             if (_currentMessageIndex + 1 == _bonusMassegesResults.Count) {
+                isGameFinished = true;
                 discSpawner.StopSpawn ();
                 Invoke ("endGame", 2);
             }
