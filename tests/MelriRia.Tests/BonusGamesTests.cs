@@ -84,5 +84,45 @@ namespace MelriRia.Tests
 			Assert.Equal("50,166", Text("BalanceLabel"));
 			Assert.Empty(EngineHost.Exceptions);
 		}
+	
+		[Fact]
+		public void SkeletonSmashPaysItsScoreOnceTheSnakeComesOutOfASmashedSkeleton()
+		{
+			SpinIntoTheBonus("SkeletonSmash");
+			Launch.Tap("GoButton");
+			for (int i = 0; i < 200 && GameObject.Find("Snake(Clone)") == null; i++)
+			{
+				// The player hammers every hole; only a skeleton that is up gets smashed.
+				Launch.Tap("Hole" + (1 + i % 3));
+				Launch.Wait(0.2f);
+			}
+			// The snake ends the round: the prizes (25, 50 or 75 each) reach the score, which is counted up.
+			Launch.Wait(7);
+			Assert.Equal("75", Text("BonusScreen(Clone)/Score"));
+			Assert.Equal("75", Text("FinalScoreAmount"));
+			Launch.Wait(5);
+			Assert.Equal("150", Text("BonusWinAmount"));
+			CollectTheBonusWin();
+			Assert.Equal("175", Text("WinLabel"));
+			Assert.Equal("50,166", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	
+		[Fact]
+		public void AHammerBlowOnAHoleWhoseSkeletonIsStillDownSmashesNothing()
+		{
+			SpinIntoTheBonus("SkeletonSmash");
+			Launch.Tap("GoButton");
+			Launch.Wait(0.35f);
+			// The skeletons wait at least 0.3 s before they rise, and scale up from nothing.
+			Assert.Equal(0f, Object.FindObjectOfType<MelriRia.Bonuses.SkeletonController>().transform.localScale.y);
+			Launch.Tap("Hole1");
+			Launch.Tap("Hole2");
+			Launch.Tap("Hole3");
+			Launch.Wait(5);
+			Assert.Equal(3, Object.FindObjectsOfType<MelriRia.Bonuses.SkeletonController>().Length);
+			Assert.Equal("0", Text("BonusScreen(Clone)/Score"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
 	}
 }
