@@ -72,7 +72,7 @@ namespace GameServer
                     try { listener.Start(); break; }
                     catch (HttpListenerException) when (attempt < 600)
                     {
-                        listener.Close();
+                        try { listener.Close(); } catch (HttpListenerException) { }
                         listener = new HttpListener();
                         listener.Prefixes.Add(BaseUrl);
                         Thread.Sleep(100);
