@@ -76,6 +76,29 @@ namespace Example
         }
 
         /// <summary>
+        /// A finger drawn across the active object of that name (or path) with a collider, left to right through its
+        /// middle: the mouse goes down, moves and goes up, one frame each.
+        /// </summary>
+        public static bool Swipe(string name)
+        {
+            GameObject target = GameObject.Find(name);
+            Bounds? box = target?.GetComponent<Collider2D>()?.bounds ?? target?.GetComponent<Collider>()?.bounds;
+            if (box == null)
+            {
+                return false;
+            }
+            Vector3 from = Camera.main.WorldToScreenPoint(new Vector3(box.Value.min.x - 1f, box.Value.center.y, box.Value.center.z));
+            Vector3 to = Camera.main.WorldToScreenPoint(new Vector3(box.Value.max.x + 1f, box.Value.center.y, box.Value.center.z));
+            EngineHost.PressMouse(from);
+            EngineHost.Frame();
+            EngineHost.MoveMouse(to);
+            EngineHost.Frame();
+            EngineHost.ReleaseMouse(to);
+            EngineHost.Frame();
+            return true;
+        }
+
+        /// <summary>
         /// A press of the device's key of that name (e.g. Escape, Android's back key).
         /// </summary>
         public static bool Key(string name)

@@ -7,7 +7,7 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// Runs the game: one player action per line on standard input — `tap NAME`, `scroll NAME
+    /// Runs the game: one player action per line on standard input — `tap NAME`, `swipe NAME`, `scroll NAME
     /// POSITION` (0 to 1), `key NAME` (a device key, e.g. Escape), `wait SECONDS`, `show`, `quit`. The argument names the app (TurboSlots, PandaSlots, VideoPoker,
     /// SlotBonanza; TurboSlots without one); `--data DIR` keeps the player's data in DIR (a new
     /// folder otherwise).
@@ -34,6 +34,9 @@ namespace Example
                     {
                         case "tap":
                             if (!Launch.Tap(argument)) Console.WriteLine("nothing to tap named " + argument);
+                            break;
+                        case "swipe":
+                            if (!Launch.Swipe(argument)) Console.WriteLine("nothing to swipe named " + argument);
                             break;
                         case "key":
                             if (!Launch.Key(argument)) Console.WriteLine("no key named " + argument);
