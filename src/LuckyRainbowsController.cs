@@ -283,13 +283,14 @@ public class LuckyRainbowsController : AbstractBonus
 
 	void OnCoinCollected(object sender, System.EventArgs args)
 	{
+		if (this._state == State.GameOver)
+			return;
 		// Total coins collected.
 		this._coinsCollected++;
 		// Update pot fill level.
 		this.UpdatePotFillLevel();
 		// Find out how many coins were collected.
 		int score = this.GetNextCoinValue();
-		// Further catches after game over also land here and call GameOver again.
 		if (score == -1)
 		{
 			this.GameOver();

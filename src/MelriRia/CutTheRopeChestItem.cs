@@ -47,8 +47,8 @@ namespace MelriRia
 
         private void Start()
         {
-            // Alpha becomes 255, above Unity's 0 to 1 range, so the normal rope is fully visible.
-            m_ropeNormalStateSpriteRenderer.color = m_ropeNormalStateSpriteRenderer.color + new Color(0f, 0f, 0f, -m_ropeNormalStateSpriteRenderer.color.a + 255f);
+            // Alpha becomes 1, so the normal rope is fully visible.
+            m_ropeNormalStateSpriteRenderer.color = m_ropeNormalStateSpriteRenderer.color + new Color(0f, 0f, 0f, -m_ropeNormalStateSpriteRenderer.color.a + 1f);
             // Subtracting the current alpha sets glow alpha to 0.
             m_ropeGlowSpriteRenderer.color = m_ropeGlowSpriteRenderer.color - new Color(0f, 0f, 0f, m_ropeGlowSpriteRenderer.color.a);
             m_coinsParticle.SetActive(false);

@@ -58,6 +58,7 @@ namespace UnityEngine
             while (Time.NextFixedStep())
             {
                 Scene.RunFrameMessage(m => m.FixedUpdate);
+                Physics2D.Step();
                 Scheduler.Resume(Wait.FixedUpdate);
                 Time.EndFixedStep();
             }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies and raycasts (plain state; rays only test collider boxes).
+// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies and raycasts (plain state; rays only test collider boxes; 2D trigger enters).
 using System;
 
 namespace UnityEngine
@@ -22,6 +22,7 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset { get; set; }
+        public bool isTrigger { get; set; }
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
     }
 
@@ -113,6 +114,40 @@ namespace UnityEngine
 
     public static class Physics2D
     {
+        static readonly System.Collections.Generic.HashSet<(Collider2D, Collider2D)> touching = new System.Collections.Generic.HashSet<(Collider2D, Collider2D)>();
+
+        // One step: a collider of a body (Rigidbody2D) that comes to overlap a trigger, or a trigger of a body that comes to
+        // overlap a collider, in the XY plane, sends OnTriggerEnter2D to both objects (bodies move by their transforms).
+        internal static void Step()
+        {
+            var colliders = Scene.FindObjects(typeof(Collider2D)).ConvertAll(o => (Collider2D)o).FindAll(c => c.enabled);
+            var now = new System.Collections.Generic.HashSet<(Collider2D, Collider2D)>();
+            foreach (Collider2D body in colliders)
+            {
+                if (body.GetComponent<Rigidbody2D>() == null) continue;
+                foreach (Collider2D other in colliders)
+                {
+                    if (other.gameObject == body.gameObject || !(body.isTrigger || other.isTrigger) || !Overlap(body.bounds, other.bounds)) continue;
+                    now.Add((body, other));
+                    if (touching.Contains((body, other)) || touching.Contains((other, body))) continue;
+                    touching.Add((body, other));
+                    try
+                    {
+                        body.SendMessage("OnTriggerEnter2D", other);
+                        if (other.GetComponent<Rigidbody2D>() == null) other.SendMessage("OnTriggerEnter2D", body);
+                    }
+                    catch (Exception e)
+                    {
+                        EngineHost.Report(e);
+                    }
+                }
+            }
+            touching.RemoveWhere(pair => !now.Contains(pair));
+        }
+
+        static bool Overlap(Bounds a, Bounds b) =>
+            a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y;
+
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => Raycast(origin, direction, float.PositiveInfinity);
 
         // A zero direction picks the collider under the point; otherwise the nearest collider box along the ray in the XY plane.
