@@ -9,6 +9,18 @@ namespace MelriRia
 	/// </summary>
 	public class CauldronFillingBonus : MonoBehaviour
 	{
-		public void reactToSideHit() { throw new NotImplementedException(); }
+		public GameObject cauldron;
+		public AudioClip sideHitSound;
+		public float sideHitShakeDuration = 0.5f;
+		public Vector3 sideHitShakeMagnitude = new Vector3(10f, 0f, 0f);
+
+		/// <summary>
+		/// A hit on the side rattles the cauldron: a sound and a short shake.
+		/// </summary>
+		public void reactToSideHit()
+		{
+			SoundManager.sharedManager().playEffect(sideHitSound);
+			cauldron.transform.shake(sideHitShakeDuration, sideHitShakeMagnitude);
+		}
 	}
 }

@@ -36,10 +36,15 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
+        // As on a device, the first touch also moves the mouse position.
         public static Touch[] touches
         {
             get => (Touch[])currentTouches.Clone();
-            internal set => currentTouches = value;
+            internal set
+            {
+                currentTouches = value;
+                if (value.Length > 0) mousePosition = value[0].position;
+            }
         }
 
         public static int touchCount => currentTouches.Length;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies and raycasts (plain state; rays only test collider boxes; 2D trigger enters).
+// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies and raycasts (plain state; rays only test collider boxes; 2D trigger and collision enters).
 using System;
 
 namespace UnityEngine
@@ -46,7 +46,12 @@ namespace UnityEngine
         }
     }
 
-    public class Collision2D { }
+    // What a 2D contact reports: the other collider.
+    public class Collision2D
+    {
+        public Collider2D collider { get; internal set; }
+        public GameObject gameObject => collider != null ? collider.gameObject : null;
+    }
 
     public class Joint2D : Behaviour { }
 
@@ -116,8 +121,8 @@ namespace UnityEngine
     {
         static readonly System.Collections.Generic.HashSet<(Collider2D, Collider2D)> touching = new System.Collections.Generic.HashSet<(Collider2D, Collider2D)>();
 
-        // One step: a collider of a body (Rigidbody2D) that comes to overlap a trigger, or a trigger of a body that comes to
-        // overlap a collider, in the XY plane, sends OnTriggerEnter2D to both objects (bodies move by their transforms).
+        // One step: a collider of a body (Rigidbody2D) that comes to overlap another collider in the XY plane sends
+        // OnTriggerEnter2D to both objects when either is a trigger, else OnCollisionEnter2D (bodies move by their transforms).
         internal static void Step()
         {
             var colliders = Scene.FindObjects(typeof(Collider2D)).ConvertAll(o => (Collider2D)o).FindAll(c => c.enabled);
@@ -127,14 +132,16 @@ namespace UnityEngine
                 if (body.GetComponent<Rigidbody2D>() == null) continue;
                 foreach (Collider2D other in colliders)
                 {
-                    if (other.gameObject == body.gameObject || !(body.isTrigger || other.isTrigger) || !Overlap(body.bounds, other.bounds)) continue;
+                    if (other.gameObject == body.gameObject || !Overlap(body.bounds, other.bounds)) continue;
                     now.Add((body, other));
                     if (touching.Contains((body, other)) || touching.Contains((other, body))) continue;
                     touching.Add((body, other));
                     try
                     {
-                        body.SendMessage("OnTriggerEnter2D", other);
-                        if (other.GetComponent<Rigidbody2D>() == null) other.SendMessage("OnTriggerEnter2D", body);
+                        bool trigger = body.isTrigger || other.isTrigger;
+                        body.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? (object)other : new Collision2D { collider = other });
+                        if (other.GetComponent<Rigidbody2D>() == null)
+                            other.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? (object)body : new Collision2D { collider = body });
                     }
                     catch (Exception e)
                     {

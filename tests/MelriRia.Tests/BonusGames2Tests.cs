@@ -131,5 +131,124 @@ namespace MelriRia.Tests
 			Assert.Equal("150", Text("BonusWinAmount"));
 			Assert.Empty(EngineHost.Exceptions);
 		}
+
+		private static GameObject Place(string view)
+		{
+			GameObject placed = (GameObject)Object.Instantiate(Resources.Load(view));
+			Launch.Wait(0.1f);
+			return placed;
+		}
+
+		[Fact]
+		public void APickedCloudDisablesItsRowShowsItsAmountAndItsSelection()
+		{
+			Launch.Wait(1);
+			CloudRow row = Place("CloudRow").GetComponent<CloudRow>();
+			CloudRow picked = null;
+			row.onCloudSelect = r => picked = r;
+
+			Assert.True(Launch.Tap("Cloud2"));
+			Assert.Same(row, picked);
+			Assert.Equal("Cloud2", row.GetSelectedCloud().name);
+			Assert.DoesNotContain("Cloud", Launch.Show());
+			row.Display(250);
+			row.ShowSelected(true);
+			Assert.Equal("250", Text("CloudWin2"));
+			Assert.Null(GameObject.Find("CloudWin1"));
+			Assert.NotNull(GameObject.Find("Selected2"));
+			Assert.Null(GameObject.Find("Selected1"));
+
+			row.Enable();
+			Assert.Contains("Cloud1, Cloud2, Cloud3", Launch.Show());
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void ATappedCookieCracksOpenOnItsPrizeAndTurnsVipBeforeItCanBeTappedAgain()
+		{
+			Launch.Wait(1);
+			MelriRia.Bonuses.Cookie cookie = Place("FortuneCookie").GetComponent<MelriRia.Bonuses.Cookie>();
+			object touched = null;
+			bool ended = false;
+			cookie.onCookieTouch = (sender, args) => touched = sender;
+
+			Launch.Tap("CookieButton");
+			Assert.Same(cookie, touched);
+			Assert.Null(GameObject.Find("CookieText"));
+			cookie.CrackOpen(new MelriRia.Bonuses.CookieData(40, MelriRia.Bonuses.CookieType.SCORE), () => ended = true);
+			Assert.True(ended && cookie.wasRevealed);
+			Assert.Equal("40", Text("CookieText"));
+			Assert.True(GameObject.Find("Ribbon").GetComponent<Renderer>().enabled);
+			Assert.DoesNotContain("CookieButton", Launch.Show());
+
+			cookie.ResetToVIP();
+			Assert.Null(GameObject.Find("CookieText"));
+			Launch.Wait(2);
+			Assert.Equal("Cookie_VIP_L1", GameObject.Find("CookieImage").GetComponent<tk2dSprite>().CurrentSprite.name);
+			Assert.Contains("CookieButton", Launch.Show());
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void AGemFollowsItsPathIntoTheDestroyerWhichRemovesItAndTheShipIsDraggedWithinItsBounds()
+		{
+			Launch.Wait(1);
+			Place("SpaceGems");
+			GemObject gem = GameObject.Find("Gem").GetComponent<GemObject>();
+			bool destroyed = false;
+			gem.gemDestoryed = () => destroyed = true;
+			Random.InitState(3);
+			gem.StartTween(new Vector3(-100, 200, 0), new Vector3(0, -200, 0), new Vector3(300, -200, 0));
+			GemInfo info = gem.GetGemInfo();
+			// Seed 3 draws a big gem: variant 3 or 4, 25 points.
+			Assert.Equal(GEM_TYPE.BIG_GEM, info.Type);
+			Assert.Equal(25, info.Score);
+			Assert.Equal(info.SpriteName, GameObject.Find("Gem").GetComponent<tk2dSprite>().CurrentSprite.name);
+			Launch.Wait(2.5f);
+			// Along X to A in 2 s, then halfway to B.
+			Assert.Equal(-50f, GameObject.Find("Gem").transform.position.x, 1);
+			Launch.Wait(4);
+			Assert.True(destroyed);
+			Assert.Null(GameObject.Find("Gem"));
+
+			// A finger on the ship drags it sideways, no further than the right bound.
+			Camera camera = Camera.main;
+			Vector3 ship = GameObject.Find("Ship").transform.position;
+			Touch(camera.WorldToScreenPoint(ship), TouchPhase.Began);
+			Touch(camera.WorldToScreenPoint(ship + new Vector3(120, 40, 0)), TouchPhase.Moved);
+			Assert.Equal(new Vector3(120, -250, 0), GameObject.Find("Ship").transform.position);
+			Touch(camera.WorldToScreenPoint(ship + new Vector3(900, 0, 0)), TouchPhase.Moved);
+			Assert.Equal(300f, GameObject.Find("Ship").transform.position.x, 1);
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		private static void Touch(Vector3 position, TouchPhase phase)
+		{
+			EngineHost.SetTouches(new Touch { position = position, phase = phase });
+			EngineHost.Frame(0.05f);
+		}
+
+		[Fact]
+		public void AnIngredientHittingTheCauldronSideShakesItAndOneFallingInFadesAway()
+		{
+			Launch.Wait(1);
+			Place("Cauldron");
+			GameObject ingredient = GameObject.Find("Ingredient");
+			Vector3 pot = GameObject.Find("CauldronPot").transform.position;
+
+			ingredient.transform.position = GameObject.Find("OuterSide").transform.position + new Vector3(-5, 0, 0);
+			Launch.Wait(0.2f);
+			Assert.NotEqual(pot, GameObject.Find("CauldronPot").transform.position);
+			ingredient.transform.position = new Vector3(0, 300, 0);
+			Launch.Wait(1);
+			Assert.Equal(pot, GameObject.Find("CauldronPot").transform.position);
+
+			ingredient.transform.position = pot;
+			Launch.Wait(0.1f);
+			Assert.False(ingredient.GetComponent<CircleCollider2D>().enabled);
+			Launch.Wait(0.3f);
+			Assert.Null(GameObject.Find("Ingredient"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
 	}
 }
