@@ -59,6 +59,7 @@ namespace UnityEngine
             {
                 Scene.RunFrameMessage(m => m.FixedUpdate);
                 Physics.Step();
+                Physics2D.Step();
                 Scheduler.Resume(Wait.FixedUpdate);
                 Time.EndFixedStep();
             }

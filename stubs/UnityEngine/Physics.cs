@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies, raycasts and trigger contacts (plain state; rays and
-// triggers only test collider boxes).
+// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies, raycasts, and 3D and 2D trigger and collision enters
+// (plain state; rays and contacts only test collider boxes).
 using System;
 using System.Collections.Generic;
 
@@ -25,6 +25,7 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset { get; set; }
+        public bool isTrigger { get; set; }
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
     }
 
@@ -48,7 +49,12 @@ namespace UnityEngine
         }
     }
 
-    public class Collision2D { }
+    // What a 2D contact reports: the other collider.
+    public class Collision2D
+    {
+        public Collider2D collider { get; internal set; }
+        public GameObject gameObject => collider != null ? collider.gameObject : null;
+    }
 
     public class Joint2D : Behaviour { }
 
@@ -146,6 +152,42 @@ namespace UnityEngine
 
     public static class Physics2D
     {
+        static readonly System.Collections.Generic.HashSet<(Collider2D, Collider2D)> touching = new System.Collections.Generic.HashSet<(Collider2D, Collider2D)>();
+
+        // One step: a collider of a body (Rigidbody2D) that comes to overlap another collider in the XY plane sends
+        // OnTriggerEnter2D to both objects when either is a trigger, else OnCollisionEnter2D (bodies move by their transforms).
+        internal static void Step()
+        {
+            var colliders = Scene.FindObjects(typeof(Collider2D)).ConvertAll(o => (Collider2D)o).FindAll(c => c.enabled);
+            var now = new System.Collections.Generic.HashSet<(Collider2D, Collider2D)>();
+            foreach (Collider2D body in colliders)
+            {
+                if (body.GetComponent<Rigidbody2D>() == null) continue;
+                foreach (Collider2D other in colliders)
+                {
+                    if (other.gameObject == body.gameObject || !Overlap(body.bounds, other.bounds)) continue;
+                    now.Add((body, other));
+                    if (touching.Contains((body, other)) || touching.Contains((other, body))) continue;
+                    touching.Add((body, other));
+                    try
+                    {
+                        bool trigger = body.isTrigger || other.isTrigger;
+                        body.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? (object)other : new Collision2D { collider = other });
+                        if (other.GetComponent<Rigidbody2D>() == null)
+                            other.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? (object)body : new Collision2D { collider = body });
+                    }
+                    catch (Exception e)
+                    {
+                        EngineHost.Report(e);
+                    }
+                }
+            }
+            touching.RemoveWhere(pair => !now.Contains(pair));
+        }
+
+        static bool Overlap(Bounds a, Bounds b) =>
+            a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y;
+
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => Raycast(origin, direction, float.PositiveInfinity);
 
         // A zero direction picks the collider under the point; otherwise the nearest collider box along the ray in the XY plane.
