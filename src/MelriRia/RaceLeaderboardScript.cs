@@ -519,7 +519,7 @@ namespace MelriRia
             infoButton.OnClick -= onInfoClick;
             infoCloseButton.OnClick -= onCloseInfoClick;
             fullyCloseButton.OnClick -= onFullyCloseLobbyButton;
-            minimizedStateRaceEndedButton.OnClick -= onRaceDisabled;
+            minimizedStateRaceEndedButton.OnClick -= onRaceEnded;
 
             // These are shared material assets, so a value set on them would otherwise stay on
             // everything that uses them after this object is gone.

@@ -196,9 +196,9 @@ namespace MelriRia
                     m_raceScript.onRaceStart();
                 }
 
-                // A drop to no race only counts as an ending while the manager still reports the
-                // race as enabled.
-                if (currentState.Equals(e_raceStates.CONNECTED_WITH_NO_RACE_STATE) && m_raceManager.isRaceEnabled)
+                // A drop to no race only counts as an ending while the race's time has not run
+                // out (the manager clears isRaceEnabled before telling; a timer end was shown).
+                if (currentState.Equals(e_raceStates.CONNECTED_WITH_NO_RACE_STATE) && m_raceManager.timeLeft > 0)
                 {
                     Coroutine coroutine = StartCoroutine(raceDisableRoutine());
                 }
