@@ -165,6 +165,8 @@ namespace MelriRia
 		{
 			GameObject raceManagerPrefab = ResourceManager.sharedManager.LoadPrefab (Path.competitionManagerPrefab, requestTag);
 			GameObject raceManagerObject = UnityEngine.Object.Instantiate (raceManagerPrefab) as GameObject;
+			// Named as the view, without "(Clone)", so the next lobby finds and reuses it.
+			raceManagerObject.name = raceManagerPrefab.name;
 			RaceManager raceInstance = raceManagerObject.GetComponent<RaceManager> ();
 			raceInstance.setPlayer (player);
 			raceInstance.frequencyOfPollIntervals = 8;
