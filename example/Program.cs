@@ -8,7 +8,8 @@ namespace Example
 {
     /// <summary>
     /// Runs the game: one player action per line on standard input — `tap NAME`, `scroll NAME
-    /// POSITION` (0 to 1), `key NAME` (a device key, e.g. Escape), `wait SECONDS`, `show`, `quit`. The argument names the app (TurboSlots, PandaSlots, VideoPoker,
+    /// POSITION` (0 to 1), `key NAME` (a device key, e.g. Escape), `wait SECONDS`, `show`, `quit`,
+    /// `race MACHINES [SECONDS]` (the server runs a race on those dash-separated machines; `race off` ends it). The argument names the app (TurboSlots, PandaSlots, VideoPoker,
     /// SlotBonanza; TurboSlots without one); `--data DIR` keeps the player's data in DIR (a new
     /// folder otherwise).
     /// </summary>
@@ -44,6 +45,10 @@ namespace Example
                             break;
                         case "wait":
                             Launch.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
+                            break;
+                        case "race":
+                            string[] race = argument.Split(' ');
+                            server.SetRace(race[0] == "off" ? null : race[0], race.Length > 1 ? int.Parse(race[1], CultureInfo.InvariantCulture) : 3600);
                             break;
                         case "show":
                             Console.Write(Launch.Show());
