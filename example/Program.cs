@@ -7,8 +7,10 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// Runs the game: one player action per line on standard input — `tap NAME`, `swipe NAME`, `scroll NAME
-    /// POSITION` (0 to 1), `key NAME` (a device key, e.g. Escape), `wait SECONDS`, `show`, `quit`. The argument names the app (TurboSlots, PandaSlots, VideoPoker,
+    /// Runs the game: one player action per line on standard input — `tap NAME`, `swipe NAME`,
+    /// `scroll NAME POSITION` (0 to 1), `key NAME` (a device key, e.g. Escape), `wait SECONDS`,
+    /// `show`, `quit`, and for the server `race MACHINES [SECONDS]` (the server runs a race on those
+    /// dash-separated machines; `race off` ends it). The argument names the app (TurboSlots, PandaSlots, VideoPoker,
     /// SlotBonanza; TurboSlots without one); `--data DIR` keeps the player's data in DIR (a new
     /// folder otherwise).
     /// </summary>
@@ -47,6 +49,10 @@ namespace Example
                             break;
                         case "wait":
                             Launch.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
+                            break;
+                        case "race":
+                            string[] race = argument.Split(' ');
+                            server.SetRace(race[0] == "off" ? null : race[0], race.Length > 1 ? int.Parse(race[1], CultureInfo.InvariantCulture) : 3600);
                             break;
                         case "show":
                             Console.Write(Launch.Show());

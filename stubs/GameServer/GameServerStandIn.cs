@@ -98,7 +98,8 @@ namespace GameServer
         public void Dispose()
         {
             Stop();
-            listener.Close();
+            // Another run may have taken the port meanwhile; this listener holds nothing then.
+            try { listener.Close(); } catch (HttpListenerException) { }
         }
 
         /// <summary>Answers the route with this JSON from now on; null restores the default.</summary>
