@@ -58,6 +58,7 @@ public class CascadingSpinService : ISpinService
             cascadeLogic = new BurstingLogic();
         }
         initializeSideExperiences();
+        handleStageData(machineSettings.data.instanceStageData.stageData);
         handleRaceSideExperience(machineSettings.data.instanceStageData.stageData);
     }
 
@@ -176,7 +177,7 @@ public class CascadingSpinService : ISpinService
 
     public void handleStageData(IStageData stageData)
     {
-        if (stageData.getStageDataType() == eStageDataType.CHALLENGE_DATA)
+        if (stageData != null && stageData.getStageDataType() == eStageDataType.CHALLENGE_DATA)
         {
             sideExperiences.Add(new ChallengeManager((ChallengeConstructorData)stageData, machineSettings.MACHINE_TAG));
         }
