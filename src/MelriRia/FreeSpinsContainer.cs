@@ -28,8 +28,8 @@ namespace MelriRia
 		}
 
 		/// <summary>
-		/// A retrigger: the counter shows with its sparkles lit, and the machine's free-spins award
-		/// sound plays.
+		/// A retrigger: the counter shows with its sparkles lit, a floating "+N" label
+		/// (RetriggerAnimationScreen) rises from it, and the machine's free-spins award sound plays.
 		/// </summary>
 		public void playAddedFreeSpinsAnimation(int freeSpins, string machineTag)
 		{
@@ -38,6 +38,7 @@ namespace MelriRia
 			{
 				sparkles.SetActive(true);
 			}
+			RetriggerAnimationScreen.Consturct(freeSpins, container, machineTag);
 			SoundManager.sharedManager().playEffect(ResourceManager.sharedManager.LoadSound("AwardFreeSpins", machineTag));
 		}
 

@@ -1,0 +1,79 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+	/// <summary>
+	/// Free spins as the player sees them on Turbo Slots machines opened as the lobby opens them
+	/// (bet 1 on 9 lines), Random seeded so that the feature triggers: the retrigger, the
+	/// background changed during free spins, sticky wilds and the scatter build-up on the reels.
+	/// </summary>
+	public class FreeSpinsScreenTests : GameTest
+	{
+		private void OpenMachine(string machine, int seed)
+		{
+			Launch.Wait(2);
+			Launch.Tap(machine);
+			Launch.Wait(2);
+			Random.InitState(seed);
+		}
+
+		/// <summary>
+		/// Lets the free spins run, closing the big-win screens they open, until the named object shows
+		/// (or, with null, until the spin ends and the lobby button comes back). Gives the free-spins
+		/// counter as it was last seen before.
+		/// </summary>
+		private string RunFreeSpinsUntil(string shown)
+		{
+			string counter = null;
+			for (int i = 0; i < 400; i++)
+			{
+				if (shown != null ? GameObject.Find(shown) != null : GameObject.Find("LobbyButton").GetComponent<tk2dUIItem>().enabled)
+				{
+					return counter;
+				}
+				if (GameObject.Find("BigWinCloseButton") != null)
+				{
+					Launch.Tap("BigWinCloseButton");
+				}
+				if (GameObject.Find("FreeSpinsAmount") != null)
+				{
+					counter = Text("FreeSpinsAmount");
+				}
+				Launch.Wait(0.25f);
+			}
+			Assert.Fail(shown ?? "the spin's end");
+			return counter;
+		}
+
+		[Fact]
+		public void ThreeScattersDuringFreeSpinsAddFreeSpinsInPlace()
+		{
+			// Seed 20 draws three scatters on Dragons: 5 free spins; seed 0 then draws three more on a free spin.
+			OpenMachine("Dragons", 20);
+			Launch.Tap("SpinButton");
+			Launch.Wait(6);
+			Launch.Tap("CloseButton");
+			Launch.Wait(1);
+			Random.InitState(0);
+			Assert.Equal("3", RunFreeSpinsUntil("RetriggerAnimationScreen(Clone)"));
+			// No scatter screen this time: a "+5" rises from the counter, which shows one more for half a second.
+			Assert.Null(GameObject.Find("ScatterSummaryScreen(Clone)"));
+			Assert.Equal("+5", Text("RetriggerAnimationScreen(Clone)/FreeSpinsAdded"));
+			Assert.Equal("8", Text("FreeSpinsAmount"));
+			Launch.Wait(0.5f);
+			Assert.Equal("7", Text("FreeSpinsAmount"));
+			Launch.Wait(2);
+			Assert.Null(GameObject.Find("RetriggerAnimationScreen(Clone)"));
+
+			RunFreeSpinsUntil(null);
+			Launch.Wait(5);
+			// The ten free spins won 18,310 in all, at no stake.
+			Assert.Equal("18,310", Text("WinLabel"));
+			Assert.Equal("68,301", Text("BalanceLabel"));
+			Assert.Null(GameObject.Find("FreeSpinsAmount"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	}
+}
