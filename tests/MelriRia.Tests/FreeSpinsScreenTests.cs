@@ -9,9 +9,12 @@ namespace MelriRia.Tests
 	/// (bet 1 on 9 lines), Random seeded so that the feature triggers: the retrigger, the
 	/// background changed during free spins, sticky wilds and the scatter build-up on the reels.
 	/// </summary>
-	public class FreeSpinsScreenTests : GameTest
+	public class FreeSpinsScreenTests : SpinTest
 	{
-		private void OpenMachine(string machine, int seed)
+		/// <summary>
+		/// Opens a machine that the lobby lists with a tap on it, then seeds Random.
+		/// </summary>
+		private static void OpenFromLobby(string machine, int seed)
 		{
 			Launch.Wait(2);
 			Launch.Tap(machine);
@@ -51,7 +54,7 @@ namespace MelriRia.Tests
 		public void ThreeScattersDuringFreeSpinsAddFreeSpinsInPlace()
 		{
 			// Seed 20 draws three scatters on Dragons: 5 free spins; seed 0 then draws three more on a free spin.
-			OpenMachine("Dragons", 20);
+			OpenFromLobby("Dragons", 20);
 			Launch.Tap("SpinButton");
 			Launch.Wait(6);
 			Launch.Tap("CloseButton");
@@ -73,6 +76,36 @@ namespace MelriRia.Tests
 			Assert.Equal("18,310", Text("WinLabel"));
 			Assert.Equal("68,301", Text("BalanceLabel"));
 			Assert.Null(GameObject.Find("FreeSpinsAmount"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		private static string Sprite(string name)
+		{
+			return GameObject.Find(name).GetComponent<SpriteRenderer>().sprite.name;
+		}
+
+		[Fact]
+		public void TheBackgroundChangesForTheFreeSpinsAndComesBackAfterThem()
+		{
+			// FreeSpinsBackground has the Wolves background changer; seed 20 draws three scatters: 5 free spins.
+			OpenMachine("FreeSpinsBackground", 20);
+			Assert.Equal("Background", Sprite("Background/ScreenBackground(Clone)"));
+			Launch.Tap("SpinButton");
+			Launch.Wait(6);
+			Assert.Equal("Background", Sprite("Background/ScreenBackground(Clone)"));
+
+			Launch.Tap("CloseButton");
+			Launch.Wait(1);
+			Assert.Equal("FreeSpinsBackground", Sprite("Background/ScreenBackground(Clone)"));
+			Assert.Equal("FreeSpinsReelsBackground", Sprite("Background/ScreenBackground(Clone)2"));
+			Assert.True(GameObject.Find("FallingSnow(Clone)").GetComponent<ParticleSystem>().isPlaying);
+
+			RunFreeSpinsUntil(null);
+			Assert.Equal("5,180", Text("WinLabel"));
+			Assert.Equal("Background", Sprite("Background/ScreenBackground(Clone)"));
+			Assert.Equal("ReelsBackground", Sprite("Background/ScreenBackground(Clone)2"));
+			Launch.Wait(6);
+			Assert.Null(GameObject.Find("FallingSnow(Clone)"));
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	}
