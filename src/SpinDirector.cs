@@ -332,9 +332,9 @@ public partial class SpinDirector : MonoBehaviour
             spinAnimationEnd();
         }
 
-        // Slot and cascade machines use displayWinCoroutine; classic machines first report the
-        // result and then run the classic display routine. Other machine types show no wins here.
-        if(m_machinesettings.MACHINE_TYPE == MachineType.SLOT_MACHINE || m_machinesettings.MACHINE_TYPE == MachineType.CASCADE)
+        // Slot, cliffhanger and cascade machines use displayWinCoroutine; classic machines first
+        // report the result and then run the classic display routine.
+        if(m_machinesettings.MACHINE_TYPE == MachineType.SLOT_MACHINE || m_machinesettings.MACHINE_TYPE == MachineType.CLIFFHANGER || m_machinesettings.MACHINE_TYPE == MachineType.CASCADE)
         {
             winDisplayRoutine = displayWinCoroutine();
             StartCoroutine(winDisplayRoutine);
@@ -881,7 +881,7 @@ public partial class SpinDirector : MonoBehaviour
         skipReelAnim = false;
 
         // Every machine type stops the previous win display here the same way.
-        if (m_machinesettings.MACHINE_TYPE == MachineType.SLOT_MACHINE || m_machinesettings.MACHINE_TYPE== MachineType.CASCADE)
+        if (m_machinesettings.MACHINE_TYPE == MachineType.SLOT_MACHINE || m_machinesettings.MACHINE_TYPE == MachineType.CLIFFHANGER || m_machinesettings.MACHINE_TYPE== MachineType.CASCADE)
         {
             if (winDisplayRoutine != null)
                 StopCoroutine(winDisplayRoutine);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -106,6 +107,37 @@ namespace MelriRia.Tests
 			Assert.Equal("ReelsBackground", Sprite("Background/ScreenBackground(Clone)2"));
 			Launch.Wait(6);
 			Assert.Null(GameObject.Find("FallingSnow(Clone)"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		private static int StickyWildEffects()
+		{
+			return Object.FindObjectsOfType<Transform>().Count(t => t.name == "StickyWildEffect(Clone)");
+		}
+
+		[Fact]
+		public void WildsStickDuringTheFreeSpinsOfACliffhangerMachineAndGoAfterThem()
+		{
+			// StickyWilds is a cliffhanger machine; seed 7 draws three scatters: 5 free spins.
+			OpenMachine("StickyWilds", 7);
+			Launch.Tap("SpinButton");
+			Launch.Wait(6);
+			Launch.Tap("CloseButton");
+			Launch.Wait(1);
+			Assert.Equal(0, StickyWildEffects());
+			RunFreeSpinsUntil("StickyWildEffect(Clone)");
+			// A wild landed on a free spin: a wild with the light effect now covers its cell.
+			Assert.Equal("Wild", GameObject.Find("StickyWildEffect(Clone)").transform.parent.GetComponent<Symbol>().spriteName);
+			RunFreeSpinsUntil(null);
+			// Four wilds stuck by the last free spin; the free spins won 580.
+			Assert.Equal(4, StickyWildEffects());
+			Assert.Equal("580", Text("WinLabel"));
+
+			// The next paid spin lets them go.
+			Launch.Tap("SpinButton");
+			Launch.Wait(6);
+			Assert.Equal(0, StickyWildEffects());
+			Assert.Equal("50,562", Text("BalanceLabel"));
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	}
