@@ -140,5 +140,42 @@ namespace MelriRia.Tests
 			Assert.Equal("50,562", Text("BalanceLabel"));
 			Assert.Empty(EngineHost.Exceptions);
 		}
+
+		/// <summary>
+		/// The reel that the scatter build-up's fire square frames now, or -1 without one.
+		/// </summary>
+		private static int BuildupReel()
+		{
+			Transform square = Object.FindObjectsOfType<Transform>().SingleOrDefault(t => t.name == "FIRE_LINE_DRAW_SCATTER_BUILDUP");
+			if (square == null)
+			{
+				return -1;
+			}
+			float x = (square.GetChild(0).position.x + square.GetChild(3).position.x) / 2;
+			return Object.FindObjectsOfType<Reel>().Single(reel => Mathf.Approximately(reel.getViewportBounds().center.x, x)).reelNumber;
+		}
+
+		[Fact]
+		public void TwoScattersLandedMakeTheLaterReelsBuildUpOneAfterTheOther()
+		{
+			// ScatterBuildup builds up on reels 2 to 4; seed 6 lands a scatter on reel 0 and on reel 1.
+			OpenMachine("ScatterBuildup", 6);
+			Launch.Tap("SpinButton");
+			Launch.Wait(1.5f);
+			Assert.Equal(-1, BuildupReel());
+			Launch.Wait(0.5f);
+			Assert.Equal(2, BuildupReel());
+			Launch.Wait(1.1f);
+			Assert.Equal(3, BuildupReel());
+			Launch.Wait(1.1f);
+			Assert.Equal(4, BuildupReel());
+			Launch.Wait(3);
+			// The last reel stopped: no build-up is left; two scatters pay nothing, the lines pay 13.
+			Assert.Equal(-1, BuildupReel());
+			Assert.True(GameObject.Find("LobbyButton").GetComponent<tk2dUIItem>().enabled);
+			Assert.Equal("13", Text("WinLabel"));
+			Assert.Equal("50,004", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
 	}
 }
