@@ -80,6 +80,32 @@ namespace MelriRia.Tests
 			Assert.Empty(EngineHost.Exceptions);
 		}
 
+		[Fact]
+		public void ThreeScattersOnTheLastFreeSpinShowTheScatterScreenAgain()
+		{
+			// After seed 20's 5 free spins start on Dragons, seed 38 draws three scatters on the last one.
+			OpenFromLobby("Dragons", 20);
+			Launch.Tap("SpinButton");
+			Launch.Wait(6);
+			Launch.Tap("CloseButton");
+			Launch.Wait(1);
+			Random.InitState(38);
+			Assert.Equal("1", RunFreeSpinsUntil("ScatterSummaryScreen(Clone)"));
+			// None is left to add to in place: the screen shows the 5 new free spins.
+			Assert.Equal("5", Text("ScatterSummaryScreen(Clone)/FreeSpins"));
+			Assert.Null(GameObject.Find("RetriggerAnimationScreen(Clone)"));
+
+			Launch.Tap("CloseButton");
+			Launch.Wait(1);
+			Assert.Equal("5", Text("FreeSpinsAmount"));
+			RunFreeSpinsUntil(null);
+			Launch.Wait(5);
+			// The ten free spins won 8,590 in all.
+			Assert.Equal("8,590", Text("WinLabel"));
+			Assert.Equal("58,581", Text("BalanceLabel"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
 		private static string Sprite(string name)
 		{
 			return GameObject.Find(name).GetComponent<SpriteRenderer>().sprite.name;
