@@ -57,6 +57,7 @@ namespace Example
         /// </summary>
         public static bool Tap(string name)
         {
+            EngineHost.RunPendingStarts();
             GameObject target = GameObject.Find(name);
             tk2dUIItem item = target != null ? target.GetComponent<tk2dUIItem>() : null;
             if (item == null)

@@ -72,6 +72,9 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // Starts the components that became live since the last frame, as the engine does before it delivers input.
+        public static void RunPendingStarts() => Scene.RunStarts();
+
         // Runs frames until the given unscaled time has passed.
         public static void RunFor(float seconds, float deltaTime = 1f / 60f)
         {
