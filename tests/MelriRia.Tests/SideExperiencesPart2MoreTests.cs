@@ -1,0 +1,44 @@
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// Side experiences, part 2 (the rest), each switched on in a shipped machine of its own (bet 1
+    /// on 9 lines), from a tap on the spin button with Random seeded so that the feature triggers.
+    /// </summary>
+    public class SideExperiencesPart2MoreTests : SpinTest
+    {
+        private static void Spin(float seconds = 12)
+        {
+            Launch.Tap("SpinButton");
+            Launch.Wait(seconds);
+        }
+
+        private static string[] Sprites(Reel reel)
+        {
+            return reel.symbolList.Select(s => s.sprite.CurrentSprite.name).ToArray();
+        }
+
+        [Fact]
+        public void AScatterPicksTheSymbolWhoseOddsRiseForTheFreeSpins()
+        {
+            OpenMachine("SymbolOdds", 7);
+            Spin(6);
+            // Seed 7 lands three scatters: the wolves' popup holds the spin until a pick, which
+            // shows the symbol the scatter chose (the lantern, NORMAL_3); the others are dealt
+            // the rest.
+            Launch.Tap("Pick1");
+            Launch.Wait(1);
+            Assert.Equal("W_p3", GameObject.Find("Pick1").GetComponent<tk2dSprite>().CurrentSprite.name);
+            Launch.Wait(10);
+            Assert.Null(GameObject.Find("Pick1"));
+            // The free spins draw the lantern at its raised odds (60 against 61 for all the rest).
+            Assert.Equal("4", Text("FreeSpinsAmount"));
+            Assert.Equal(9, Object.FindObjectsOfType<Reel>().Sum(r => Sprites(r).Count(name => name == "Lantern")));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
