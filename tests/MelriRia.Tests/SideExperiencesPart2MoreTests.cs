@@ -40,5 +40,25 @@ namespace MelriRia.Tests
             Assert.Equal(9, Object.FindObjectsOfType<Reel>().Sum(r => Sprites(r).Count(name => name == "Lantern")));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void InFreeSpinsEachDragonDrawsExtraFreeSpinsShownOnABadge()
+        {
+            OpenMachine("ExtraSpins", 7);
+            Spin(6);
+            // Seed 7 lands three scatters (5 free spins); the first free spin lands six dragons,
+            // each drawing 1 to 3 extra free spins shown on a badge over it.
+            Launch.Tap("CloseButton");
+            Launch.Wait(3);
+            string[] badges = Object.FindObjectsOfType<SpriteRenderer>().Select(r => r.gameObject.name)
+                .Where(name => name.StartsWith("AdditionalFreeSpinsBadge")).ToArray();
+            Assert.Equal(new[] { 1, 1, 2, 2, 1, 1 }, badges.Select(name => name["AdditionalFreeSpinsBadge".Length] - '0'));
+            Assert.All(badges, name => Assert.NotNull(GameObject.Find(name).GetComponentInParent<Reel>()));
+            // The third free spin retriggers (four scatters, 8 more) with two dragons drawing 1 and
+            // 2: each adds its draw less one, so 3 left + 8 + 1.
+            Launch.Wait(7);
+            Assert.Equal("12", Text("FreeSpinsAmount"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
