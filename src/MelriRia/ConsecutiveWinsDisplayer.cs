@@ -102,12 +102,9 @@ namespace MelriRia
 		{
 		}
 
-		/// <summary>
-		/// Always true, so every win reaches DisplaySideExperience.
-		/// </summary>
 		public bool hasSideExperienceToDisplay(IWin win)
 		{
-			return true;
+			return _wildPathSideExperienceDisplayer.hasSideExperienceToDisplay(win) || win.getWinType() == WIN_TYPE.SIDE_EXPERIENCE && ((ISideExperienceWin)win).getSideWinType() == SIDE_WIN_TYPE.CONSECUTIVE_WINS_WIN;
 		}
 
 		public bool shouldPromptProgressLossOnExit()

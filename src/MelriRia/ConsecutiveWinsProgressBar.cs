@@ -144,8 +144,8 @@ namespace MelriRia
             var progressAnimationConfig = new GoTweenConfig();
             // Tween property names must match members on this object, or GoKit has nothing to
             // drive.
-            FloatTweenProperty progressProperty = new FloatTweenProperty("progress", TargetProgress, false);
-            IntTweenProperty animationCountProperty = new IntTweenProperty("animationCount", TargetAnimationCount, false);
+            FloatTweenProperty progressProperty = new FloatTweenProperty("Progress", TargetProgress, false);
+            IntTweenProperty animationCountProperty = new IntTweenProperty("ConsecutiveWinsCollected", TargetAnimationCount, false);
             progressAnimationConfig.addTweenProperty(progressProperty);
             progressAnimationConfig.addTweenProperty(animationCountProperty);
 
@@ -187,11 +187,11 @@ namespace MelriRia
                var flow = new GoTweenFlow();
                float tweenDuration = BAR_GROWING_ANIMATION_DURATION / 3;
                var progressAnimationConfig = new GoTweenConfig();
-               FloatTweenProperty progressProperty = new FloatTweenProperty("progress", 0, false);
+               FloatTweenProperty progressProperty = new FloatTweenProperty("Progress", 0, false);
                progressAnimationConfig.addTweenProperty(progressProperty);
                var progressTween = new GoTween(this, tweenDuration * AnimationCut, progressAnimationConfig);
                var animationCountTween = new GoTweenConfig();
-               IntTweenProperty animationCountProperty = new IntTweenProperty("animationCount", 0, false);
+               IntTweenProperty animationCountProperty = new IntTweenProperty("ConsecutiveWinsCollected", 0, false);
                animationCountTween.addTweenProperty(animationCountProperty);
                // The count text is reset only when this tween completes, not at the start of the
                // drain.

@@ -60,5 +60,27 @@ namespace MelriRia.Tests
             Assert.Equal("12", Text("FreeSpinsAmount"));
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void AWinningStreakFillsTheBarAndTurnsItsSymbolsWild()
+        {
+            OpenMachine("Streaks", 1);
+            // Seed 1 wins on the fifth and sixth spins: at a streak of 2 every coin on the reels
+            // gets a frame (coins turn wild from 2 wins on).
+            for (int i = 0; i < 6; i++)
+            {
+                Spin(8);
+                Launch.Tap("CloseButton");
+                Launch.Wait(2);
+            }
+            Assert.Equal("2/4", Text("StreakCount"));
+            Assert.Equal(8, Object.FindObjectsOfType<SpriteRenderer>().Count(r => r.gameObject.name == "NORMAL_4_frame(Clone)"));
+            // The next spin lands its coins as wilds, which complete lines paying 60.
+            Spin(8);
+            Assert.Equal("3/4", Text("StreakCount"));
+            Assert.Equal(5, Object.FindObjectsOfType<Reel>().Sum(r => Sprites(r).Count(name => name == "Coin_wild")));
+            Assert.Equal("60", Text("WinLabel"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
