@@ -71,7 +71,8 @@ namespace UnityEngine
                 Debug.LogError($"Can't add component '{componentType.Name}' to {name} because it disallows multiple instances.");
                 return null;
             }
-            var component = (Component)Activator.CreateInstance(componentType, true);
+            // Like Unity, a component without a parameterless constructor is made without running one.
+            var component = (Component)Serialization.CreateInstance(componentType);
             Attach(component);
             if (activeInHierarchy) Scene.Wake(component);
             return component;
