@@ -1,0 +1,63 @@
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// Side experiences, part 2 (the last): the reel set chosen by collected items on the fixed-strip
+    /// machine st63679 (its tag is the opaque key of a strip set of ConstantReelsDefinitions).
+    /// </summary>
+    public class SideExperiencesPart2FinalTests : SpinTest
+    {
+        private static int FullSlots()
+        {
+            return Object.FindObjectsOfType<tk2dSprite>().Count(s => s.gameObject.name.StartsWith("Collectible") && s.CurrentSprite?.name == "collectible_full");
+        }
+
+        [Fact]
+        public void InFreeSpinsCollectedItemsFillTheBarAndTheThirdUpgradesItsSymbols()
+        {
+            OpenMachine("st63679", 19);
+            Launch.Tap("SpinButton");
+            Launch.Wait(6);
+            // Seed 19 lands three scatters (5 free spins); the scatter screen holds them until closed.
+            Launch.Tap("CloseButton");
+            Launch.Wait(2);
+            Assert.Equal("5", Text("FreeSpinsAmount"));
+            Assert.Equal(0, FullSlots());
+            // Each collected item (st63739, off the first reel) flies to the next slot of the bar; the
+            // third reaches the first threshold, which turns the spin's P3 into its upgraded symbol
+            // (the player taps the spin button on each free spin).
+            for (int i = 0; i < 2; i++)
+            {
+                Launch.Tap("SpinButton");
+                Launch.Wait(6);
+            }
+            Assert.Equal("1", Text("FreeSpinsAmount"));
+            Assert.Equal(3, FullSlots());
+            Assert.Contains(Object.FindObjectsOfType<Symbol>(), s => s.sprite.CurrentSprite.name == "P3afs67636");
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void FromTheFirstThresholdTheFreeSpinsDrawTheNextReelSetAndAfterThemTheMachinesOwn()
+        {
+            OpenMachine("st63679", 5);
+            Assert.True(((SpinResult)spinService.spin(1, 9)).hasScatter);
+            // Two items on the first free spin and one on the second reach the threshold of 3.
+            SpinResult[] free = Enumerable.Range(0, 3).Select(i => (SpinResult)spinService.spin(1, 9)).ToArray();
+            Assert.Equal(new[] { 2, 1 }, free.Take(2).Select(r => r.resultSet.actualSymbols.Skip(1).Sum(reel => reel.Count(c => c.itemIdentifier == "st63739"))));
+            // The third free spin draws from st60736, whose strips alone hold st60941.
+            Assert.Contains(free[2].resultSet.actualSymbols.SelectMany(reel => reel), c => c.itemIdentifier == "st60941");
+            while (spinService.getCurrentFreeSpins() > 0)
+            {
+                spinService.spin(1, 9);
+            }
+            // The generator puts the machine's own strips back after every spin, so the spins after
+            // the free spins draw from them again.
+            Assert.Equal(ConstantReelsDefinitions.getConstantReelsDefinitions("st63679"), ((SymbolsGeneratorConstReel)typeof(SpinService).GetField("symbolsGenerator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(spinService)).reelArray);
+        }
+    }
+}
