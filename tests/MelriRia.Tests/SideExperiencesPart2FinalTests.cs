@@ -7,7 +7,8 @@ namespace MelriRia.Tests
 {
     /// <summary>
     /// Side experiences, part 2 (the last): the reel set chosen by collected items on the fixed-strip
-    /// machine st63679 (its tag is the opaque key of a strip set of ConstantReelsDefinitions).
+    /// machine st63679, and constant reels changed during free spins on st62707 (each tag is the opaque key of
+    /// a strip set of ConstantReelsDefinitions).
     /// </summary>
     public class SideExperiencesPart2FinalTests : SpinTest
     {
@@ -58,6 +59,48 @@ namespace MelriRia.Tests
             // The generator puts the machine's own strips back after every spin, so the spins after
             // the free spins draw from them again.
             Assert.Equal(ConstantReelsDefinitions.getConstantReelsDefinitions("st63679"), ((SymbolsGeneratorConstReel)typeof(SpinService).GetField("symbolsGenerator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(spinService)).reelArray);
+        }
+        [Fact]
+        public void AFreeSpinRetriggerSwitchesTheNextFreeSpinToTheFeatureReelsOfItsAward()
+        {
+            OpenMachine("st62707", 96);
+            Launch.Tap("SpinButton");
+            Launch.Wait(6);
+            // Seed 96 lands three scatters (5 free spins); reseeded as the screen closes, the first
+            // free spin lands three more: a retrigger, which adds the fixed 5 (4 left + 5).
+            Random.InitState(96);
+            Launch.Tap("CloseButton");
+            Launch.Wait(1);
+            Assert.Equal(9, spinService.getCurrentFreeSpins());
+            Assert.Equal(3, Field<SpinResult>(spinService, "lastSpinResult").resultSet.actualSymbols.Sum(reel => reel.Count(c => c.itemIdentifier == "UnityEngine.Texture2D")));
+            // The award of 5 picks its feature reels (st48561): the next free spin draws from them.
+            Launch.Wait(5);
+            Assert.Equal(8, spinService.getCurrentFreeSpins());
+            ResultSet next = Field<SpinResult>(spinService, "lastSpinResult").resultSet;
+            Assert.True(IsWindow(next, "st48561"));
+            // The generator puts the machine's own strips back after each spin, so only that one
+            // free spin draws from the feature reels.
+            Launch.Wait(3);
+            Assert.Equal(7, spinService.getCurrentFreeSpins());
+            ResultSet after = Field<SpinResult>(spinService, "lastSpinResult").resultSet;
+            Assert.True(IsWindow(after, "st62707") && !IsWindow(after, "st48561"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)typeof(SpinService).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Whether every reel of the grid shows consecutive entries (wrapping) of the strip set's strip;
+        /// a placeholder entry (StringTable.Get(63777)) stands for the symbol drawn into it.
+        /// </summary>
+        private static bool IsWindow(ResultSet grid, string strips)
+        {
+            string[][] set = ConstantReelsDefinitions.getConstantReelsDefinitions(strips);
+            return grid.actualSymbols.Select((cells, reel) => Enumerable.Range(0, set[reel].Length)
+                .Any(offset => cells.Select((cell, row) => set[reel][(offset + row) % set[reel].Length] is string entry && (entry == cell.itemIdentifier || entry == StringTable.Get(63777))).All(match => match))).All(fits => fits);
         }
     }
 }
