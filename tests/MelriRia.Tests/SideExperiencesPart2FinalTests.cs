@@ -58,8 +58,9 @@ namespace MelriRia.Tests
             }
             // The generator puts the machine's own strips back after every spin, so the spins after
             // the free spins draw from them again.
-            Assert.Equal(ConstantReelsDefinitions.getConstantReelsDefinitions("st63679"), ((SymbolsGeneratorConstReel)typeof(SpinService).GetField("symbolsGenerator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(spinService)).reelArray);
+            Assert.Equal(ConstantReelsDefinitions.getConstantReelsDefinitions("st63679"), Field<SymbolsGeneratorConstReel>(spinService, "symbolsGenerator").reelArray);
         }
+
         [Fact]
         public void AFreeSpinRetriggerSwitchesTheNextFreeSpinToTheFeatureReelsOfItsAward()
         {
