@@ -1,0 +1,107 @@
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// Side experiences, part 2 (the last): the reel set chosen by collected items on the fixed-strip
+    /// machine st63679, and constant reels changed during free spins on st62707 (each tag is the opaque key of
+    /// a strip set of ConstantReelsDefinitions).
+    /// </summary>
+    public class SideExperiencesPart2FinalTests : SpinTest
+    {
+        private static int FullSlots()
+        {
+            return Object.FindObjectsOfType<tk2dSprite>().Count(s => s.gameObject.name.StartsWith("Collectible") && s.CurrentSprite?.name == "collectible_full");
+        }
+
+        [Fact]
+        public void InFreeSpinsCollectedItemsFillTheBarAndTheThirdUpgradesItsSymbols()
+        {
+            OpenMachine("st63679", 19);
+            Launch.Tap("SpinButton");
+            Launch.Wait(6);
+            // Seed 19 lands three scatters (5 free spins); the scatter screen holds them until closed.
+            Launch.Tap("CloseButton");
+            Launch.Wait(2);
+            Assert.Equal("5", Text("FreeSpinsAmount"));
+            Assert.Equal(0, FullSlots());
+            // Each collected item (st63739, off the first reel) flies to the next slot of the bar; the
+            // third reaches the first threshold, which turns the spin's P3 into its upgraded symbol
+            // (the player taps the spin button on each free spin).
+            for (int i = 0; i < 2; i++)
+            {
+                Launch.Tap("SpinButton");
+                Launch.Wait(6);
+            }
+            Assert.Equal("1", Text("FreeSpinsAmount"));
+            Assert.Equal(3, FullSlots());
+            Assert.Contains(Object.FindObjectsOfType<Symbol>(), s => s.sprite.CurrentSprite.name == "P3afs67636");
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void FromTheFirstThresholdTheFreeSpinsDrawTheNextReelSetAndAfterThemTheMachinesOwn()
+        {
+            OpenMachine("st63679", 5);
+            Assert.True(((SpinResult)spinService.spin(1, 9)).hasScatter);
+            // Two items on the first free spin and one on the second reach the threshold of 3.
+            SpinResult[] free = Enumerable.Range(0, 3).Select(i => (SpinResult)spinService.spin(1, 9)).ToArray();
+            Assert.Equal(new[] { 2, 1 }, free.Take(2).Select(r => r.resultSet.actualSymbols.Skip(1).Sum(reel => reel.Count(c => c.itemIdentifier == "st63739"))));
+            // The third free spin draws from st60736, whose strips alone hold st60941.
+            Assert.Contains(free[2].resultSet.actualSymbols.SelectMany(reel => reel), c => c.itemIdentifier == "st60941");
+            while (spinService.getCurrentFreeSpins() > 0)
+            {
+                spinService.spin(1, 9);
+            }
+            // The generator puts the machine's own strips back after every spin, so the spins after
+            // the free spins draw from them again.
+            Assert.Equal(ConstantReelsDefinitions.getConstantReelsDefinitions("st63679"), Field<SymbolsGeneratorConstReel>(spinService, "symbolsGenerator").reelArray);
+        }
+
+        [Fact]
+        public void AFreeSpinRetriggerSwitchesTheNextFreeSpinToTheFeatureReelsOfItsAward()
+        {
+            OpenMachine("st62707", 96);
+            Launch.Tap("SpinButton");
+            Launch.Wait(6);
+            // Seed 96 lands three scatters (5 free spins); reseeded as the screen closes, the first
+            // free spin lands three more: a retrigger, which adds the fixed 5 (4 left + 5).
+            Random.InitState(96);
+            Launch.Tap("CloseButton");
+            Launch.Wait(1);
+            Assert.Equal(9, spinService.getCurrentFreeSpins());
+            Assert.Equal(3, Field<SpinResult>(spinService, "lastSpinResult").resultSet.actualSymbols.Sum(reel => reel.Count(c => c.itemIdentifier == "UnityEngine.Texture2D")));
+            // The award of 5 picks its feature reels (st48561): the next free spin draws from them.
+            Launch.Wait(5);
+            Assert.Equal(8, spinService.getCurrentFreeSpins());
+            ResultSet next = Field<SpinResult>(spinService, "lastSpinResult").resultSet;
+            Assert.True(IsWindow(next, "st48561"));
+            // The generator puts the machine's own strips back after each spin, so only that one
+            // free spin draws from the feature reels.
+            Launch.Wait(3);
+            Assert.Equal(7, spinService.getCurrentFreeSpins());
+            ResultSet after = Field<SpinResult>(spinService, "lastSpinResult").resultSet;
+            Assert.True(IsWindow(after, "st62707") && !IsWindow(after, "st48561"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)typeof(SpinService).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Whether every reel of the grid shows consecutive entries (wrapping) of the strip set's strip;
+        /// a placeholder entry (StringTable.Get(63777)) stands for the symbol drawn into it.
+        /// </summary>
+        private static bool IsWindow(ResultSet grid, string strips)
+        {
+            string[][] set = ConstantReelsDefinitions.getConstantReelsDefinitions(strips);
+            return grid.actualSymbols.Select((cells, reel) => Enumerable.Range(0, set[reel].Length)
+                .Any(offset => cells.Select((cell, row) => set[reel][(offset + row) % set[reel].Length] is string entry && (entry == cell.itemIdentifier || entry == StringTable.Get(63777))).All(match => match))).All(fits => fits);
+        }
+    }
+}
