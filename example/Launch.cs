@@ -25,12 +25,14 @@ namespace Example
         /// <summary>
         /// Starts the app (its own resources folder, TurboSlots by default) on the data folder, the
         /// server stand-in, and the launch scene, and runs the first frame (AppEnvironment.Start).
-        /// Each start is a new process for the game: the settings it read before are forgotten.
+        /// Each start is a new process for the game: the settings it read and the coin store it set up
+        /// before are forgotten.
         /// </summary>
         public static GameServerStandIn Start(string dataFolder, string app = DEFAULT_APP)
         {
             EngineHost.Start(dataFolder, null, app);
             typeof(GameConfig).GetField("_data", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GameServerStandIn server = new GameServerStandIn(new Uri(GameConfig.data.SERVER_URL).Port);
             server.Start();
             CreateLaunchScene();

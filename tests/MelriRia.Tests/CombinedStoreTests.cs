@@ -20,8 +20,6 @@ namespace MelriRia.Tests
 
         public CombinedStoreTests() : base("VideoPoker")
         {
-            // The store manager is the game's static: each launch is a new process with a closed store.
-            typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Launch.Wait(2);
         }
 

@@ -17,8 +17,6 @@ namespace MelriRia.Tests
 
         public StoreMoreTests()
         {
-            // The store manager is the game's static: each launch is a new process with a closed store.
-            ResetStoreManager();
             Launch.Wait(2);
         }
 

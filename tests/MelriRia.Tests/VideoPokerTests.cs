@@ -291,8 +291,6 @@ namespace MelriRia.Tests
         [Fact]
         public void OutOfCoinsTheDealIsRefusedAndTheCoinStoreComesBeforeTheAlert()
         {
-            // The store manager is the game's static: each launch is a new process with a closed store.
-            typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             OpenTable("JacksOrBetter");
             Player().addBalance(-Player().getBalance());
 
