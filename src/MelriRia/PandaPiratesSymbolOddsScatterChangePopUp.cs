@@ -226,7 +226,7 @@ namespace MelriRia
 
             // Tweens the shinniness property on this component; each update copies it into the
             // material colour, offset by 0.5.
-            FloatTweenProperty falloffLevelFloatTweenProperty = new FloatTweenProperty("_Level", shineAmount);
+            FloatTweenProperty falloffLevelFloatTweenProperty = new FloatTweenProperty("shinniness", shineAmount);
             GoTweenConfig weightFalloffLevelConfig = shineFalloffLevelConfig.addTweenProperty(falloffLevelFloatTweenProperty);
             GoTween shineFalloffLevelTween = new GoTween(this, duration, weightFalloffLevelConfig);
 

@@ -42,6 +42,29 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void TheCannonStopsTheWheelOnTheSymbolWhoseOddsRise()
+        {
+            OpenMachine("Cannons", 7);
+            Spin(6);
+            // The pirates' popup holds the spin while the wheel turns; the cannon's shot stops it
+            // with the scatter's symbol (the lantern, image3) under the cannon, and the rest go.
+            Launch.Wait(6);
+            Assert.True(Launch.Tap("FireButton"));
+            Launch.Wait(2.2f);
+            GameObject chosen = GameObject.Find("image3");
+            Assert.Equal(1f, chosen.transform.localPosition.x);
+            Assert.Equal("highlight", chosen.GetComponent<MeshRenderer>().sharedMaterial.name);
+            Assert.Null(GameObject.Find("image1"));
+            Launch.Wait(5);
+            Assert.True(Launch.Tap("CannonCloseButton"));
+            Launch.Wait(10);
+            Assert.Null(GameObject.Find("image3"));
+            Assert.Equal("4", Text("FreeSpinsAmount"));
+            Assert.Equal(9, Object.FindObjectsOfType<Reel>().Sum(r => Sprites(r).Count(name => name == "Lantern")));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void InFreeSpinsEachDragonDrawsExtraFreeSpinsShownOnABadge()
         {
             OpenMachine("ExtraSpins", 7);
