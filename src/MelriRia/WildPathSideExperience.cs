@@ -102,7 +102,7 @@ namespace MelriRia
         bool shouldChangeToWild(ResultSymbolData symbolData)
         {
             return 
-                (!symbolData.itemIdentifier.Equals(OddsData.SYMBOLS.BONUS.ToString())) 
+                (symbolData.symbolIdentifier != (int)OddsData.SYMBOLS.BONUS) 
                 && (!symbolData.itemIdentifier.Equals(OddsData.SYMBOLS.SCATTER.ToString()))
                 && (!symbolData.itemIdentifier.Equals(OddsData.SYMBOLS.WILD.ToString()))
                 && (!symbolData.itemIdentifier.Equals(OddsData.SYMBOLS.JACKPOT.ToString()))

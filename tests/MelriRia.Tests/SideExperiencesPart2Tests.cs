@@ -85,5 +85,16 @@ namespace MelriRia.Tests
             Spin();
             Assert.Empty(EngineHost.Exceptions);
         }
+
+        [Fact]
+        public void AWildPathPassesOverABonusSymbolWithoutChangingIt()
+        {
+            OpenMachine("Compasses", 3);
+            Spin(9);
+            // Seed 3's path crosses a bonus symbol: it stays a bonus, and the next spin runs.
+            Assert.Contains(Object.FindObjectsOfType<Reel>().SelectMany(reel => reel.symbolList), s => s.sprite.CurrentSprite.name == "Bonus");
+            Spin();
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 }
