@@ -9,7 +9,7 @@ namespace MelriRia.Tests
     /// <summary>
     /// Side experiences, part 2 (the rest), each switched on in a shipped machine of its own (bet 1
     /// on 9 lines), from a tap on the spin button with Random seeded so that the feature triggers;
-    /// the cascade machines' challenge from the trail's cascade machine Avalanche.
+    /// the cascade machines' challenge on the trail's Avalanche_SingleLine.
     /// </summary>
     public class SideExperiencesPart2LastTests : SpinTest
     {
@@ -125,15 +125,16 @@ namespace MelriRia.Tests
                 eChallengeRewardType.BRONZE_CHALLENGE, 5000, "Avalanche", "Collect 50 pearls", new Dictionary<string, string>());
             challenge.target = 50;
             challenge.symbolToCollect = OddsData.SYMBOLS.NORMAL_1;
-            AppEnvironment.instance.setPendingStageData("Avalanche", challenge);
-            OpenMachine("Avalanche", 55);
+            AppEnvironment.instance.setPendingStageData("Avalanche_SingleLine", challenge);
+            OpenMachine("Avalanche_SingleLine", 16);
             Launch.Tap("ChallengeGoButton");
             Launch.Wait(1);
             Assert.Equal("0/50", Text("ChallengeProgressText"));
             Spin(12);
-            // Seed 55 lands a draw that cascades: the pearls of every step count, 10 in all.
-            Assert.Equal("10/50", Text("ChallengeProgressText"));
-            Assert.Equal("223", Text("WinLabel"));
+            // Seed 16 lands a draw that cascades on the one line: the pearls of every step
+            // count, 7 in all (3 on the first).
+            Assert.Equal("7/50", Text("ChallengeProgressText"));
+            Assert.Equal("88", Text("WinLabel"));
             Assert.Empty(EngineHost.Exceptions);
         }
     }
