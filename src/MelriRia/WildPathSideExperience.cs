@@ -101,11 +101,13 @@ namespace MelriRia
         /// </summary>
         bool shouldChangeToWild(ResultSymbolData symbolData)
         {
+            // Known by symbol, not item: bonus and jackpot items are never named as their symbol.
+            OddsData.SYMBOLS symbol = (OddsData.SYMBOLS)symbolData.symbolIdentifier;
             return 
-                (symbolData.symbolIdentifier != (int)OddsData.SYMBOLS.BONUS) 
-                && (!symbolData.itemIdentifier.Equals(OddsData.SYMBOLS.SCATTER.ToString()))
-                && (!symbolData.itemIdentifier.Equals(OddsData.SYMBOLS.WILD.ToString()))
-                && (!symbolData.itemIdentifier.Equals(OddsData.SYMBOLS.JACKPOT.ToString()))
+                symbol != OddsData.SYMBOLS.BONUS
+                && symbol != OddsData.SYMBOLS.SCATTER
+                && symbol != OddsData.SYMBOLS.WILD
+                && symbol != OddsData.SYMBOLS.JACKPOT
                 && (!symbolData.itemIdentifier.Equals(wildpathSymbol));
         }
         /// <summary>
