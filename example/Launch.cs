@@ -26,15 +26,16 @@ namespace Example
         /// Starts the app (its own resources folder, TurboSlots by default) on the data folder, the
         /// server stand-in, and the launch scene, and runs the first frame (AppEnvironment.Start).
         /// Each start is a new process for the game: the settings it read and the coin store it set up
-        /// before are forgotten.
+        /// before are forgotten. prepare sets the server's replies before the game asks anything.
         /// </summary>
-        public static GameServerStandIn Start(string dataFolder, string app = DEFAULT_APP)
+        public static GameServerStandIn Start(string dataFolder, string app = DEFAULT_APP, Action<GameServerStandIn> prepare = null)
         {
             EngineHost.Start(dataFolder, null, app);
             typeof(GameConfig).GetField("_data", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GameServerStandIn server = new GameServerStandIn(new Uri(GameConfig.data.SERVER_URL).Port);
             server.Start();
+            prepare?.Invoke(server);
             CreateLaunchScene();
             EngineHost.Frame();
             return server;
@@ -80,7 +81,7 @@ namespace Example
 
         /// <summary>
         /// A finger drawn across the active object of that name (or path) with a collider, left to right through its
-        /// middle: the mouse goes down, moves and goes up, one frame each.
+        /// middle, from inside its left quarter to just past it: the mouse goes down, moves and goes up, one frame each.
         /// </summary>
         public static bool Swipe(string name)
         {
@@ -90,7 +91,7 @@ namespace Example
             {
                 return false;
             }
-            Vector3 from = Camera.main.WorldToScreenPoint(new Vector3(box.Value.min.x - 1f, box.Value.center.y, box.Value.center.z));
+            Vector3 from = Camera.main.WorldToScreenPoint(new Vector3(box.Value.min.x + box.Value.size.x / 4f, box.Value.center.y, box.Value.center.z));
             Vector3 to = Camera.main.WorldToScreenPoint(new Vector3(box.Value.max.x + 1f, box.Value.center.y, box.Value.center.z));
             EngineHost.PressMouse(from);
             EngineHost.Frame();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using GameServer;
@@ -10,7 +11,10 @@ namespace Example
     /// Runs the game: one player action per line on standard input — `tap NAME`, `swipe NAME`,
     /// `scroll NAME POSITION` (0 to 1), `key NAME` (a device key, e.g. Escape), `wait SECONDS`,
     /// `show`, `quit`, and for the server `race MACHINES [SECONDS]` (the server runs a race on those
-    /// dash-separated machines; `race off` ends it). The argument names the app (TurboSlots, PandaSlots, VideoPoker,
+    /// dash-separated machines; `race off` ends it), `reply ROUTE JSON` (the route answers that;
+    /// `reply ROUTE` alone restores its default) and `fail ROUTE` (the route fails; `fail ROUTE off`
+    /// ends it). Server commands given before the first other command are set before the app
+    /// starts, so the launch's requests get them too. The argument names the app (TurboSlots, PandaSlots, VideoPoker,
     /// SlotBonanza; TurboSlots without one); `--data DIR` keeps the player's data in DIR (a new
     /// folder otherwise).
     /// </summary>
@@ -25,11 +29,18 @@ namespace Example
                 if (args[i] == "--data" && i + 1 < args.Length) dataFolder = args[++i];
                 else app = args[i];
             }
-            using (GameServerStandIn server = Launch.Start(dataFolder, app))
+            List<string> beforeStart = new List<string>();
+            string line = Console.ReadLine();
+            while (line != null && ServerCommand(null, line))
             {
-                string line;
-                while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
+                beforeStart.Add(line);
+                line = Console.ReadLine();
+            }
+            using (GameServerStandIn server = Launch.Start(dataFolder, app, started => beforeStart.ForEach(command => ServerCommand(started, command))))
+            {
+                for (; line != null; line = EngineHost.QuitRequested ? null : Console.ReadLine())
                 {
+                    if (ServerCommand(server, line)) continue;
                     string[] words = line.Trim().Split(new[] { ' ' }, 2);
                     string argument = words.Length > 1 ? words[1].Trim() : "";
                     switch (words[0])
@@ -50,10 +61,6 @@ namespace Example
                         case "wait":
                             Launch.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
                             break;
-                        case "race":
-                            string[] race = argument.Split(' ');
-                            server.SetRace(race[0] == "off" ? null : race[0], race.Length > 1 ? int.Parse(race[1], CultureInfo.InvariantCulture) : 3600);
-                            break;
                         case "show":
                             Console.Write(Launch.Show());
                             break;
@@ -70,6 +77,30 @@ namespace Example
                 EngineHost.Shutdown();
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Whether the line is a server command; when there is a server, it is set.
+        /// </summary>
+        private static bool ServerCommand(GameServerStandIn server, string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 3);
+            string route = words.Length > 1 ? words[1] : "";
+            string rest = words.Length > 2 ? words[2].Trim() : null;
+            switch (words[0])
+            {
+                case "race":
+                    server?.SetRace(route == "off" ? null : route, rest != null ? int.Parse(rest, CultureInfo.InvariantCulture) : 3600);
+                    return true;
+                case "reply":
+                    server?.SetReply(route, rest);
+                    return true;
+                case "fail":
+                    server?.SetFailure(route, rest != "off");
+                    return true;
+                default:
+                    return false;
+            }
         }
     }
 }

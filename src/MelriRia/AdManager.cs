@@ -46,6 +46,8 @@ namespace MelriRia
 		private string adUrl = string.Empty;
 		private bool shouldDisplayAds;
 		private int transitions;
+		private int adRepliesAwaited;
+		private string awaitedInterstitialPlacement;
 		private bool slidingOffersPaused;
 		private string salePromoImageURL = string.Empty;
 		private string moreGamesBackgroundUrl = string.Empty;
@@ -78,25 +80,46 @@ namespace MelriRia
 
 		public void LoadAdUrl(Player player)
 		{
+			adRepliesAwaited++;
 			Reporter.getStandardServerRequest(player).sendRequest(AD_URL_ROUTE, delegate (ServerResponse response) {
 				JSONObject json = new JSONObject(response.text);
 				if (json.hasFieldOfType("url", JSONObject.Type.STRING))
 				{
 					adUrl = json.GetField("url").str;
 				}
+				adReplyArrived();
 			}, delegate (ServerResponse response) {
 				adUrl = string.Empty;
+				adReplyArrived();
 			});
 		}
 
 		public void LoadShouldDisplayAds(Player player)
 		{
+			adRepliesAwaited++;
 			Reporter.getStandardServerRequest(player).sendRequest(SHOULD_DISPLAY_ADS_ROUTE, delegate (ServerResponse response) {
 				JSONObject json = new JSONObject(response.text);
 				shouldDisplayAds = json.hasFieldOfType("display", JSONObject.Type.BOOL) && json.GetField("display").b;
+				adReplyArrived();
 			}, delegate (ServerResponse response) {
 				shouldDisplayAds = false;
+				adReplyArrived();
 			});
+		}
+
+		/// <summary>
+		/// An interstitial asked for before the ad address and the display flag came (the launch's)
+		/// is shown once both have.
+		/// </summary>
+		private void adReplyArrived()
+		{
+			adRepliesAwaited--;
+			string placement = awaitedInterstitialPlacement;
+			if (adRepliesAwaited == 0 && placement != null)
+			{
+				awaitedInterstitialPlacement = null;
+				ShowInterstitial(placement, true);
+			}
 		}
 
 		public void preFetchMoreGames(Player player)
@@ -150,6 +173,11 @@ namespace MelriRia
 		/// </summary>
 		public void ShowInterstitial(string placement, bool isNetworkAllowed)
 		{
+			if (adRepliesAwaited > 0 && isNetworkAllowed)
+			{
+				awaitedInterstitialPlacement = placement;
+				return;
+			}
 			if (!canShowAds() || !isNetworkAllowed || string.IsNullOrEmpty(adUrl) || onShowNetworkInterstital == null)
 			{
 				return;

@@ -218,6 +218,8 @@ namespace MelriRia
             m_guiLevelComponent.setScore(player.getScore(), player.getLevel());
             dynamicNoMoreCoins = new DynamicNoMoreCoins();
             dynamicNoMoreCoins.pollServer(player);
+            // Ends the lobby's stage transition, as a machine does once it has loaded.
+            AdManager.instance.endTransition();
 
             AnalyticsManager.sharedManager().reportEventWithStandardParameters(AnalyticEventKeys.VIDEOPOKER_WW);
         }

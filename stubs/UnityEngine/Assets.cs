@@ -31,9 +31,18 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromMemory(byte[] binary)
         {
+            // Data that is not a bundle gives null, as Unity's does.
             var bundle = new AssetBundle();
-            using (JsonDocument document = JsonDocument.Parse(binary))
-                foreach (JsonProperty asset in document.RootElement.EnumerateObject()) bundle.assets[asset.Name] = asset.Value.Clone();
+            try
+            {
+                using (JsonDocument document = JsonDocument.Parse(binary))
+                    foreach (JsonProperty asset in document.RootElement.EnumerateObject()) bundle.assets[asset.Name] = asset.Value.Clone();
+            }
+            catch (Exception e) when (e is JsonException || e is InvalidOperationException)
+            {
+                Debug.LogError("AssetBundle.LoadFromMemory: the data is not a bundle");
+                return null;
+            }
             return bundle;
         }
 

@@ -112,6 +112,20 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void TheLaunchShowsTheInterstitialOnceTheServerHasAnsweredThatAdsMayShow()
+        {
+            Dispose();
+            server = Launch.Start(dataFolder, "PandaSlots", started =>
+            {
+                started.SetReply("ads/url", "{\"success\":true,\"url\":\"" + started.ImageUrl + "\"}");
+                started.SetReply("ads/should_display", "{\"success\":true,\"display\":true}");
+            });
+            Launch.Wait(1f);
+            Assert.True(Launch.Tap("InterstitialCloseButton"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void AnOfferedInterstitialAndMoreGamesFeedShowTheirScreensUntilClosed()
         {
             server.SetReply("ads/url", "{\"success\":true,\"url\":\"" + server.ImageUrl + "\"}");

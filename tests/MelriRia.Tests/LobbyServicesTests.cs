@@ -159,7 +159,8 @@ namespace MelriRia.Tests
 
             PlayerPreferencesWriter.SetString(GameData.LAST_PLAYED_APP_VERSION, "0.9");
             StartApp("VideoPoker");
-            Assert.NotNull(GameObject.Find("WhatsNewScreen(Clone)"));
+            Assert.True(Launch.Tap("WhatsNewCloseButton"));
+            Assert.Null(GameObject.Find("WhatsNewScreen(Clone)"));
 
             StartApp("VideoPoker");
             Assert.Null(GameObject.Find("WhatsNewScreen(Clone)"));

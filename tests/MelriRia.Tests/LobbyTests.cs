@@ -51,6 +51,14 @@ namespace MelriRia.Tests
             Assert.Null(GameObject.Find("DownloadFailedOkButton"));
             Assert.True(GameObject.Find(WolvesButton).GetComponent<tk2dUIItem>().enabled);
             Assert.Equal("50,000", Text("BalanceText"));
+
+            // A body that is not a bundle fails the same way.
+            server.SetFailure("bundles/Wolves", false);
+            server.SetReply("bundles/Wolves", "not a bundle");
+            Launch.Tap("Wolves");
+            Launch.Wait(1f);
+            Assert.True(Launch.Tap("DownloadFailedOkButton"));
+            Assert.True(GameObject.Find(WolvesButton).GetComponent<tk2dUIItem>().enabled);
         }
 
         [Fact]

@@ -59,11 +59,9 @@ namespace MelriRia.Tests
             Assert.Equal(-2400f, PagesX());
             Assert.NotNull(GameObject.Find("WolvesButton"));
 
-            EngineHost.PressMouse(new Vector3(800f, 300f, 0f));
-            Launch.Wait(0.1f);
-            EngineHost.ReleaseMouse(new Vector3(300f, 300f, 0f));
+            Assert.True(Launch.Swipe("SwipeArea"));
             Launch.Wait(1f);
-            Assert.Equal(-3600f, PagesX());
+            Assert.Equal(-1200f, PagesX());
             Assert.NotNull(GameObject.Find("MusketeersButton"));
 
             Launch.Tap("FeaturedMachine");

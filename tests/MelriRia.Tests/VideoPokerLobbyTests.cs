@@ -23,8 +23,12 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void TappingTheTableOpensItAndItsHomeButtonReturnsToTheLobby()
+        public void TappingTheTableOpensItAndItsHomeButtonReturnsToTheLobbyWhichShowsAdsAgain()
         {
+            server.SetReply("ads/url", "{\"success\":true,\"url\":\"" + server.ImageUrl + "\"}");
+            server.SetReply("ads/should_display", "{\"success\":true,\"display\":true}");
+            AdManager.instance.LoadAdUrl(new Player());
+            AdManager.instance.LoadShouldDisplayAds(new Player());
             Launch.Wait(1f);
             Assert.True(Launch.Tap("JacksOrBetter"));
             Launch.Wait(1f);
@@ -39,6 +43,9 @@ namespace MelriRia.Tests
             Assert.Empty(EngineHost.Exceptions);
             Assert.Equal("VideoPokerLobby", AppEnvironment.instance.getStageName());
             Assert.Equal("50,000", Text("BalanceText"));
+            Launch.Key("Escape");
+            Launch.Wait(0.5f);
+            Assert.NotNull(GameObject.Find("InterstitialCloseButton"));
         }
     }
 }
