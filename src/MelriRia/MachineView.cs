@@ -164,7 +164,8 @@ namespace MelriRia
 
 		/// <summary>
 		/// A spin (with its follow-ups) has shown everything: a follow-up spin the machine hands
-		/// back (free spin or cascade step) is shown the same way; otherwise the spin ends.
+		/// back (free spin or cascade step) is shown the same way; otherwise the spin ends, and the
+		/// pop-ups queued during it open, as at a pause spot.
 		/// </summary>
 		private void onDirectorSpinEnd(ISpinResult spinResult, SPIN_SPEED_SETTINGS speed)
 		{
@@ -175,6 +176,7 @@ namespace MelriRia
 				return;
 			}
 			onSpinEnd();
+			if (onPauseSpot != null) onPauseSpot();
 		}
 
 		public void overrideSpinSpeedThisSpin(SPIN_SPEED_SETTINGS spinSpeed)

@@ -121,6 +121,27 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void APremiumMachinesLevelUpPaysItsRewardAndGivesTheSpinButtonBack()
+        {
+            // Emperors' own menu: the third premium spin at bet 1 reaches level 2, worth 350 coins.
+            Open("Emperors", level: 1, premiumBalance: 12);
+            Launch.Tap("OkButton");
+            for (int i = 0; i < 3; i++)
+            {
+                Launch.Tap("SpinButton");
+                Launch.Tap("OkButton");
+                Launch.Wait(5);
+            }
+            long balance = player.getBalance();
+            Assert.True(Launch.Tap("LevelUpCloseButton"));
+            Launch.Wait(2);
+            Assert.Equal("2", Text("LevelLabel"));
+            Assert.Equal(balance + 350, player.getBalance());
+            Assert.True(GameObject.Find("SpinButton").GetComponent<tk2dUIItem>().enabled);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void AutoSpinKeepsSpinningUntilATapStopsIt()
         {
             Open("Wolves");

@@ -224,10 +224,15 @@ namespace MelriRia.Tests
 		{
 			OpenMachine("Gamble", 32);
 			Assert.Null(GameObject.Find("GambleButton"));
+			// The big win's close logs the fifth rated event: its rate screen, queued during the
+			// spin, opens when the spin ends; the gamble screen, asked for between spins, at once.
+			for (int i = 0; i < 4; i++) UniRate.Instance.LogEvent(true);
 			Launch.Tap("SpinButton");
 			Launch.Wait(4);
 			Launch.Tap("BigWinCloseButton");
 			Launch.Wait(3);
+			Assert.True(Launch.Tap("RateCloseButton"));
+			Launch.Wait(1);
 			Launch.Tap("GambleButton");
 			Launch.Wait(2);
 			// The rules show the first time.

@@ -78,8 +78,17 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void ThePayTableButtonShowsTheInfoScreenWithEachSymbolsPayValues()
+        public void ThePayTableButtonShowsTheInfoScreenWithEachSymbolsPayValuesOrAPlainOneForFewerSymbols()
         {
+            // Wolves pays on four symbols: its screen has no values to fill.
+            OpenMachine("Wolves", 1);
+            Launch.Tap("PayTableButton");
+            Launch.Wait(1);
+            Assert.Null(Object.FindObjectOfType<BonanzaSlotsInfoScreen>());
+            Assert.True(Launch.Tap("InfoCloseButton"));
+            Assert.Empty(EngineHost.Exceptions);
+            Launch.Tap("LobbyButton");
+
             OpenMachine("58-macenglishkentuckyada_mv", 1);
             Launch.Tap("PayTableButton");
             Launch.Wait(1);

@@ -57,7 +57,10 @@ namespace MelriRia.Tests
         [Fact]
         public void ExpandedWildsStandOnlyOnTheMiddleReelsAndCoverThemWhole()
         {
+            // This first screen has wilds off the middle reels: they become the plain NORMAL_8.
+            Random.InitState(0);
             OpenMachine("ExpandedWilds", 3);
+            Assert.Empty(EngineHost.Exceptions);
             for (int i = 0; i < 40; i++)
             {
                 ResultSymbolData[][] grid = spinService.spin(1, 9).resultSet.actualSymbolsArray.getResultSymbolsWithinDimensions();
