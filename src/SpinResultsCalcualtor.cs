@@ -136,8 +136,12 @@ public class SpinResultsCalcualtor
                                 else if (0 < modifier && data.type == PayTableValue.PayTableValueType.SPECIAL)
                                 {
                                     WinningSymbolsCombination specialWin = new WinningSymbolsCombination(0, specialSymbolPositions, modifier, specialSymbol);
-                                    resultWin.addSpecialWin(specialWin);
-                                    resultWin.hasSpecailSymbols = true;
+                                    // A jackpot's win is added below, only when the jackpot pays at this bet.
+                                    if (specialSymbol != OddsData.SYMBOLS.JACKPOT)
+                                    {
+                                        resultWin.addSpecialWin(specialWin);
+                                        resultWin.hasSpecailSymbols = true;
+                                    }
 
                                     // if scatter we need to add extra freespins
                                     if (specialSymbol == OddsData.SYMBOLS.SCATTER)
@@ -174,6 +178,8 @@ public class SpinResultsCalcualtor
 
                                         if(tempJackpotWin > 0)
                                         {
+                                            resultWin.addSpecialWin(specialWin);
+                                            resultWin.hasSpecailSymbols = true;
                                             resultWin.jackpotType = jackpot.JackpotType;
                                             resultWin.hasJackpot = true;
                                             // The modifier is halved, so a modifier of 2 pays

@@ -1947,6 +1947,8 @@ public class Machine : AbstractStage {
             winAmountDisplayed = result.winAmount;
             machineGUI.setWinAmount(winAmountDisplayed);
             machineGUI.setBalance(player.getBalance());
+            // The win is gambled: it cannot be gambled again.
+            machineGUI.DisableGambleButton();
         }
     }
 

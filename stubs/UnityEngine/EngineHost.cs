@@ -63,6 +63,7 @@ namespace UnityEngine
                 Scheduler.Resume(Wait.FixedUpdate);
                 Time.EndFixedStep();
             }
+            Input.SendMouseEvents();
             Scene.RunFrameMessage(m => m.Update);
             Scheduler.Resume(Wait.NextFrame);
             Scheduler.RunInvokes();

@@ -140,6 +140,12 @@ namespace UnityEngine
             // screen point where Camera.main sees this object.
             if (methodName == "OnMouseDown" || methodName == "OnMouseUp")
                 Input.SetMouse(Camera.main != null ? Camera.main.WorldToScreenPoint(transform.position) : transform.position, methodName == "OnMouseDown");
+            Deliver(methodName, value);
+        }
+
+        // The message to this object's components, as the engine sends it.
+        internal void Deliver(string methodName, object value = null)
+        {
             foreach (Component c in components.ToArray())
             {
                 MethodInfo method = Messages.FindMethod(c.GetType(), methodName, value != null);

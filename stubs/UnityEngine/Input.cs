@@ -29,6 +29,7 @@ namespace UnityEngine
         static bool mouseHeld, mouseDown, mouseUp;
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static Touch[] currentTouches = new Touch[0];
+        static GameObject dragged;
 
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
@@ -59,6 +60,19 @@ namespace UnityEngine
             else mouseUp = true;
         }
 
+        // The engine's mouse messages before Update: a press held into a frame picks the collider under the mouse, which
+        // gets OnMouseDrag each frame the press is held and OnMouseUp at the release. (A host's tap sends OnMouseDown and
+        // OnMouseUp itself.)
+        internal static void SendMouseEvents()
+        {
+            if (mouseDown && mouseHeld && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(mousePosition), out RaycastHit hit))
+                dragged = hit.collider.gameObject;
+            GameObject target = dragged;
+            if (target == null) return;
+            if (!mouseHeld) dragged = null;
+            if (target.activeInHierarchy) target.Deliver(mouseHeld ? "OnMouseDrag" : "OnMouseUp");
+        }
+
         internal static void PressKey(KeyCode key) => keysDown.Add(key);
 
         // Down/up states, key presses and touches last one frame.
@@ -73,6 +87,7 @@ namespace UnityEngine
         {
             EndFrame();
             mouseHeld = false;
+            dragged = null;
             mousePosition = Vector3.zero;
         }
     }

@@ -257,7 +257,18 @@ namespace MelriRia.Tests
 			Assert.Equal("155", Text("WinLabel"));
 			Assert.Equal("50,146", Text("BalanceLabel"));
 			Assert.Equal(50146, player.getBalance());
+			// The win is gambled: it is not offered again.
+			Assert.Null(GameObject.Find("GambleButton"));
 			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void ASwipeAcrossTheSliderMovesItToTheNextSliceAndTheOddsFollow()
+		{
+			OpenTheGambleScreen();
+			Assert.True(Launch.Swipe("Slider/SliderButton"));
+			Launch.Wait(1);
+			Assert.Equal("103", Text("PotentialWinAmount"));
 		}
 
 		[Fact]
@@ -274,6 +285,7 @@ namespace MelriRia.Tests
 			Assert.Null(GameObject.Find("GambleScreen(Clone)"));
 			Assert.Equal("16", Text("WinLabel"));
 			Assert.Equal("50,007", Text("BalanceLabel"));
+			Assert.Null(GameObject.Find("GambleButton"));
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	}
@@ -292,10 +304,16 @@ namespace MelriRia.Tests
 			Assert.True(bar.notEligibleBanner.activeSelf);
 			Assert.False(bar.eligibleBanner.activeSelf);
 
-			// Seed 5 draws three jackpot symbols and a line win of 5, at bet 1.
+			// Seed 5 draws three jackpot symbols, grey at bet 1, and a line win of 5: the jackpot is
+			// not won and its pool keeps rising.
+			long pool = new MachineData("Jackpot").Jackpot;
 			Launch.Tap("SpinButton");
 			Launch.Wait(5);
-			Assert.Equal("0", Text("JackpotWinScreen(Clone)/WinAmount"));
+			string[] symbols = Object.FindObjectsOfType<Symbol>().Select(symbol => symbol.spriteName).ToArray();
+			Assert.Contains("Jackpot_grey", symbols);
+			Assert.DoesNotContain("Jackpot", symbols);
+			Assert.Null(GameObject.Find("JackpotWinScreen(Clone)"));
+			Assert.True(new MachineData("Jackpot").Jackpot > pool);
 			Assert.Equal("5", Text("WinLabel"));
 			Assert.Empty(EngineHost.Exceptions);
 		}
