@@ -552,8 +552,14 @@ public class SpinService : ISpinService
 			}
 		}
 
-		// Free spins from the result are banked only when the spin has a scatter or a respin.
+		// Free spins from the result are banked only when the spin has a scatter or a respin. A run
+		// that starts here is announced to the side experiences, as spins added later are.
 		if (res.hasScatter || res.hasRespin) {
+			if (spinCounters.CurrentFreeSpins == 0 && res.freeSpins > 0) {
+				foreach (var item in sideExperiences) {
+					item.OnAddedFreeSpins(res.freeSpins);
+				}
+			}
 			spinCounters.CurrentFreeSpins = spinCounters.CurrentFreeSpins + res.freeSpins;
 		}
 		// Catching or missing a sack both restart the count of spins between sacks.

@@ -30,9 +30,12 @@ namespace MelriRia
             return false;
         }
 
+        /// <summary>
+        /// The drawn free spins are banked as a scatter's are.
+        /// </summary>
         public bool shouldRewardScatter(ResultSet resultSet)
         {
-            return false;
+            return numberOfCompleteSideExperiences > 0;
         }
 
         public bool canCompleteExperience()

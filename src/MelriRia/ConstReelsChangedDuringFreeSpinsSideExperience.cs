@@ -15,6 +15,7 @@ namespace MelriRia
 
         int numberOfFreeSpinsRemaining;
         List<string> firstFreeSpinSymbols;
+        string featureReelsTag;
 
         SymbolsGeneratorConstReel originalReel;
 
@@ -98,7 +99,8 @@ namespace MelriRia
         /// <summary>
         /// On the last remaining spin, or when none remain, the original reels come back instead of
         /// replacing wilds. For example, 3 remaining gives two spins with replacement, then a reset
-        /// on the third.
+        /// on the third. Before that the feature reels are set again for the next spin, since a
+        /// generator may put its own strips back after each spin.
         /// </summary>
         public void ModifyResultSetAfterCalculation(ResultSet resultSet, long spentTotalBet, bool stickyWilds, long winAmount, long totalBet)
         {
@@ -106,6 +108,7 @@ namespace MelriRia
             {
                 replaceWildItems(resultSet);
                 numberOfFreeSpinsRemaining--;
+                symbolGenerator.SetConstantReelsDefinitionsByTag(featureReelsTag);
             }
             else
             {
@@ -141,7 +144,8 @@ namespace MelriRia
 
             if (freeSpins > 0 && numberOfFreeSpinsRemaining == 0)
             {
-                symbolGenerator.SetConstantReelsDefinitionsByTag(getTagForFreeSpins(freeSpins));
+                featureReelsTag = getTagForFreeSpins(freeSpins);
+                symbolGenerator.SetConstantReelsDefinitionsByTag(featureReelsTag);
             }
 
             numberOfFreeSpinsRemaining += freeSpins;
@@ -179,8 +183,8 @@ namespace MelriRia
         }
 
         /// <summary>
-        /// Reel 0 is skipped. Only reels holding at least two "WILD" symbols are changed, and each
-        /// one gets a single shared replacement.
+        /// Reel 0 is skipped. Only reels holding at least two wilds are changed, and each one gets a
+        /// single shared replacement.
         /// </summary>
         void replaceWildItems(ResultSet resultSet)
         {
@@ -199,7 +203,7 @@ namespace MelriRia
                     // Row count is read from reel 0, so reels are assumed to be of equal height.
                     for (int n = 0; n < results[0].Length; n++)
                     {
-                        if (results[i][n].itemIdentifier == "WILD")
+                        if (results[i][n].symbolIdentifier == (int)OddsData.SYMBOLS.WILD)
                         {
                             results[i][n].itemIdentifier = replacementIdentifier;
                             // The replacement name must be a member of OddsData.SYMBOLS, or
@@ -220,7 +224,7 @@ namespace MelriRia
 
             for (int i = 0; i < reelResults.Length; i ++)
             {
-                if (reelResults[i].itemIdentifier == "WILD")
+                if (reelResults[i].symbolIdentifier == (int)OddsData.SYMBOLS.WILD)
                 {
                     numberOfWilds++;
                 }

@@ -7,7 +7,7 @@ namespace MelriRia
 {
     /// <summary>
     /// Spins a number reel on each scatter with a free-spin result other than 1 and reports
-    /// completion when every reel has finished.
+    /// completion when every reel has finished, or at once when every result is 1.
     /// </summary>
     public class FreeSpinNumberGeneratorAnimationController : MonoBehaviour
     {
@@ -34,12 +34,13 @@ namespace MelriRia
 
         IEnumerator createReelForEachSymbol(List<FreeSpinNumberGeneratorSymbolData> symbolsSideExperienceData)
         {
+            bool anyReel = false;
             foreach (FreeSpinNumberGeneratorSymbolData fnsd in symbolsSideExperienceData)
             {
-                // A result of 1 gets no reel. If every result is 1, the counter never rises and
-                // onCompletion is never called.
+                // A result of 1 gets no reel.
                 if (fnsd.FreeSpinResult != 1)
                 {
+                    anyReel = true;
                     // Incremented before this reel's animation starts, so an earlier reel
                     // finishing while later ones are still being set up can bring the count to
                     // zero early.
@@ -50,6 +51,15 @@ namespace MelriRia
                     yield return StartCoroutine(sym.setupRoutine(fnsd.FreeSpinResult));
                     bool shouldNotify = true;
                     sym.animateTo(fnsd.FreeSpinResult, onFinishedNumberAnimation, shouldNotify);
+                }
+            }
+            if (!anyReel)
+            {
+                // Waits a frame, so RunAnimation has stored onCompletion.
+                yield return null;
+                if (onCompletion != null)
+                {
+                    onCompletion.Invoke();
                 }
             }
         }

@@ -62,29 +62,19 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void AFreeSpinRetriggerSwitchesTheNextFreeSpinToTheFeatureReelsOfItsAward()
+        public void AFreeSpinRunDrawsFromTheFeatureReelsOfItsAwardAndThenFromTheMachinesOwn()
         {
             OpenMachine("st62707", 96);
-            Launch.Tap("SpinButton");
-            Launch.Wait(6);
-            // Seed 96 lands three scatters (5 free spins); reseeded as the screen closes, the first
-            // free spin lands three more: a retrigger, which adds the fixed 5 (4 left + 5).
-            Random.InitState(96);
-            Launch.Tap("CloseButton");
-            Launch.Wait(1);
-            Assert.Equal(9, spinService.getCurrentFreeSpins());
-            Assert.Equal(3, Field<SpinResult>(spinService, "lastSpinResult").resultSet.actualSymbols.Sum(reel => reel.Count(c => c.itemIdentifier == "UnityEngine.Texture2D")));
-            // The award of 5 picks its feature reels (st48561): the next free spin draws from them.
-            Launch.Wait(5);
-            Assert.Equal(8, spinService.getCurrentFreeSpins());
-            ResultSet next = Field<SpinResult>(spinService, "lastSpinResult").resultSet;
-            Assert.True(IsWindow(next, "st48561"));
-            // The generator puts the machine's own strips back after each spin, so only that one
-            // free spin draws from the feature reels.
-            Launch.Wait(3);
-            Assert.Equal(7, spinService.getCurrentFreeSpins());
-            ResultSet after = Field<SpinResult>(spinService, "lastSpinResult").resultSet;
-            Assert.True(IsWindow(after, "st62707") && !IsWindow(after, "st48561"));
+            // Seed 96 lands three scatters: the award of 5 picks its feature reels (st48561), which
+            // every free spin of the run draws from, though the generator puts the machine's own
+            // strips back after each spin.
+            Assert.True(((SpinResult)spinService.spin(1, 9)).hasScatter);
+            Assert.Equal(5, spinService.getCurrentFreeSpins());
+            while (spinService.getCurrentFreeSpins() > 0)
+            {
+                Assert.True(IsWindow(spinService.spin(1, 9).resultSet, "st48561"));
+            }
+            Assert.False(IsWindow(spinService.spin(1, 9).resultSet, "st48561"));
             Assert.Empty(EngineHost.Exceptions);
         }
 

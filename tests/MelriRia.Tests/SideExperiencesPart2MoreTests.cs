@@ -77,10 +77,11 @@ namespace MelriRia.Tests
                 .Where(name => name.StartsWith("AdditionalFreeSpinsBadge")).ToArray();
             Assert.Equal(new[] { 1, 1, 2, 2, 1, 1 }, badges.Select(name => name["AdditionalFreeSpinsBadge".Length] - '0'));
             Assert.All(badges, name => Assert.NotNull(GameObject.Find(name).GetComponentInParent<Reel>()));
-            // The third free spin retriggers (four scatters, 8 more) with two dragons drawing 1 and
-            // 2: each adds its draw less one, so 3 left + 8 + 1.
-            Launch.Wait(7);
-            Assert.Equal("12", Text("FreeSpinsAmount"));
+            // Each adds its draw less one to the free spins: 5 - 1 + 2; the second free spin's
+            // dragons draw 2, 3 and 2: 6 - 1 + 4.
+            Assert.Equal("6", Text("FreeSpinsAmount"));
+            Launch.Wait(3);
+            Assert.Equal("9", Text("FreeSpinsAmount"));
             Assert.Empty(EngineHost.Exceptions);
         }
 

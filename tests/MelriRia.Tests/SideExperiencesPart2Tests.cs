@@ -55,6 +55,17 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void ScattersThatAllRollOneShowNoReelAndAwardTheirCount()
+        {
+            OpenMachine("Stamps", 3105);
+            Spin();
+            // Seed 3105 lands three scatters that each roll 1.
+            GameObject freeSpins = Object.FindObjectOfType<WinScatterScreen>().TextFreeSpinsObject;
+            Assert.Equal("3", ((ITextComponent)freeSpins.GetComponent(typeof(ITextComponent))).text);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void AfterTheScatterTheTigerStampsEverySymbolOnTheReels()
         {
             OpenMachine("Tigers", 7);
