@@ -86,24 +86,27 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void AWinningStreakFillsTheBarAndTurnsItsSymbolsWild()
+        public void AWinningStreakFillsTheBarTurnsItsSymbolsWildAndALosingStepEndsIt()
         {
-            OpenMachine("Streaks", 1);
-            // Seed 1 wins on the fifth and sixth spins: at a streak of 2 every coin on the reels
-            // gets a frame (coins turn wild from 2 wins on).
-            for (int i = 0; i < 6; i++)
+            OpenMachine("Streaks", 3);
+            // Seed 3 wins the first two spins: at a streak of 2 every coin on the reels gets a
+            // frame (coins turn wild from 2 wins on, and the coins' stage table draws few of them).
+            for (int i = 0; i < 2; i++)
             {
                 Spin(8);
                 Launch.Tap("CloseButton");
                 Launch.Wait(2);
             }
             Assert.Equal("2/4", Text("StreakCount"));
-            Assert.Equal(8, Object.FindObjectsOfType<SpriteRenderer>().Count(r => r.gameObject.name == "NORMAL_4_frame(Clone)"));
-            // The next spin lands its coins as wilds, which complete lines paying 60.
+            Assert.Equal(5, Object.FindObjectsOfType<SpriteRenderer>().Count(r => r.gameObject.name == "NORMAL_4_frame(Clone)"));
+            // The next spin lands a coin as a wild, which completes a line paying 40.
             Spin(8);
             Assert.Equal("3/4", Text("StreakCount"));
-            Assert.Equal(5, Object.FindObjectsOfType<Reel>().Sum(r => Sprites(r).Count(name => name == "Coin_wild")));
-            Assert.Equal("60", Text("WinLabel"));
+            Assert.Equal(1, Object.FindObjectsOfType<Reel>().Sum(r => Sprites(r).Count(name => name == "Coin_wild")));
+            Assert.Equal("40", Text("WinLabel"));
+            // The one after loses: the streak ends.
+            Spin(8);
+            Assert.Equal("0/4", Text("StreakCount"));
             Assert.Empty(EngineHost.Exceptions);
         }
     }

@@ -84,6 +84,9 @@ namespace MelriRia.Tests
         public void TheCompassPointsAPathWhoseSymbolsTurnWildBeforeThePayout()
         {
             OpenMachine("Compasses", 4);
+            // The compass pays nothing, and the pay table says so.
+            System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, stack, type) => log.Add(message);
             Spin(9);
             // Seed 4 lands a compass: its needle points a way across the reels, the two symbols
             // on it glow into wilds, and the lines they complete pay 28.
@@ -94,6 +97,7 @@ namespace MelriRia.Tests
             Assert.Equal("28", Text("WinLabel"));
             Assert.Equal("50,019", Text("BalanceLabel"));
             Spin();
+            Assert.DoesNotContain(log, message => message.StartsWith("PAY_TABLE_VALUE_NOT_FOUND"));
             Assert.Empty(EngineHost.Exceptions);
         }
 
