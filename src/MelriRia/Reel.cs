@@ -25,13 +25,17 @@ namespace MelriRia
 		private MachineSettings machineSettings;
 		private Vector3 restLocalPosition;
 		private List<ISideExperienceOnReel> sideExperiences = new List<ISideExperienceOnReel>();
+		private List<GameObject> reelObjects = new List<GameObject>();
+		private int reelObjectsRidingAway;
 
 		/// <summary>
-		/// The object moves with the reel from now on.
+		/// The object moves with the reel from now on: the reel's next spin carries it away, and it
+		/// is gone when that spin stops.
 		/// </summary>
 		public void addReelObject(GameObject reelObject)
 		{
 			reelObject.transform.parent = transform;
+			reelObjects.Add(reelObject);
 		}
 
 		public int getNumberOfPopulatedSymbols()
@@ -97,6 +101,7 @@ namespace MelriRia
 
 		public void modifyReelBeforeAnimation(ISpinResult currentSpinResult, ISpinResult nextSpinResult)
 		{
+			reelObjectsRidingAway = reelObjects.Count;
 			foreach (ISideExperienceOnReel sideExperience in sideExperiences)
 			{
 				sideExperience.modifyReelBeforeAnimation(reelNumber, currentSpinResult, nextSpinResult);
@@ -147,10 +152,17 @@ namespace MelriRia
 
 		/// <summary>
 		/// After a spin only the result and the symbols just above it stay on the reel; the latter
-		/// start the next spin's strip (previousSymbolsAboveResult). The rest go back to the pool.
+		/// start the next spin's strip (previousSymbolsAboveResult). The rest go back to the pool,
+		/// and the objects the spin carried away are destroyed.
 		/// </summary>
 		public void resetStrip()
 		{
+			for (int i = 0; i < reelObjectsRidingAway; i++)
+			{
+				Destroy(reelObjects[i]);
+			}
+			reelObjects.RemoveRange(0, reelObjectsRidingAway);
+			reelObjectsRidingAway = 0;
 			foreach (Symbol symbol in stripList)
 			{
 				if (!symbolList.Contains(symbol) && !symbolsAboveStrip.Contains(symbol))

@@ -9,8 +9,8 @@ namespace MelriRia
 	/// Plays the end of a respin experience when it ends from the sticky-symbols experience
 	/// (StickySymbolsAnimationController runs it as a coroutine, on the object named
 	/// RespinAnimationObject): the extra graphics of the respin column fade out, the series' win
-	/// shows over the locked symbols for finaleDuration, then the locked copies leave the reels and
-	/// control goes back.
+	/// shows over the locked symbols for finaleDuration, then control goes back; the locked copies
+	/// stay on their reels for the lines.
 	/// </summary>
 	public class RespinAnimationController : MonoBehaviour
 	{
@@ -28,17 +28,18 @@ namespace MelriRia
 			winAmountText.gameObject.SetActive(true);
 			yield return new WaitForSeconds(finaleDuration);
 			winAmountText.gameObject.SetActive(false);
-			// The sticky copies (stickySymbols among them) are cleared from the grid too, so the
-			// next series locks its own.
+			// The sticky copies (stickySymbols among them) are cleared from the grid, so the next
+			// series locks its own; those handed to their reel stay on it while the lines show and
+			// leave with its next spin.
 			foreach (GameObject[] reel in symbolsArray)
 			{
 				for (int row = 0; row < reel.Length; row++)
 				{
-					if (reel[row] != null)
+					if (reel[row] != null && reel[row].GetComponentInParent<Reel>() == null)
 					{
 						Destroy(reel[row]);
-						reel[row] = null;
 					}
+					reel[row] = null;
 				}
 			}
 			if (onCompletion != null)

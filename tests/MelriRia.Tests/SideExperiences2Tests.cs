@@ -37,6 +37,8 @@ namespace MelriRia.Tests
             // One wild, rolled x2: the lines pay 13, the wild adds another 13.
             WildMultiplierSideExperienceSymbolData wild = Assert.Single(SymbolData<WildMultiplierSideExperienceSymbolData>(result));
             Assert.Equal(2, wild.multiplier);
+            // It shows as the x2 wild.
+            Assert.NotNull(GameObject.Find("WildMultiplierDoubleAnimation(Clone)"));
             Assert.Equal(13, result.sideExperincesWins);
             Assert.Equal("26", Text("WinLabel"));
             Assert.Equal("50,017", Text("BalanceLabel"));
@@ -48,13 +50,16 @@ namespace MelriRia.Tests
         {
             OpenMachine("SymbolsToWild", 1);
             ISpinResult result = Spin();
-            // Seed 1 picks the moon (NORMAL_2): its three cells are wild when the lines are paid,
-            // and after the side reel settles the view shows them as wilds.
+            // Seed 1 picks the king (NORMAL_2): its three cells are wild when the lines are paid,
+            // and after the side reel settles on the king (its second symbol) the view shows them
+            // as wilds.
             List<SymbolsToWildSideExperienceSymbolData> changed = SymbolData<SymbolsToWildSideExperienceSymbolData>(result);
             Assert.Equal(3, changed.Count);
             Assert.All(changed, cell => Assert.Equal((int)OddsData.SYMBOLS.NORMAL_2, cell.preSymbolType));
             Assert.All(changed, cell => Assert.Equal("Wild", cell.symbol.spriteName));
-            Assert.DoesNotContain(result.resultSet.actualSymbolsArray.getResultSymbolsList(), cell => cell.itemIdentifier == "NORMAL_2");
+            Assert.DoesNotContain(result.resultSet.actualSymbolsArray.getResultSymbolsList(), cell => cell.itemIdentifier == "CRD_13Icon");
+            PandaEasterSideExperienceAnimationController sideReel = Object.FindObjectOfType<PandaEasterSideExperienceAnimationController>();
+            Assert.Equal(1, typeof(PandaEasterSideExperienceAnimationController).GetField("m_SideBarSymbolActive", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sideReel));
             Assert.Equal("40", Text("WinLabel"));
             Assert.Equal("50,031", Text("BalanceLabel"));
             Assert.Empty(EngineHost.Exceptions);
@@ -114,6 +119,11 @@ namespace MelriRia.Tests
             Assert.Null(GameObject.Find("RespinWinLabel"));
             Assert.Equal("825", Text("WinLabel"));
             Assert.Equal("50,816", Text("BalanceLabel"));
+            // The locked phoenixes stand over their cells while the lines show; the next spin
+            // carries them away.
+            Assert.Equal(7, Object.FindObjectsOfType<AnimatedStickySideExperienceSymbol>().Length);
+            Spin();
+            Assert.Empty(Object.FindObjectsOfType<AnimatedStickySideExperienceSymbol>());
             Assert.Empty(EngineHost.Exceptions);
         }
 

@@ -66,17 +66,20 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void AfterTheScatterTheTigerStampsEverySymbolOnTheReels()
+        public void AfterTheScatterTheTigerStampsEverySymbolOnTheReelsWhichTheNextSpinCarriesAway()
         {
             OpenMachine("Tigers", 7);
             Spin(6);
             Assert.True(Launch.Tap("CloseButton"));
-            Launch.Wait(4);
+            Launch.Wait(3);
             // Seed 7 lands three scatters: after the scatter display (its screen closed) a stamp
-            // lands on each of the 15 symbols on the reels, and stays on its reel.
+            // lands on each of the 15 symbols on the reels, and is handed to its reel.
             StampController[] stamps = Object.FindObjectsOfType<StampController>();
             Assert.Equal(15, stamps.Length);
             Assert.All(stamps, stamp => Assert.NotNull(stamp.GetComponentInParent<Reel>()));
+            // The first free spin carries them away: none is left once it stops.
+            Launch.Wait(3);
+            Assert.Empty(Object.FindObjectsOfType<StampController>());
             Assert.Empty(EngineHost.Exceptions);
         }
 
