@@ -42,6 +42,7 @@ namespace MelriRia.Tests
             Assert.Equal(13, result.sideExperincesWins);
             Assert.Equal("26", Text("WinLabel"));
             Assert.Equal("50,017", Text("BalanceLabel"));
+            Spin();
             Assert.Empty(EngineHost.Exceptions);
         }
 
