@@ -396,8 +396,9 @@ public class VideoPokerHand : MonoBehaviour
 					int[] newData = (int[])foundCardsBetween.Clone();
 					newData[i] = 1;
 					
-					isStraight = calcIsStraight(newData, 0);
-					if(isStraight > 0)
+					// The best run wins: a royal (2) over another straight (1).
+					isStraight = Mathf.Max(isStraight, calcIsStraight(newData, 0));
+					if(isStraight == 2)
 					{
 						break;
 					}
@@ -416,8 +417,9 @@ public class VideoPokerHand : MonoBehaviour
 					int[] newData = (int[])foundCardsBetween.Clone();
 					newData[i] = 1;
 					
-					isStraight = calcIsStraight(newData, 1);
-					if(isStraight > 0)
+					// The best run wins: a royal (2) over another straight (1).
+					isStraight = Mathf.Max(isStraight, calcIsStraight(newData, 1));
+					if(isStraight == 2)
 					{
 						break;
 					}
@@ -436,8 +438,9 @@ public class VideoPokerHand : MonoBehaviour
 					int[] newData = (int[])foundCardsBetween.Clone();
 					newData[i] = 1;
 					
-					isStraight = calcIsStraight(newData, 2);
-					if(isStraight > 0)
+					// The best run wins: a royal (2) over another straight (1).
+					isStraight = Mathf.Max(isStraight, calcIsStraight(newData, 2));
+					if(isStraight == 2)
 					{
 						break;
 					}

@@ -701,10 +701,8 @@ namespace MelriRia
 
             SoundManager.sharedManager().crossInSpinSound();
 
-            // The state stays TAKE_WIN after the win layer closes, so the next press collects
-            // instead of dealing.
-            buttonState = eStatesDrawButton.TAKE_WIN;
-
+            // The state is left as it is: TAKE_WIN from onWin until the win is collected, which
+            // the player may do while the layer shows.
             checkBetState();
         }
 

@@ -172,18 +172,24 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void CollectAddsTheWinToTheBalance()
+        public void CollectAddsTheWinToTheBalanceOnceEvenWhileTheWinLayerShows()
         {
             OpenTable("JacksOrBetter");
             Deal(174);
             Draw();
-            Launch.Wait(3f);
+            Assert.NotNull(GameObject.Find("WinLayerText"));
 
             Assert.True(Launch.Tap("DrawButton"));
             Launch.Wait(2f);
             Assert.Equal("50,002", Text("BalanceText"));
             Assert.Equal("DealButtonText", Text("DrawButtonText"));
             Assert.Null(GameObject.Find("DoubleUpButton"));
+            // Once the win layer has closed, the next press deals: it takes the stake.
+            Launch.Wait(5f);
+            Assert.Null(GameObject.Find("WinLayerText"));
+            Assert.True(Launch.Tap("DrawButton"));
+            Launch.Wait(0.1f);
+            Assert.Equal("50,001", Text("BalanceText"));
             Assert.Empty(EngineHost.Exceptions);
         }
 
@@ -327,6 +333,8 @@ namespace MelriRia.Tests
         [InlineData("KS KC WD WH WS", "POKER_RESULT_FIVEOFAKIND", "11111")]
         [InlineData("5H 6H WD 8H 9H", "POKER_RESULT_STRAIGHTFLUSH", "11111")]
         [InlineData("TD WC QD WH AD", "POKER_RESULT_WILDROYALFLUSH", "11111")]
+        [InlineData("KC QC JC WD WH", "POKER_RESULT_WILDROYALFLUSH", "11111")]
+        [InlineData("KH QH TH WD WS", "POKER_RESULT_WILDROYALFLUSH", "11111")]
         [InlineData("WD WC 5D WH WS", "POKER_RESULT_FOURDUCES", "11011")]
         public void HandsAreRankedWithDeucesWildAndTheirWinningCardsMarked(string cards, string rank, string winning)
         {
