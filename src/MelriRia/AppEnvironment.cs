@@ -502,6 +502,7 @@ public class AppEnvironment : MonoBehaviour {
 			onSpecialGift(gift);
 		} else {
 			_player.addBalance(gift.Coins);
+			_player.addPremiumBalance(gift.PremiumCoins);
 			_player.addLevel(gift.Levels);
 		}
         LogManager.sharedManager.Log(gift.Message);

@@ -1075,6 +1075,7 @@ namespace MelriRia
                 noMoreCoinsScreen.onPurchase = (pack, reciept, saleId) => {
                     SoundManager.sharedManager().playEffect(ResourceManager.sharedManager.LoadSound(SoundDefinitions.BUY_COINS, m_stageName));
                     updateBalance(pack.totalCoins);
+                    player.addPremiumBalance(pack.premiumCoins);
                     CoinStoreManager.ReportPurchase(player, pack, reciept, CoinStoreManager.DYNAMIC_NO_MORE_COINS_SOURCE, "VidePoker", saleId);
                 };
             }

@@ -32,8 +32,8 @@ namespace GameServer
                 // AppSettingsManager.onModifiersReceived: the values of setDefaultValues.
                 ["get/app/modifiers"] = _ => Modifiers,
                 // CoinStoreService.LoadDailySale: the regular store and the game's six default packs;
-                // the Video Poker app (its app_id) gets the combined store with the same packs.
-                ["buycoins"] = fields => Field(fields, "app_id") == VideoPokerAppId ? CombinedStore() : CoinStore,
+                // the apps that sell premium coins (by app_id) get the combined store with the same packs.
+                ["buycoins"] = fields => PremiumCoinApps.Contains(Field(fields, "app_id")) ? CombinedStore() : CoinStore,
                 // SpecialGiftService.checkForSpecialGift (SpecialGiftScreen.cs): no gift.
                 ["specialgift"] = _ => """{"active":false}""",
                 // FacebookManager.getFacebookDetails: the reply is only logged.
@@ -89,6 +89,8 @@ namespace GameServer
 
         // Video Poker's APP_ID (src/Resources/VideoPoker/GameConfig.json).
         private const string VideoPokerAppId = "melriria.videopoker";
+        // The APP_IDs of the apps with premium coins: Video Poker, Panda Slots (its premium store) and Turbo Slots (Emperors).
+        private static readonly HashSet<string> PremiumCoinApps = new HashSet<string> { VideoPokerAppId, "melriria.pandaslots", "melriria.slots" };
 
         // CoinStoreManager.parseCombinedStoreData: the three store images and the DisplayOptions the
         // combined store's tabs draw (CombinedCoinStore.Construct), each at its own blank image URL.

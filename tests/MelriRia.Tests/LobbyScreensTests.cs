@@ -112,6 +112,16 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void ThePremiumStoreButtonOpensThePremiumPacks()
+        {
+            Assert.True(Launch.Tap("PremiumStoreButton"));
+            Launch.Wait(1f);
+            Assert.Null(GameObject.Find("HorizontalOffers"));
+            Assert.Equal("$4.99", Text("OneClickPacks/OneClickPack1/Price"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void TheLaunchShowsTheInterstitialOnceTheServerHasAnsweredThatAdsMayShow()
         {
             Dispose();

@@ -76,7 +76,7 @@ namespace MelriRia.Tests
             strip.GetComponent<tk2dUIItem>().SimulateClick();
             Launch.Wait(2);
             Assert.Empty(Object.FindObjectsOfType<DynamicNoMoreCoinsScreen>());
-            Assert.Equal("$19.99", Text("Packs/CoinPack3/PriceText"));
+            Assert.Equal("$19.99", Text("Packs/HorizontalPack3/PriceText"));
             Assert.Empty(EngineHost.Exceptions);
         }
 

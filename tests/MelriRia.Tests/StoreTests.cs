@@ -22,8 +22,14 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void TheLobbyStoreShowsThePacksAndAnUnpaidPurchaseCreditsNothing()
+        public void TheRegularStoreOfAnAppWithoutPremiumCoinsShowsThePacksAndAnUnpaidPurchaseCreditsNothing()
         {
+            // Slot Bonanza sells no premium coins: its machines open the regular store.
+            Dispose();
+            server = Launch.Start(dataFolder, "SlotBonanza");
+            Launch.Wait(2);
+            AppEnvironment.instance.ReplaceStage("Wolves", StageOpenTriggerType.OpenedFromAnotherStage);
+            Launch.Wait(2);
             Launch.Tap("StoreButton");
             Launch.Wait(1);
             Assert.Equal("500,000", Text("Packs/CoinPack3/TotalText"));
@@ -35,7 +41,7 @@ namespace MelriRia.Tests
             Launch.Tap("BuyButton");
             Launch.Wait(1);
             Assert.Equal("UNIBILL_PURCHASE_ERROR_%19", Text("DialogMessage"));
-            Assert.Equal("50,000", Text("BalanceText"));
+            Assert.Equal("50,000", Text("BalanceLabel"));
             Assert.DoesNotContain(server.Requests, call => call.Route == "inAppRoute_payLoad");
             Assert.Empty(EngineHost.Exceptions);
         }
@@ -45,7 +51,7 @@ namespace MelriRia.Tests
         {
             Launch.Tap("StoreButton");
             Launch.Wait(1);
-            Launch.Tap("Packs/CoinPack3");
+            Assert.True(Launch.Tap("Packs/HorizontalPack3"));
             Launch.Tap("BuyButton");
             Unibiller.CompletePurchaseForTest(PACK3, "receipt-1");
             Launch.Wait(2);
@@ -64,7 +70,7 @@ namespace MelriRia.Tests
             Launch.Wait(2);
             Launch.Tap("StoreButton");
             Launch.Wait(1);
-            Assert.Equal("$0.99", Text("Packs/CoinPack6/PriceText"));
+            Assert.Equal("$0.99", Text("Packs/HorizontalPack6/PriceText"));
             Launch.Tap("CloseButton");
             Launch.Wait(2);
             Assert.Null(GameObject.Find("Packs"));
@@ -75,7 +81,7 @@ namespace MelriRia.Tests
             player.addBalance(-player.getBalance());
             Launch.Tap("SpinButton");
             Launch.Wait(2);
-            Assert.NotNull(GameObject.Find("Packs/CoinPack1"));
+            Assert.NotNull(GameObject.Find("Packs/HorizontalPack1"));
             Assert.Empty(EngineHost.Exceptions);
         }
 
@@ -159,10 +165,11 @@ namespace MelriRia.Tests
         {
             server.SetReply("ads/should_display", "{\"success\":true,\"display\":true}");
             AdManager.instance.LoadShouldDisplayAds(new Player());
-            SetStore("RegularStore", ",\"sale_image\":\"" + server.ImageUrl + "\"");
+            SetStore("HorizontalOffersStore", ",\"sale_image\":\"" + server.ImageUrl + "\",\"promotion_data\":{\"50PercentOffer\":\"" + server.ImageUrl
+                + "\",\"75PercentOffer\":\"" + server.BaseUrl + "images/offer75.png\"}");
             Launch.Tap("SalePromoBuyButton");
             Launch.Wait(1);
-            Assert.Equal("$19.99", Text("Packs/CoinPack3/PriceText"));
+            Assert.Equal("$19.99", Text("Packs/HorizontalPack3/PriceText"));
             Launch.Tap("CloseButton");
             Launch.Wait(1);
             Assert.Null(GameObject.Find("SalePromoBuyButton"));

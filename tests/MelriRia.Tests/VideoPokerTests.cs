@@ -311,6 +311,35 @@ namespace MelriRia.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        [Fact]
+        public void ATablesNoMoreCoinsOfferAndAGiftWithoutAScreenCreditTheirPremiumCoins()
+        {
+            server.SetReply("inAppPack_payload", "{\"success\":true,\"imageUrl\":\"" + server.ImageUrl + "\",\"data\":[{\"packId\":\"com.melriria.videopoker.s19\","
+                + "\"priceCurrencyValue\":19.99,\"coins\":100000,\"bookValueCoins\":400000,\"baseVipCoins\":5}]}");
+            OpenTable("JacksOrBetter");
+            Player().addBalance(-Player().getBalance());
+            Assert.True(Launch.Tap("DrawButton"));
+            Launch.Wait(1f);
+            // The offer's hit areas: the whole image, the bottom strip, then the pack's column.
+            Transform offer = Object.FindObjectOfType<DynamicNoMoreCoinsScreen>().transform;
+            Enumerable.Range(0, offer.childCount).Select(offer.GetChild).Where(t => t.name.StartsWith("DynamicNoMoreCoinsButton")).ElementAt(2).GetComponent<tk2dUIItem>().SimulateClick();
+            Launch.Wait(1f);
+            Unibiller.CompletePurchaseForTest("com.melriria.videopoker.s19", "receipt-7");
+            Launch.Wait(2f);
+            Assert.Equal(500000, Player().getBalance());
+            Assert.Equal(5, Player().getPremiumBalance());
+
+            // A table has no special-gift screen: the gift is credited at once, premium coins too.
+            server.SetReply("specialgift", "{\"active\":true,\"coins\":\"20000\",\"premium_coins\":\"5\",\"levels\":\"1\",\"msg\":\"A GIFT\","
+                + "\"background_image_url\":\"" + server.ImageUrl + "\",\"coin_graphics_image_url\":\"" + server.ImageUrl + "\"}");
+            EngineHost.Pause(true);
+            EngineHost.Pause(false);
+            Launch.Wait(2f);
+            Assert.Equal(520000, Player().getBalance());
+            Assert.Equal(10, Player().getPremiumBalance());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         [Theory]
         [InlineData("JS JC 7H 4D 9S", "POKER_RESULT_JACKORHIGHER", "11000")]
         [InlineData("TS TC 7H 4D 9S", "POKER_RESULT_NONE", "00000")]
