@@ -512,7 +512,18 @@ public class CascadingSpinService : ISpinService
     {
         foreach (ISideExperience sideExperience in sideExperiences)
         {
+            long rewardBefore = sideExperience.getReward();
             sideExperience.onSpinEnded(result);
+            // An experience that completes only now (a big-win challenge) is paid as those that
+            // complete in a cascade are, once.
+            long reward = sideExperience.getReward() - rewardBefore;
+            if (reward > 0)
+            {
+                result.winAmount += reward;
+                result.sideExperincesWins += reward;
+                player.addBalance(reward);
+                sideExperience.Reset();
+            }
         }
         AnalyticsManager.instance.ReportSpin(result.winAmount, result.lines, result.getReportTotalBetAmount(), result.odds_id, j.afs(62363), j.afs(50777));
     }

@@ -599,7 +599,17 @@ public class SpinService : ISpinService
 
         foreach (var item in sideExperiences)
         {
+            long rewardBefore = item.getReward();
             item.onSpinEnded(res);
+            // An experience that completes only now (a big-win challenge) is paid as those that
+            // complete in the calculation are, once.
+            long reward = item.getReward() - rewardBefore;
+            if (reward > 0) {
+                res.winAmount += reward;
+                res.sideExperincesWins += reward;
+                player.addBalance(reward);
+                item.Reset();
+            }
         }
         AnalyticsManager.sharedManager().ReportSpin (res.winAmount, res.lines, res.getReportTotalBetAmount(), res.odds_id, MelriRia.Strings.MODE_SPIN, "Spin");
 	}

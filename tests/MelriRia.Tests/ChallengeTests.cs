@@ -136,6 +136,34 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void ABigWinChallengePaysItsRewardIntoTheBalance()
+        {
+            PlayWolfPack();
+            SpinUntilComplete();
+            Launch.Tap("BigWinCloseButton");
+            Launch.Tap("ChallengeCompleteButton");
+            Launch.Wait(2f);
+            Assert.Equal("54,990", Text("BalanceText"));
+            // Wolf Pack's silver, land a big win, is worth 20,000: seed 326's spin wins 8, a big win.
+            Launch.Tap("Node1");
+            Launch.Wait(1f);
+            Launch.Tap("ChallengePlayButton");
+            Launch.Wait(2f);
+            Launch.Tap("ChallengeGoButton");
+            Launch.Wait(1f);
+            Random.InitState(326);
+            Launch.Tap("SpinButton");
+            Launch.Wait(6f);
+            Assert.True(Launch.Tap("BigWinCloseButton"));
+            Launch.Wait(2f);
+            Assert.Equal("20,000", Text("ChallengeCompleteWin"));
+            Launch.Tap("ChallengeCompleteButton");
+            Launch.Wait(2f);
+            Assert.Equal("74,997", Text("BalanceText"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void ProgressAndMedalsAreKeptAcrossRunsAndTheMedalOpensTheNextChapter()
         {
             PlayWolfPack();
