@@ -512,11 +512,12 @@ public class CascadingSpinService : ISpinService
     {
         foreach (ISideExperience sideExperience in sideExperiences)
         {
-            long rewardBefore = sideExperience.getReward();
+            // A challenge that completes only now (a big-win challenge) is paid as one that
+            // completes in the calculation is, once. (Other experiences' getReward is not idle.)
+            ChallengeManager challenge = sideExperience as ChallengeManager;
+            long rewardBefore = challenge != null ? challenge.getReward() : 0;
             sideExperience.onSpinEnded(result);
-            // An experience that completes only now (a big-win challenge) is paid as those that
-            // complete in a cascade are, once.
-            long reward = sideExperience.getReward() - rewardBefore;
+            long reward = challenge != null ? challenge.getReward() - rewardBefore : 0;
             if (reward > 0)
             {
                 result.winAmount += reward;

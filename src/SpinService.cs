@@ -599,11 +599,12 @@ public class SpinService : ISpinService
 
         foreach (var item in sideExperiences)
         {
-            long rewardBefore = item.getReward();
+            // A challenge that completes only now (a big-win challenge) is paid as one that
+            // completes in the calculation is, once. (Other experiences' getReward is not idle.)
+            ChallengeManager challenge = item as ChallengeManager;
+            long rewardBefore = challenge != null ? challenge.getReward() : 0;
             item.onSpinEnded(res);
-            // An experience that completes only now (a big-win challenge) is paid as those that
-            // complete in the calculation are, once.
-            long reward = item.getReward() - rewardBefore;
+            long reward = challenge != null ? challenge.getReward() - rewardBefore : 0;
             if (reward > 0) {
                 res.winAmount += reward;
                 res.sideExperincesWins += reward;

@@ -21,7 +21,7 @@ namespace MelriRia.Tests
         }
 
         /// <summary>
-        /// Taps the first node and plays its challenge (collect 5 wolves), past the open screen.
+        /// Taps the first node and plays its open challenge (first collect 5 wolves), past the open screen.
         /// </summary>
         private void PlayWolfPack(int seed = 1)
         {
@@ -145,13 +145,7 @@ namespace MelriRia.Tests
             Launch.Wait(2f);
             Assert.Equal("54,990", Text("BalanceText"));
             // Wolf Pack's silver, land a big win, is worth 20,000: seed 326's spin wins 8, a big win.
-            Launch.Tap("Node1");
-            Launch.Wait(1f);
-            Launch.Tap("ChallengePlayButton");
-            Launch.Wait(2f);
-            Launch.Tap("ChallengeGoButton");
-            Launch.Wait(1f);
-            Random.InitState(326);
+            PlayWolfPack(326);
             Launch.Tap("SpinButton");
             Launch.Wait(6f);
             Assert.True(Launch.Tap("BigWinCloseButton"));
