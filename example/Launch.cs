@@ -34,6 +34,8 @@ namespace Example
             typeof(GameConfig).GetField("_data", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(CoinStoreManager).GetField("_soreManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GameServerStandIn server = new GameServerStandIn(new Uri(GameConfig.data.SERVER_URL).Port);
+            // The server's races run by the device's clock, which runs with the frames.
+            server.Clock = () => Time.realtimeSinceStartup;
             server.Start();
             prepare?.Invoke(server);
             CreateLaunchScene();

@@ -21,12 +21,20 @@ namespace GameServer
         private readonly string imageUrl;
         private readonly Dictionary<string, Dictionary<string, string>> prefsByDevice = new Dictionary<string, Dictionary<string, string>>();
         private readonly HashSet<string> emails = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Func<double> clock;
         private string raceMachines;
-        private int raceSecondsLeft;
+        private double raceEndsAt;
+        private int raceNumber;
+        // What the game last reported in "update" (score, totalBet, totalWins); null before it does.
+        private IReadOnlyDictionary<string, string> raceReport;
+        private bool raceRewardDue;
+        private static readonly string[] RacePrizes = { "100000", "50000", "25000" };
 
-        public GameRoutes(string imageUrl)
+        /// <summary>clock: seconds on the host's clock, by which a race's time runs down.</summary>
+        public GameRoutes(string imageUrl, Func<double> clock)
         {
             this.imageUrl = imageUrl;
+            this.clock = clock;
             Handlers = new Dictionary<string, Func<IReadOnlyDictionary<string, string>, string>>
             {
                 // AppSettingsManager.onModifiersReceived: the values of setDefaultValues.
@@ -46,7 +54,7 @@ namespace GameServer
                 ["submitEmail"] = SubmitEmail,
                 // RaceManager: pollCompetitionInformation (tag getInfo), sendCompetitionUpdate
                 // (update), checkForReward (reward).
-                ["race"] = fields => Race(Field(fields, "tag")),
+                ["race"] = fields => Race(Field(fields, "tag"), fields),
                 // OddService.onResponse: an explicit false flag keeps the machine's default odds.
                 ["afs64979"] = _ => """{"afs65128":false}""",
                 // Missing managers, written to these replies.
@@ -107,43 +115,59 @@ namespace GameServer
             return CoinStore.Replace("\"RegularStore\",", "\"CombinedStore\",\"promotion_data\":" + promotion + ",");
         }
 
-        /// <summary>Null machines: no race running.</summary>
+        /// <summary>Null machines: no race running. A new race starts with an empty scoreboard.</summary>
         public void SetRace(string machines, int secondsLeft)
         {
             raceMachines = machines;
-            raceSecondsLeft = secondsLeft;
+            raceEndsAt = clock() + secondsLeft;
+            raceNumber++;
+            raceReport = null;
+            raceRewardDue = false;
         }
 
-        // Note the inverted name: is_race_active true tells the game there is no race.
-        private string Race(string tag)
+        // Note the inverted name: is_race_active true tells the game there is no race. A race
+        // whose time has run out ends; its reward is then due once, if the player took part.
+        private string Race(string tag, IReadOnlyDictionary<string, string> fields)
         {
+            if (raceMachines != null && clock() >= raceEndsAt)
+            {
+                raceMachines = null;
+                raceRewardDue = raceReport != null;
+            }
             switch (tag)
             {
                 case "getInfo": return raceMachines == null ? """{"is_race_active":true}""" : RunningRace();
-                case "update": return """{"resultOk":true}""";
-                case "reward": return """{"resultOk":1}""";
+                case "update":
+                    if (raceMachines != null) raceReport = fields;
+                    return """{"resultOk":true}""";
+                case "reward":
+                    if (!raceRewardDue) return """{"resultOk":1}""";
+                    raceRewardDue = false;
+                    // The player is alone on the scoreboard: first place.
+                    return Serialize(new { resultOk = 0, reward = RacePrizes[0], sessionId = "race" + raceNumber, race_id = "race" + raceNumber });
                 default: return """{"resultOk":false}""";
             }
         }
 
-        // Every field pollCompetitionInformation requires; the player alone on the scoreboard.
+        // Every field pollCompetitionInformation requires; the player alone on the scoreboard,
+        // with what the game reported.
         private string RunningRace()
         {
             return Serialize(new
             {
-                id = "race1",
+                id = "race" + raceNumber,
                 formattedtitle = "Race",
                 description = "Race",
                 pandaType = "collect_coins",
-                pandaReward = new[] { "100000", "50000", "25000" },
-                secondsUntilChallengeEnds = raceSecondsLeft,
+                pandaReward = RacePrizes,
+                secondsUntilChallengeEnds = (int)Math.Ceiling(raceEndsAt - clock()),
                 frequencyOfUpdatesInSeconds = 15,
                 machines = raceMachines,
                 minimumMachineBetForEntry = 1,
                 maximumMachineBetForEntry = 5000000,
                 scoreboard = new[]
                 {
-                    new { id = 1, name = "Player", score = "0", totalBet = "0", totalWins = "0", isafp = true, image = imageUrl, country_flag = imageUrl },
+                    new { id = 1, name = "Player", score = Reported("score"), totalBet = Reported("totalBet"), totalWins = Reported("totalWins"), isafp = true, image = imageUrl, country_flag = imageUrl },
                 },
             });
         }
@@ -188,6 +212,11 @@ namespace GameServer
             }
             prefsByDevice[deviceId] = prefs;
             return Ok;
+        }
+
+        private string Reported(string name)
+        {
+            return raceReport == null || Field(raceReport, name).Length == 0 ? "0" : Field(raceReport, name);
         }
 
         private static string Field(IReadOnlyDictionary<string, string> fields, string name)

@@ -36,8 +36,11 @@ namespace GameServer
         {
             BaseUrl = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(BaseUrl);
-            routes = new GameRoutes(ImageUrl);
+            routes = new GameRoutes(ImageUrl, () => Clock());
         }
+
+        /// <summary>Seconds on the clock a race's time runs down by: real time unless the host sets its own.</summary>
+        public Func<double> Clock { get; set; } = () => Environment.TickCount64 / 1000.0;
 
         /// <summary>"http://127.0.0.1:&lt;port&gt;/"; a route is appended to it.</summary>
         public string BaseUrl { get; }
@@ -125,7 +128,9 @@ namespace GameServer
         /// <summary>
         /// Switches a running race on for the "race" route's getInfo polls: machines is the
         /// dash-separated list the game reads (e.g. "machineA-machineB"; the game keeps only those
-        /// with stage requirements in GameConfig). Null switches the race off again.
+        /// with stage requirements in GameConfig). Null switches the race off again. The race ends
+        /// when secondsLeft have passed on Clock; its scoreboard holds what the game reports, and
+        /// then "reward" pays the player's place once.
         /// </summary>
         public void SetRace(string machines, int secondsLeft = 3600)
         {

@@ -175,6 +175,31 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void ARaceEndsByItsClockWithThePlayersScoreOnItsBoardAndPaysItsPrizeBackInTheLobby()
+        {
+            EnterRaceMachine(60);
+            Launch.Tap("RaceStartedCloseButton");
+            Random.InitState(1);
+            Launch.Tap("SpinButton");
+            Launch.Wait(16f);
+            // The next poll's scoreboard holds the score the spin reported.
+            string score = server.Requests.Last(r => r.Route == "race" && r.Fields["tag"] == "update").Fields["score"];
+            Assert.Equal(score, Text("RowScore"));
+
+            Launch.Wait(45f);
+            Assert.NotNull(GameObject.Find("RaceEndedButton"));
+            Launch.Tap("RaceEndedOkButton");
+            Launch.Tap("LobbyButton");
+            Launch.Wait(4f);
+            Assert.Equal("100,000", Text("RaceWinAmount"));
+            Assert.True(Launch.Tap("RaceWinCollectButton"));
+            Launch.Wait(3f);
+            // Seed 1's spin won 10 on the bet of 9; first place pays 100,000.
+            Assert.Equal("150,001", Text("BalanceText"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void TheSelfTestPlaysARaceMachineClosingItsJoinPopupAndGoesBackToTheLobby()
         {
             Relaunch();
