@@ -512,18 +512,15 @@ public class CascadingSpinService : ISpinService
     {
         foreach (ISideExperience sideExperience in sideExperiences)
         {
-            // A challenge that completes only now (a big-win challenge) is paid as one that
-            // completes in the calculation is, once. (Other experiences' getReward is not idle.)
+            // A challenge that completes only now (a big-win challenge) pays its reward itself.
             ChallengeManager challenge = sideExperience as ChallengeManager;
-            long rewardBefore = challenge != null ? challenge.getReward() : 0;
-            sideExperience.onSpinEnded(result);
-            long reward = challenge != null ? challenge.getReward() - rewardBefore : 0;
-            if (reward > 0)
+            if (challenge != null)
             {
-                result.winAmount += reward;
-                result.sideExperincesWins += reward;
-                player.addBalance(reward);
-                sideExperience.Reset();
+                challenge.onSpinEnded(result, player);
+            }
+            else
+            {
+                sideExperience.onSpinEnded(result);
             }
         }
         AnalyticsManager.instance.ReportSpin(result.winAmount, result.lines, result.getReportTotalBetAmount(), result.odds_id, j.afs(62363), j.afs(50777));

@@ -599,17 +599,15 @@ public class SpinService : ISpinService
 
         foreach (var item in sideExperiences)
         {
-            // A challenge that completes only now (a big-win challenge) is paid as one that
-            // completes in the calculation is, once. (Other experiences' getReward is not idle.)
+            // A challenge that completes only now (a big-win challenge) pays its reward itself.
             ChallengeManager challenge = item as ChallengeManager;
-            long rewardBefore = challenge != null ? challenge.getReward() : 0;
-            item.onSpinEnded(res);
-            long reward = challenge != null ? challenge.getReward() - rewardBefore : 0;
-            if (reward > 0) {
-                res.winAmount += reward;
-                res.sideExperincesWins += reward;
-                player.addBalance(reward);
-                item.Reset();
+            if (challenge != null)
+            {
+                challenge.onSpinEnded(res, player);
+            }
+            else
+            {
+                item.onSpinEnded(res);
             }
         }
         AnalyticsManager.sharedManager().ReportSpin (res.winAmount, res.lines, res.getReportTotalBetAmount(), res.odds_id, MelriRia.Strings.MODE_SPIN, "Spin");

@@ -293,6 +293,25 @@ namespace MelriRia
 			}
 		}
 		
+		/// <summary>
+		/// Ends the spin as onSpinEnded does. A challenge that completes only now (a big-win
+		/// challenge) is paid here, into the result and the player's balance, as the spin services
+		/// pay one that completes in the calculation, once.
+		/// </summary>
+		public void onSpinEnded(ISpinResult spinResult, IPlayer player)
+		{
+			long rewardBefore = getReward();
+			onSpinEnded(spinResult);
+			long reward = getReward() - rewardBefore;
+			if (reward > 0)
+			{
+				spinResult.winAmount += reward;
+				spinResult.sideExperincesWins += reward;
+				player.addBalance(reward);
+				Reset();
+			}
+		}
+
 		public void handleSpinResult(ISpinResult result)
 		{
 		}
