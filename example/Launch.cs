@@ -59,11 +59,13 @@ namespace Example
         /// <summary>
         /// A tap on the active object of that name (or path): its tk2d item raises its events; an
         /// object with a collider and no tk2d item gets the engine's OnMouseDown and OnMouseUp.
+        /// Where several active objects share the name, index (from 1) picks one, in the order Show lists them.
         /// </summary>
-        public static bool Tap(string name)
+        public static bool Tap(string name, int index = 1)
         {
             EngineHost.RunPendingStarts();
-            GameObject target = GameObject.Find(name);
+            GameObject target = index == 1 ? GameObject.Find(name)
+                : EngineHost.AllGameObjects().Where(g => g.activeInHierarchy && g.name == name).ElementAtOrDefault(index - 1);
             tk2dUIItem item = target != null ? target.GetComponent<tk2dUIItem>() : null;
             if (item == null)
             {
@@ -115,6 +117,26 @@ namespace Example
                 return false;
             }
             EngineHost.PressKey(key);
+            EngineHost.Frame();
+            return true;
+        }
+
+        /// <summary>
+        /// Text typed into the active text field of that name (or path): a tap gives it the focus,
+        /// the keyboard writes the text, and closing the keyboard takes the focus away.
+        /// </summary>
+        public static bool Type(string name, string text)
+        {
+            GameObject target = GameObject.Find(name);
+            tk2dUITextInput input = target != null ? target.GetComponent<tk2dUITextInput>() : null;
+            if (input == null)
+            {
+                return false;
+            }
+            input.SetFocus(true);
+            EngineHost.Frame();
+            input.Text = text;
+            input.SetFocus(false);
             EngineHost.Frame();
             return true;
         }

@@ -8,8 +8,8 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// Runs the game: one player action per line on standard input — `tap NAME`, `swipe NAME`,
-    /// `scroll NAME POSITION` (0 to 1), `key NAME` (a device key, e.g. Escape), `wait SECONDS`,
+    /// Runs the game: one player action per line on standard input — `tap NAME [#K]`, `swipe NAME`,
+    /// `scroll NAME POSITION` (0 to 1), `type NAME TEXT` (typed into a text field), `key NAME` (a device key, e.g. Escape), `wait SECONDS`,
     /// `show`, `quit`, and for the server `race MACHINES [SECONDS]` (the server runs a race on those
     /// dash-separated machines; `race off` ends it), `reply ROUTE JSON` (the route answers that;
     /// `reply ROUTE` alone restores its default) and `fail ROUTE` (the route fails; `fail ROUTE off`
@@ -46,13 +46,22 @@ namespace Example
                     switch (words[0])
                     {
                         case "tap":
-                            if (!Launch.Tap(argument)) Console.WriteLine("nothing to tap named " + argument);
+                            // "tap NAME #K": the K-th of the active objects that share the name.
+                            int mark = argument.LastIndexOf(" #", StringComparison.Ordinal);
+                            int index;
+                            if (mark < 0 || !int.TryParse(argument.Substring(mark + 2), out index)) index = 1;
+                            else argument = argument.Substring(0, mark);
+                            if (!Launch.Tap(argument, index)) Console.WriteLine("nothing to tap named " + argument);
                             break;
                         case "swipe":
                             if (!Launch.Swipe(argument)) Console.WriteLine("nothing to swipe named " + argument);
                             break;
                         case "key":
                             if (!Launch.Key(argument)) Console.WriteLine("no key named " + argument);
+                            break;
+                        case "type":
+                            string[] typed = argument.Split(new[] { ' ' }, 2);
+                            if (!Launch.Type(typed[0], typed.Length > 1 ? typed[1] : "")) Console.WriteLine("no text field named " + typed[0]);
                             break;
                         case "scroll":
                             string[] scroll = argument.Split(' ');

@@ -14,7 +14,9 @@ namespace GameServer
     /// The game POSTs a form of string fields to BaseUrl + route and reads a JSON reply. A route
     /// answers, in this order: 500 when set failing, a test's reply from SetReply, its default
     /// from GameRoutes, or 404 when unknown. Paths under "images/" answer a blank PNG, so image
-    /// URLs in replies point at this server too. Requests are handled one at a time.
+    /// URLs in replies point at this server too. Requests are handled one at a time, each on its
+    /// own connection, over a plain socket: HTTP/1.1 with a Content-Length body, closed after the
+    /// answer (HttpListener crashes the process when it is stopped while a request comes in).
     /// </summary>
     public sealed class GameServerStandIn : IDisposable
     {
@@ -25,7 +27,8 @@ namespace GameServer
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
 
         private readonly object gate = new object();
-        private HttpListener listener = new HttpListener();
+        private readonly int port;
+        private TcpListener listener;
         private readonly GameRoutes routes;
         private readonly List<ServerCall> requests = new List<ServerCall>();
         private readonly Dictionary<string, string> replies = new Dictionary<string, string>();
@@ -34,8 +37,8 @@ namespace GameServer
 
         public GameServerStandIn(int port)
         {
+            this.port = port;
             BaseUrl = "http://127.0.0.1:" + port + "/";
-            listener.Prefixes.Add(BaseUrl);
             routes = new GameRoutes(ImageUrl, () => Clock());
         }
 
@@ -72,12 +75,10 @@ namespace GameServer
                 // Another run on this machine may hold the port for a moment: wait for it (up to a minute).
                 for (int attempt = 0; ; attempt++)
                 {
+                    listener = new TcpListener(IPAddress.Loopback, port);
                     try { listener.Start(); break; }
-                    catch (HttpListenerException) when (attempt < 600)
+                    catch (SocketException) when (attempt < 600)
                     {
-                        try { listener.Close(); } catch (HttpListenerException) { }
-                        listener = new HttpListener();
-                        listener.Prefixes.Add(BaseUrl);
                         Thread.Sleep(100);
                     }
                 }
@@ -101,8 +102,6 @@ namespace GameServer
         public void Dispose()
         {
             Stop();
-            // Another run may have taken the port meanwhile; this listener holds nothing then.
-            try { listener.Close(); } catch (HttpListenerException) { }
         }
 
         /// <summary>Answers the route with this JSON from now on; null restores the default.</summary>
@@ -146,39 +145,49 @@ namespace GameServer
         {
             while (true)
             {
-                HttpListenerContext context;
+                TcpClient client;
                 try
                 {
-                    context = listener.GetContext();
+                    client = listener.AcceptTcpClient();
                 }
-                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
                 {
                     return;
                 }
-                try
+                using (client)
                 {
-                    Answer(context);
-                }
-                catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException)
-                {
-                    // The client went away or the server was stopped mid-answer.
+                    try
+                    {
+                        client.ReceiveTimeout = client.SendTimeout = 5000;
+                        Answer(client.GetStream());
+                    }
+                    catch (Exception e) when (e is IOException || e is SocketException || e is FormatException || e is IndexOutOfRangeException)
+                    {
+                        // The client went away, was silent, or sent what is not a request.
+                    }
                 }
             }
         }
 
-        private void Answer(HttpListenerContext context)
+        private void Answer(NetworkStream stream)
         {
-            HttpListenerRequest request = context.Request;
-            string route = request.Url.AbsolutePath.TrimStart('/');
-            Dictionary<string, string> fields = new Dictionary<string, string>();
-            AddFormFields(request.Url.Query.TrimStart('?'), fields);
-            if (request.HasEntityBody)
+            // "METHOD /route?query HTTP/1.1", headers up to an empty line, then a form of Content-Length bytes.
+            StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+            string requestLine = reader.ReadLine();
+            if (requestLine == null) return;
+            string target = requestLine.Split(' ')[1];
+            int length = 0;
+            for (string line = reader.ReadLine(); !string.IsNullOrEmpty(line); line = reader.ReadLine())
             {
-                using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
-                {
-                    AddFormFields(reader.ReadToEnd(), fields);
-                }
+                if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(line.Substring(15));
             }
+            char[] form = new char[length];
+            if (reader.ReadBlock(form, 0, length) < length) throw new IOException("The request's body was cut short.");
+            int query = target.IndexOf('?');
+            string route = (query < 0 ? target : target.Substring(0, query)).TrimStart('/');
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            if (query >= 0) AddFormFields(target.Substring(query + 1), fields);
+            AddFormFields(new string(form), fields);
 
             int status;
             string json;
@@ -189,12 +198,11 @@ namespace GameServer
             }
             byte[] body = json == null ? BlankPng : Encoding.UTF8.GetBytes(json);
 
-            HttpListenerResponse response = context.Response;
-            response.StatusCode = status;
-            response.ContentType = json == null ? "image/png" : "application/json; charset=utf-8";
-            response.ContentLength64 = body.Length;
-            response.OutputStream.Write(body, 0, body.Length);
-            response.Close();
+            string head = "HTTP/1.1 " + status + (status == 200 ? " OK" : status == 404 ? " Not Found" : " Internal Server Error")
+                + "\r\nContent-Type: " + (json == null ? "image/png" : "application/json; charset=utf-8")
+                + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+            stream.Write(Encoding.ASCII.GetBytes(head));
+            stream.Write(body);
         }
 
         /// <summary>Called under the lock. A null reply stands for the blank image.</summary>

@@ -6,7 +6,7 @@ using System.Text.Json;
 
 /// <summary>
 /// One JSON value. Objects keep their keys in <see cref="keys"/> and the values, in the same
-/// order, in <see cref="list"/>; arrays use <see cref="list"/> only. Numbers are floats, as in
+/// order, in <see cref="list"/>; arrays use <see cref="list"/> only. Numbers are doubles, as in
 /// the library. Text that is not JSON gives a NULL object.
 /// </summary>
 public class JSONObject
@@ -15,7 +15,7 @@ public class JSONObject
 
     public Type type = Type.NULL;
     public string str;
-    public float n;
+    public double n;
     public bool b;
     public List<JSONObject> list;
     public List<string> keys;
@@ -62,7 +62,7 @@ public class JSONObject
     public bool IsArray { get { return type == Type.ARRAY; } }
     public bool IsObject { get { return type == Type.OBJECT; } }
 
-    public float f { get { return n; } }
+    public float f { get { return (float)n; } }
 
     /// <summary>Number of elements of an array or fields of an object; 0 for any other value.</summary>
     public int Count { get { return list == null ? 0 : list.Count; } }
@@ -190,7 +190,7 @@ public class JSONObject
                 break;
             case JsonValueKind.Number:
                 type = Type.NUMBER;
-                n = (float)element.GetDouble();
+                n = element.GetDouble();
                 break;
             case JsonValueKind.True:
             case JsonValueKind.False:
@@ -212,7 +212,7 @@ public class JSONObject
         switch (type)
         {
             case Type.STRING: WriteString(builder, str); break;
-            case Type.NUMBER: builder.Append(float.IsFinite(n) ? n.ToString("R", CultureInfo.InvariantCulture) : "null"); break;
+            case Type.NUMBER: builder.Append(double.IsFinite(n) ? n.ToString("R", CultureInfo.InvariantCulture) : "null"); break;
             case Type.BOOL: builder.Append(b ? "true" : "false"); break;
             case Type.ARRAY:
             case Type.OBJECT:

@@ -130,11 +130,11 @@ namespace MelriRia.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
-        // The stand-in's store with the six packs under another store type, promotion data or sale image.
+        // The stand-in's store with the six packs (the first of a count no float holds) under another store type, promotion data or sale image.
         private void SetStore(string type, string extra)
         {
             server.SetReply("buycoins", "{\"store_type\":\"" + type + "\",\"sale_id\":\"9\"" + extra + ",\"pack\":{"
-                + "\"pack1\":{\"dollars\":500000,\"free\":3500000,\"display_properties\":[]},\"pack2\":{\"dollars\":250000,\"free\":1250000,\"display_properties\":[]},"
+                + "\"pack1\":{\"dollars\":123456789,\"free\":3500000,\"display_properties\":[]},\"pack2\":{\"dollars\":250000,\"free\":1250000,\"display_properties\":[]},"
                 + "\"pack3\":{\"dollars\":100000,\"free\":400000,\"display_properties\":[]},\"pack4\":{\"dollars\":50000,\"free\":150000,\"display_properties\":[]},"
                 + "\"pack5\":{\"dollars\":25000,\"free\":50000,\"display_properties\":[]},\"pack6\":{\"dollars\":5000,\"free\":5000,\"display_properties\":[]}},\"premium_pack\":{}}");
             // Back from the background, the game reloads the daily sale.
@@ -150,6 +150,7 @@ namespace MelriRia.Tests
             Launch.Tap("StoreButton");
             Launch.Wait(1);
             Assert.Equal("500,000", Text("OneClickPacks/OneClickPack3/Coins"));
+            Assert.Equal("126,956,789", Text("OneClickPacks/OneClickPack1/Coins"));
             Assert.Equal("$19.99", Text("OneClickPacks/OneClickPack3/Price"));
             Launch.Tap("OneClickPacks/OneClickPack3");
             Assert.Equal("UNIBILL_PURCHASE_ERROR_%19", Text("DialogMessage"));
