@@ -1004,7 +1004,7 @@ namespace MelriRia
         {
             // The earlier tween is killed first, so two animations cannot write the balance at the
             // same time.
-            Go.killAllTweensWithTarget(m_balanceTween); // kill previous tween on balance
+            Go.killAllTweensWithTarget(this); // kill previous tween on balance
             // Falls and unchanged values are set at once. Only increases count up, easing to the
             // new value over the given duration.
             if (balance <= m_balance)

@@ -10,7 +10,8 @@ using UnityEngine;
 /// shows its own view, which sends the player's choice back by SendMessage: UniRateUserWantToRate,
 /// UniRateUserWantRemind or UniRateUserDeclinedPrompt. Without it the stand-in has no native
 /// alert to show, so it raises the same event and waits for the same messages. Rating opens no
-/// store page. Dates are wall-clock (UTC); the latest-version check is taken as passed.
+/// store page. A prompt waits for its answer: there is no other prompt until one of the messages
+/// comes. Dates are wall-clock (UTC); the latest-version check is taken as passed.
 /// </summary>
 public class UniRate : MonoBehaviour
 {
@@ -26,6 +27,7 @@ public class UniRate : MonoBehaviour
     const string DeclinedKey = "UniRate.declined";
 
     static UniRate instance;
+    bool awaitingAnswer;
 
     public int usesUntilPrompt = 10;
     public int eventsUntilPrompt = 10;
@@ -85,7 +87,7 @@ public class UniRate : MonoBehaviour
 
     bool ShouldPromptForRating()
     {
-        if (PlayerPrefs.GetInt(RatedKey, 0) != 0 || PlayerPrefs.GetInt(DeclinedKey, 0) != 0) return false;
+        if (awaitingAnswer || PlayerPrefs.GetInt(RatedKey, 0) != 0 || PlayerPrefs.GetInt(DeclinedKey, 0) != 0) return false;
         DateTime now = DateTime.UtcNow;
         if (PlayerPrefs.HasKey(RemindedKey) && (now - ReadDate(RemindedKey)).TotalDays < remindPeriod) return false;
         if (usesUntilPrompt > 0 && usesCount < usesUntilPrompt) return false;
@@ -98,12 +100,14 @@ public class UniRate : MonoBehaviour
 
     void PromptForRating()
     {
+        awaitingAnswer = true;
         if (OnPromptedForRating != null) OnPromptedForRating();
     }
 
     /// <summary>Message from the prompt view: the player chose to rate. Prompting stops; no page is opened.</summary>
     public void UniRateUserWantToRate()
     {
+        awaitingAnswer = false;
         PlayerPrefs.SetInt(RatedKey, 1);
         PlayerPrefs.Save();
         if (OnUserAttemptToRate != null) OnUserAttemptToRate();
@@ -112,6 +116,7 @@ public class UniRate : MonoBehaviour
     /// <summary>Message from the prompt view: the player declined. Prompting stops.</summary>
     public void UniRateUserDeclinedPrompt()
     {
+        awaitingAnswer = false;
         PlayerPrefs.SetInt(DeclinedKey, 1);
         PlayerPrefs.Save();
         if (OnUserDeclinedToRate != null) OnUserDeclinedToRate();
@@ -120,6 +125,7 @@ public class UniRate : MonoBehaviour
     /// <summary>Message from the prompt view: ask again later. The counts start again and remindPeriod days must pass.</summary>
     public void UniRateUserWantRemind()
     {
+        awaitingAnswer = false;
         WriteDate(RemindedKey, DateTime.UtcNow);
         PlayerPrefs.SetInt(UsesKey, 0);
         PlayerPrefs.SetInt(EventsKey, 0);

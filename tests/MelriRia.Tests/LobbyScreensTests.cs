@@ -181,8 +181,9 @@ namespace MelriRia.Tests
             Launch.Tap("WolvesButton");
             Launch.Wait(1f);
 
-            // Machine logs an event after each big win; the fifth prompts through the rate screen.
-            for (int i = 0; i < 5; i++) UniRate.Instance.LogEvent(true);
+            // Machine logs an event after each big win; the fifth prompts through the rate screen,
+            // and the sixth, while that prompt waits for its answer, asks nothing more.
+            for (int i = 0; i < 6; i++) UniRate.Instance.LogEvent(true);
             Launch.Wait(1f);
             Assert.True(Launch.Tap("RateButton"));
             Launch.Wait(1f);

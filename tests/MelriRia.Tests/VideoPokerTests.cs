@@ -194,6 +194,22 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void ADealDuringTheCollectsCountUpLeavesThePlayersBalance()
+        {
+            OpenTable("JacksOrBetter");
+            Deal(174);
+            Draw();
+            // The collect sweeps the cards back (about a second) while the balance counts up (1.5 s).
+            Assert.True(Launch.Tap("DrawButton"));
+            Launch.Wait(1.1f);
+            Deal(3);
+            Launch.Wait(3f);
+            Assert.Equal(50001, Player().getBalance());
+            Assert.Equal("50,001", Text("BalanceText"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void DoubleUpDoublesOnATieAndLosesAllToADealersAceOverATwo()
         {
             OpenTable("JacksOrBetter");
