@@ -7,7 +7,7 @@ namespace MelriRia
 	/// A line drawn along points, segment by segment: the object travels the path and its
 	/// particle system leaves the trail, in the line's color (the respin reel outline, the
 	/// select-const-reel fire trail, whose animation controller stops builtInParticleSystem when
-	/// the trail is cut short).
+	/// the trail is cut short). At the path's end the object is destroyed.
 	/// </summary>
 	public class AnimatedLineDrawer : MonoBehaviour, IAnimatedLineDrawer
 	{
@@ -50,6 +50,8 @@ namespace MelriRia
 				}
 				transform.position = points[i];
 			}
+			// The line has been drawn: it leaves with its trail.
+			Destroy(gameObject);
 		}
 	}
 }

@@ -210,10 +210,31 @@ namespace MelriRia
 		public IEnumerator runEndExperienceAnimation(List<RespinSideExperienceSymbolData> symbolsSideExperienceData, Action onCompletion)
 		{
 			// The destroy is delayed by 2 seconds so the column can finish animating while the
-			// callback runs.
+			// callback runs. The phoenix leaves with the column.
 			Destroy(leftColumnAnimationScript.gameObject, 2.0f);
+			removePhoenix();
 			RunRespinAnimation(symbolsSideExperienceData, onCompletion);
 			yield return null;
+		}
+
+		/// <summary>
+		/// The phoenix's trail fades, its particles stop, and it is destroyed 3 seconds later.
+		/// </summary>
+		void removePhoenix()
+		{
+			tk2dSprite[] trailSprites = phoenixPrefab.GetComponentsInChildren<tk2dSprite>();
+			foreach (tk2dSprite sprite in trailSprites)
+			{
+				Go.addTween(sprite.Fade(1, 0));
+			}
+			phoenixPrefab.GetComponentInChildren<ParticleSystem>().Stop();
+			phoenixPrefab.GetComponentInChildren<ParticleSystem>().Clear();
+			// Kills the transform tweens and destroys the looping chains before the delayed
+			// Destroy. Otherwise the endless chains would keep targeting a removed transform.
+			Go.killAllTweensWithTarget(phoenixPrefab.transform);
+			phoenixPositionTweenChain.destroy();
+			phoenixTweenChain.destroy();
+			Destroy(phoenixPrefab, 3.0f);
 		}
 
 		public void setReelSystemForFrame(ReelSystem reelSystem)
@@ -285,19 +306,7 @@ namespace MelriRia
                 bool flag = sprite.SetSprite(BONUS_BACKGROUND);
                 Go.addTween(sprite.Fade(1, 1));
 			}
-			tk2dSprite[] trailSprites = phoenixPrefab.GetComponentsInChildren<tk2dSprite>();
-			foreach (tk2dSprite sprite in trailSprites)
-			{
-				Go.addTween(sprite.Fade(1, 0));
-			}
-			phoenixPrefab.GetComponentInChildren<ParticleSystem>().Stop();
-			phoenixPrefab.GetComponentInChildren<ParticleSystem>().Clear();
-			// Kills the transform tweens and destroys the looping chains before the delayed
-			// Destroy. Otherwise the endless chains would keep targeting a removed transform.
-			Go.killAllTweensWithTarget(phoenixPrefab.transform);
-			phoenixPositionTweenChain.destroy();
-			phoenixTweenChain.destroy();
-			Destroy(phoenixPrefab, 3.0f);
+			removePhoenix();
 			
 			SoundManager.sharedManager().stopSpinSound(2f);
 

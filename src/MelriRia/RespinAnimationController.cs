@@ -9,8 +9,8 @@ namespace MelriRia
 	/// Plays the end of a respin experience when it ends from the sticky-symbols experience
 	/// (StickySymbolsAnimationController runs it as a coroutine, on the object named
 	/// RespinAnimationObject): the extra graphics of the respin column fade out, the series' win
-	/// shows over the locked symbols for finaleDuration, then control goes back; the locked copies
-	/// stay on their reels for the lines.
+	/// shows over the locked symbols for finaleDuration, then the respin animator's column and
+	/// phoenix leave and control goes back; the locked copies stay on their reels for the lines.
 	/// </summary>
 	public class RespinAnimationController : MonoBehaviour
 	{
@@ -40,6 +40,14 @@ namespace MelriRia
 						Destroy(reel[row]);
 					}
 					reel[row] = null;
+				}
+			}
+			// The respin animator's own graphics of the series (its column and phoenix) leave with it.
+			foreach (MonoBehaviour behaviour in FindObjectsOfType<MonoBehaviour>())
+			{
+				if (behaviour is IRespinAnimator)
+				{
+					StartCoroutine(((IRespinAnimator)behaviour).runEndExperienceAnimation(null, null));
 				}
 			}
 			if (onCompletion != null)

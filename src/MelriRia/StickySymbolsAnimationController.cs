@@ -95,7 +95,7 @@ namespace MelriRia
                             }
 
                             experienceAnimationGraphics.transform.position = symbolForAnimation.transform.position;
-                            allAdditionalGraphics.Add(experienceAnimationGraphics);
+                            respinAdditionalGraphics.Add(experienceAnimationGraphics);
                             experienceAnimationGraphics.GetComponent<StickySymbolSideExperienceAdditionalGraphicsScript>()
                                 .startAnimation();
                         }

@@ -29,6 +29,13 @@ namespace MelriRia.Tests
             return result.resultSet.actualSymbolsArray.getResultSymbolsList().SelectMany(symbol => symbol.sideExperiences).OfType<T>().ToList();
         }
 
+        // What a respin series draws: the column, the phoenix, the sticky glows and the line trails.
+        private static IEnumerable<string> SeriesGraphics()
+        {
+            string[] names = { "RespinLeftColumn(Clone)", "RespinPhoenix(Clone)", "StickySymbolGlow(Clone)", "line(Clone)" };
+            return EngineHost.AllGameObjects().Select(g => g.name).Where(names.Contains);
+        }
+
         [Fact]
         public void AWildMultipliesTheSpinWinByItsRolledMultiplier()
         {
@@ -99,6 +106,9 @@ namespace MelriRia.Tests
             Launch.Wait(10);
             Assert.Null(GameObject.Find("RespinsLeftLabel"));
             Assert.Equal("49,991", Text("BalanceLabel"));
+            // The series' column, phoenix and outline trails leave with it.
+            Launch.Wait(5);
+            Assert.Empty(SeriesGraphics());
             Assert.Empty(EngineHost.Exceptions);
         }
 
@@ -125,6 +135,7 @@ namespace MelriRia.Tests
             Assert.Equal(7, Object.FindObjectsOfType<AnimatedStickySideExperienceSymbol>().Length);
             Spin();
             Assert.Empty(Object.FindObjectsOfType<AnimatedStickySideExperienceSymbol>());
+            Assert.Empty(SeriesGraphics());
             Assert.Empty(EngineHost.Exceptions);
         }
 
