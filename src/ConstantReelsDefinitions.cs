@@ -242,6 +242,20 @@ public class ConstantReelsDefinitions
                     new string[] { "S10", StringTable.Get(60916), "P3", "P3", "P3", "P3", StringTable.Get(63739), StringTable.Get(63758), StringTable.Get(60968), StringTable.Get(60968), StringTable.Get(60968), StringTable.Get(60968), StringTable.Get(63758), "S11", StringTable.Get(60995), StringTable.Get(60995), StringTable.Get(60995), StringTable.Get(60995), StringTable.Get(63739), "P3", "wild", StringTable.Get(61022), StringTable.Get(61022), StringTable.Get(61022), StringTable.Get(61022), "S11", StringTable.Get(60916), "O5", "S09", StringTable.Get(63739), "S09", "S11", "P3", "S10", StringTable.Get(60941), StringTable.Get(60941), StringTable.Get(60941), StringTable.Get(60941), StringTable.Get(63739), "S09" }
                 };
             }
+            // The feature reels of StringTable.Get(62707)'s free spins (its settings' featureReels).
+            // Each strip is as long as that machine's own, whose weights the generator draws the
+            // position with, so every position is reached; reels two to five hold a pair of wilds.
+            if (_ == StringTable.Get(62707) + "_feature")
+            {
+                return new string[][]
+                {
+                    new string[] { "P3", "P5", "S10", "HighLimitRed", "O5", "F1", "S10", "HighLimitRed", "P3", "S11", "S11", "P4", "P3", "S10", "S11", "wild", "P4", "S10", "S11", "F1", "F1", "O5", "S09", "F1", "HighLimitRed", "O5", "P3", "S10", "P4", "P5", "HighLimitRed", "UnityEngine.Texture2D", "P4", "HighLimitRed", "P5", "S09", "S09", "P5", "S09", "P4", "S09", "P3", "O5", "O5", "F1", "P5", "S11" },
+                    new string[] { "S10", "S11", "S09", "HighLimitRed", "P4", "O5", "F1", "S09", "P4", "S09", "O5", "F1", "S10", "P4", "S11", "wild", "wild", "O5", "S11", "P4", "HighLimitRed", "HighLimitRed", "HighLimitRed", "S09", "F1", "P3", "O5", "P5", "P3", "S10", "S09", "F1", "O5", "P4", "S11", "F1", "HighLimitRed", "S10", "P5", "P5", "P5", "S11", "P3", "P3", "S10", "P5" },
+                    new string[] { "P4", "S11", "P5", "F1", "S09", "O5", "F1", "O5", "S09", "S10", "HighLimitRed", "P5", "P3", "O5", "P3", "F1", "wild", "wild", "S10", "O5", "P4", "P5", "HighLimitRed", "P4", "S11", "S11", "S10", "S10", "O5", "HighLimitRed", "P5", "F1", "UnityEngine.Texture2D", "S09", "HighLimitRed", "S09", "P3", "P5", "P4", "S09", "S09", "HighLimitRed", "S11", "F1", "P3", "P3", "S11", "S10", "P4" },
+                    new string[] { "F1", "S09", "S09", "S10", "P4", "P4", "S11", "F1", "HighLimitRed", "S10", "O5", "P5", "P3", "P5", "wild", "wild", "F1", "S11", "P4", "P5", "O5", "HighLimitRed", "O5", "S11", "O5", "S10", "F1", "P4", "S09", "S11", "HighLimitRed", "P3", "S09", "HighLimitRed", "P3", "S09", "S10", "P5", "P3", "S10", "O5", "S11", "F1" },
+                    new string[] { "S10", "P5", "P4", "P4", "P3", "S11", "F1", "O5", "S11", "S10", "S10", "S09", "S11", "P5", "wild", "wild", "S11", "F1", "F1", "P4", "HighLimitRed", "S09", "P3", "S09", "O5", "S10", "HighLimitRed", "O5", "UnityEngine.Texture2D", "S09", "O5", "P5", "P4", "S11", "P3", "S10", "P3", "O5", "S09", "HighLimitRed", "P5", "F1", "HighLimitRed" }
+                };
+            }
         }
 		// Reached for null and for unmatched tags alike. Concatenating a null tag adds nothing to
 		// the message, so the log line then ends after the colon.

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -62,19 +64,69 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void AScatterWinDuringFreeSpinsAddsOneSpinSoTheRoundsEnd()
+        {
+            List<string> retriggers = new List<string>();
+            Application.logMessageReceived += (message, stack, type) => { if (message.StartsWith("Analytics Retrigged Scatter")) retriggers.Add(message); };
+            OpenMachine("st63679", 5);
+            // Seed 5: the second round (10 free spins) lands three scatters again, which add one
+            // spin instead of another award (three scatters on a round's last spin still award a
+            // new round through the scatter screen); the player taps spin and closes what opens.
+            for (int i = 0; i < 16; i++)
+            {
+                Launch.Tap("SpinButton");
+                Launch.Wait(6);
+                foreach (string screen in new[] { "CloseButton", "BigWinCloseButton", "LevelUpCloseButton" })
+                {
+                    if (Launch.Tap(screen)) Launch.Wait(2);
+                }
+            }
+            Assert.NotEmpty(retriggers);
+            Assert.Contains(retriggers, line => line.EndsWith("Additonal Amount=1}"));
+            Assert.Equal(0, spinService.getCurrentFreeSpins());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void AFreeSpinRunDrawsFromTheFeatureReelsOfItsAwardAndThenFromTheMachinesOwn()
         {
             OpenMachine("st62707", 96);
-            // Seed 96 lands three scatters: the award of 5 picks its feature reels (st48561), which
+            // Seed 96 lands three scatters: the award of 5 picks its feature reels (st62707_feature), which
             // every free spin of the run draws from, though the generator puts the machine's own
             // strips back after each spin.
             Assert.True(((SpinResult)spinService.spin(1, 9)).hasScatter);
             Assert.Equal(5, spinService.getCurrentFreeSpins());
             while (spinService.getCurrentFreeSpins() > 0)
             {
-                Assert.True(IsWindow(spinService.spin(1, 9).resultSet, "st48561"));
+                Assert.True(IsWindow(spinService.spin(1, 9).resultSet, "st62707_feature"));
             }
-            Assert.False(IsWindow(spinService.spin(1, 9).resultSet, "st48561"));
+            Assert.False(IsWindow(spinService.spin(1, 9).resultSet, "st62707_feature"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void InFreeSpinsTheWildsOfAReelHoldingTwoAreReplacedAndTheRunPlaysOn()
+        {
+            OpenMachine("st62707", 96);
+            // Seed 96 lands three scatters; once the award is closed the five free spins roll by
+            // themselves on the feature reels: twice a reel shows two wilds, which become the
+            // award's symbol (P3) before the lines pay, and the spins after them play on.
+            Launch.Tap("SpinButton");
+            Launch.Wait(6);
+            Launch.Tap("CloseButton");
+            HashSet<ISpinResult> shown = new HashSet<ISpinResult>();
+            FieldInfo spinResult = typeof(SpinDirector).GetField("spinResult", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 200; i++)
+            {
+                Launch.Wait(0.25f);
+                Launch.Tap("BigWinCloseButton");
+                shown.Add((ISpinResult)spinResult.GetValue(Object.FindObjectOfType<SpinDirector>()));
+            }
+            Assert.Equal(4, shown.Sum(result => result.resultSet.actualSymbolsArray.getResultSymbolsList()
+                .Count(cell => cell.itemIdentifier == "NORMAL_1" && cell.sideExperiences.OfType<ConstReelsChangedDuringFreeSpinsSymbolData>().Any())));
+            Assert.Equal(0, spinService.getCurrentFreeSpins());
+            Launch.Tap("SpinButton");
+            Launch.Wait(6);
             Assert.Empty(EngineHost.Exceptions);
         }
 
