@@ -512,16 +512,8 @@ public class CascadingSpinService : ISpinService
     {
         foreach (ISideExperience sideExperience in sideExperiences)
         {
-            // A challenge that completes only now (a big-win challenge) pays its reward itself.
-            ChallengeManager challenge = sideExperience as ChallengeManager;
-            if (challenge != null)
-            {
-                challenge.onSpinEnded(result, player);
-            }
-            else
-            {
-                sideExperience.onSpinEnded(result);
-            }
+            // A challenge that completes only now (a big-win challenge) pays its reward then.
+            ChallengeManager.onSpinEnded(sideExperience, result, player);
         }
         AnalyticsManager.instance.ReportSpin(result.winAmount, result.lines, result.getReportTotalBetAmount(), result.odds_id, j.afs(62363), j.afs(50777));
     }

@@ -599,16 +599,8 @@ public class SpinService : ISpinService
 
         foreach (var item in sideExperiences)
         {
-            // A challenge that completes only now (a big-win challenge) pays its reward itself.
-            ChallengeManager challenge = item as ChallengeManager;
-            if (challenge != null)
-            {
-                challenge.onSpinEnded(res, player);
-            }
-            else
-            {
-                item.onSpinEnded(res);
-            }
+            // A challenge that completes only now (a big-win challenge) pays its reward then.
+            ChallengeManager.onSpinEnded(item, res, player);
         }
         AnalyticsManager.sharedManager().ReportSpin (res.winAmount, res.lines, res.getReportTotalBetAmount(), res.odds_id, MelriRia.Strings.MODE_SPIN, "Spin");
 	}

@@ -294,21 +294,27 @@ namespace MelriRia
 		}
 		
 		/// <summary>
-		/// Ends the spin as onSpinEnded does. A challenge that completes only now (a big-win
-		/// challenge) is paid here, into the result and the player's balance, as the spin services
-		/// pay one that completes in the calculation, once.
+		/// Ends the spin for a side experience, as the spin services do for each. A challenge that
+		/// completes only now (a big-win challenge) is paid here, into the result and the player's
+		/// balance, as the spin services pay one that completes in the calculation, once.
 		/// </summary>
-		public void onSpinEnded(ISpinResult spinResult, IPlayer player)
+		public static void onSpinEnded(ISideExperience sideExperience, ISpinResult spinResult, IPlayer player)
 		{
-			long rewardBefore = getReward();
-			onSpinEnded(spinResult);
-			long reward = getReward() - rewardBefore;
+			ChallengeManager challenge = sideExperience as ChallengeManager;
+			if (challenge == null)
+			{
+				sideExperience.onSpinEnded(spinResult);
+				return;
+			}
+			long rewardBefore = challenge.getReward();
+			challenge.onSpinEnded(spinResult);
+			long reward = challenge.getReward() - rewardBefore;
 			if (reward > 0)
 			{
 				spinResult.winAmount += reward;
 				spinResult.sideExperincesWins += reward;
 				player.addBalance(reward);
-				Reset();
+				challenge.Reset();
 			}
 		}
 
