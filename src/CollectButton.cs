@@ -47,6 +47,9 @@ public class CollectButton : MonoBehaviour {
 			if(textMesh != null) {
 				this.textMesh.color = new Color(1f, 1f, 1f, 1f);
 			}
+			if(textObject != null) {
+				Fade(this.textComp, 1f, 1f, () => {});
+			}
 			this.gameObject.SetActive (true);
 			this.collectSprite.SetActive (true);
 			this.textComp.text = string.Empty;
