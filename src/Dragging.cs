@@ -8,11 +8,22 @@ public class Dragging : MonoBehaviour
 
     float mZCoord;
     bool drag;
+    bool touchBegan;
+    Vector3 touchBeganPosition;
     Vector3 difference;
     Transform gobject;
 
     public GameObject rightBound;
     public GameObject leftBound;
+
+    void Update()
+    {
+        if (Input.touchCount == 1 && Input.touches[0].phase == TouchPhase.Began)
+        {
+            touchBegan = true;
+            touchBeganPosition = Input.touches[0].position;
+        }
+    }
 
     void FixedUpdate()
     {
@@ -20,6 +31,7 @@ public class Dragging : MonoBehaviour
         if (Input.touchCount != 1)
         {
             drag = false;
+            touchBegan = false;
             return;
         }
 
@@ -27,8 +39,10 @@ public class Dragging : MonoBehaviour
         Touch touch = Input.touches[0];
         Vector3 pos = touch.position;
 
-        if (touch.phase == TouchPhase.Began)
+        if (touchBegan)
         {
+            touchBegan = false;
+            pos = touchBeganPosition;
 
 
 
@@ -64,7 +78,7 @@ public class Dragging : MonoBehaviour
         // if the phases allow it; Began alone just records the offset.
         if (drag && touch.phase == TouchPhase.Moved)
         {
-            vector = new Vector3(Input.mousePosition.x, Input.mousePosition.y);
+            vector = new Vector3(Input.mousePosition.x, Input.mousePosition.y, mZCoord);
             vector = Camera.main.ScreenToWorldPoint(vector);
 
             vector.y = gobject.position.y; //it is vital to leave the y unchanged
