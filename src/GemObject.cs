@@ -69,7 +69,7 @@ public class GemObject : MonoBehaviour {
         }
         if(tween != null)
         {
-            Go.killAllTweensWithTarget(tween);
+            Go.killAllTweensWithTarget(this.transform);
         }
     }
 }
