@@ -33,4 +33,15 @@ public class HoverAnimation : MonoBehaviour
 
         lastSin = sin;
     }
+
+
+    void OnDisable()
+    {
+        // Remove the current bob offset so the base height is kept across reloads and play mode.
+        newPosition = transform.localPosition;
+        newPosition.y -= lastSin;
+        transform.localPosition = newPosition;
+
+        lastSin = 0;
+    }
 }
