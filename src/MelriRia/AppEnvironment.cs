@@ -232,9 +232,9 @@ public class AppEnvironment : MonoBehaviour {
 						AssetBundleManager.instance.DownloadAssetBundlesForStage(stageRequirements, delegate(string name, AssetBundleManager.DownloadCompletionInfo info) {
 							if (info.result == AssetBundleManager.DownloadCompletionResult.DownloadSucceeded) {
 								// Reading the pending data here removes it from the dictionary, so
-								// the data is not applied twice when the scene is initialised
-								// later.
+								// it is stored again for the scene init to apply it later.
 								IStageData data = getPendingStageData(stageName);
+								setPendingStageData(stageName, data);
 								ReplaceCurrentStageWithStageScene(stageName, false, delegate {
 									// The callback and endTransition only run when a callback was
 									// passed; without one, the transition started by
