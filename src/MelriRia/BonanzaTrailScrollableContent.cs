@@ -64,7 +64,7 @@ namespace MelriRia
                 touch = Input.GetTouch(0).position;
                 // A stationary touch does not count as holding, so resting a finger on the screen
                 // does not scroll.
-                isHoldingInput = Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Began;
+                isHoldingInput = Input.GetTouch(0).phase == TouchPhase.Moved;
             }
             else
             {
