@@ -66,6 +66,7 @@ namespace MelriRia
         }
 
         private void slidenInCompleteHandler(AbstractGoTween tween){
+            this.interuptedFireAnimation = false;
             StartCoroutine("cannonLightSwing");
 
             if(this.finishedSlideIn!=null){
