@@ -122,7 +122,18 @@ namespace MelriRia
 			this._challengeType = challengeType;
 			this._challengeReward = challengeReward;
 			this._challengeRewardType = challengeRewardType;
-			this._symbolToCollect = symbolToCollect;
+			// SYMBOL_TO_COLLECT
+			if (parameters.ContainsKey(ChallengeConstructorData.SYMBOL_TO_COLLECT))
+			{
+				int symbolNum;
+				int.TryParse(parameters[ChallengeConstructorData.SYMBOL_TO_COLLECT], out symbolNum);
+				this.symbolToCollect = (OddsData.SYMBOLS)symbolNum;
+			}
+			// TARGET
+			if (parameters.ContainsKey(ChallengeConstructorData.TARGET))
+			{
+				int.TryParse(parameters[ChallengeConstructorData.TARGET], out this.target);
+			}
 			// BIG_WIN_TYPE
 			if (parameters.ContainsKey(ChallengeConstructorData.BIG_WIN_TYPE))
 			{
