@@ -99,7 +99,7 @@ namespace MelriRia{
 		{
 			// Each symbol in the list counts as one step. Example: 4 collected plus 3 symbols on a
 			// target of 10 aims the bar at 0.7.
-			m_nextSymboolsAccumulatedTarget = m_symboolsCollected + symbolList.Count;
+			m_nextSymboolsAccumulatedTarget = (m_isBarGrowing ? m_nextSymboolsAccumulatedTarget : m_symboolsCollected) + symbolList.Count;
 			m_currentBarProgress = (float)m_nextSymboolsAccumulatedTarget/(float)m_symboolsTarget;
 
 			collectedSymbolsParticlesAnimation(symbolList);
@@ -111,7 +111,7 @@ namespace MelriRia{
 		public void AddProgress(ChallengeResultData challengeResultData, Action onComplete)
 		{
 			// A result without symbols counts as a single step of progress.
-			m_nextSymboolsAccumulatedTarget = m_symboolsCollected + 1;
+			m_nextSymboolsAccumulatedTarget = (m_isBarGrowing ? m_nextSymboolsAccumulatedTarget : m_symboolsCollected) + 1;
 			m_currentBarProgress = (float)m_nextSymboolsAccumulatedTarget/(float)m_symboolsTarget;
 
 			tryStartingGrowingAnimtion(()=>{
@@ -120,8 +120,8 @@ namespace MelriRia{
 		}
 
 		public void tryStartingGrowingAnimtion(Action onComplete){
-			// While a growth tween is running, a new call is dropped, and its completion callback
-			// is never invoked, so that caller gets no notification.
+			// While a growth tween is running, a new call starts no tween of its own, and its completion
+			// callback is never invoked, so that caller gets no notification; the bar catches up afterwards.
 			if(m_isBarGrowing)
 			{
 				return;
@@ -155,6 +155,9 @@ namespace MelriRia{
 				if(onComplete != null) { 
 					onComplete(); 
 				} 
+				if(!m_isBarGrowing && m_symboolsCollected != m_nextSymboolsAccumulatedTarget) {
+					tryStartingGrowingAnimtion(null);
+				}
 			});
 
 			barGrowingAnimation.play();
