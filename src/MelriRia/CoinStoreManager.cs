@@ -94,14 +94,14 @@ public class CoinStoreManager
     }
 
     /// <summary>
-    /// An unrecognised type leaves canStoreBeDsiplayed unchanged, so the store keeps whatever
-    /// availability the previous parse gave it. RegularStore needs no artwork and is available
+    /// Every parse first marks the store unavailable, and an unrecognised type leaves it so.
+    /// RegularStore needs no artwork and is available
     /// immediately.
     /// </summary>
     public void parse(string type, JSONObject storeData )
     {
         _storeType = type;
-        
+        canStoreBeDsiplayed = false;
 
         if (string.Equals(_storeType, HORIZONTAL_OFFERS_STORE_TYPE_STRING))
         {
@@ -294,7 +294,7 @@ public class CoinStoreManager
         var numberOfImagesToParse = 2;
 
         // The array is replaced before the field check, so a failed parse clears any artwork from
-        // an earlier parse while leaving canStoreBeDsiplayed as it was.
+        // an earlier parse, and the store stays unavailable.
         _dynamicOfferResources = new Texture2D[numberOfImagesToParse];
        
         if(parseSucess)

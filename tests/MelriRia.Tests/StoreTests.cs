@@ -146,6 +146,13 @@ namespace MelriRia.Tests
         [Fact]
         public void TheDailySaleSetsUpTheOneClickStoreWhereATapOnAPackBuysIt()
         {
+            // A sale of a store type the game doesn't know leaves the store unavailable.
+            SetStore("NoSuchStore", "");
+            Launch.Tap("StoreButton");
+            Launch.Wait(1);
+            Assert.Equal("The coin store is currently unavailable, please try again later.", Text("DialogMessage"));
+            Launch.Tap("DialogButton1");
+
             SetStore("OneClickStore", ",\"promotion_data\":{\"PromotedPackImage\":\"" + server.ImageUrl + "\",\"AdLogo\":\"" + server.BaseUrl + "images/logo.png\"}");
             Launch.Tap("StoreButton");
             Launch.Wait(1);
