@@ -289,11 +289,12 @@ namespace MelriRia
             List<OddsData.SYMBOLS> symbolsToDisplay = getSymbolsToDisplay();
             ResultSymbolData[][] resultSymbols = result.actualSymbols;
 
-            foreach (ConsecutiveWinsSymbols targetSymbol in requiredSymbols)
+            for (int i = 0; i < resultSymbols.Length; ++i)
             {
-                for (int i = 0; i < resultSymbols.Length; ++i)
+                for (int j = 0; j < resultSymbols[i].Length; j++)
                 {
-                    for (int j = 0; j < resultSymbols[i].Length; j++)
+                    bool converted = false;
+                    foreach (ConsecutiveWinsSymbols targetSymbol in requiredSymbols)
                     {
                         // Symbols at or above their threshold become wild (identifier 10). Their
                         // original ids go into the marker data first so they can still be
@@ -305,13 +306,19 @@ namespace MelriRia
                                 resultSymbols[i][j].AddSideExperienceData(new ConsecutiveWinsSideExperienceSymbolData(resultSymbols[i][j].symbolIdentifier, resultSymbols[i][j].itemIdentifier, symbolsToDisplay, true, false));
                                 resultSymbols[i][j].itemIdentifier = A.j.afs(52993);
                                 resultSymbols[i][j].symbolIdentifier = 10;
-                                continue;
+                                converted = true;
+                                break;
                             }
                         }
-
-                        //Do not overwrite
-                        resultSymbols[i][j].AddSideExperienceData(new ConsecutiveWinsSideExperienceSymbolData(resultSymbols[i][j].symbolIdentifier, resultSymbols[i][j].itemIdentifier, symbolsToDisplay, false, false));
                     }
+
+                    if (converted)
+                    {
+                        continue;
+                    }
+
+                    //Do not overwrite
+                    resultSymbols[i][j].AddSideExperienceData(new ConsecutiveWinsSideExperienceSymbolData(resultSymbols[i][j].symbolIdentifier, resultSymbols[i][j].itemIdentifier, symbolsToDisplay, false, false));
                 }
             }
         }
