@@ -179,6 +179,7 @@ namespace MelriRia
             }
 
             LogManager.sharedManager.LogError("ConstReelsChangedDuringFreeSpinsSideExperience no feature reels found for free spins amount");
+            firstFreeSpinSymbols = FreeSpinsReels[0].symbolsToWild;
             return FreeSpinsReels[0].fetuareReelsTag;
         }
 

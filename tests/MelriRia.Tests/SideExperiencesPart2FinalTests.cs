@@ -105,6 +105,23 @@ namespace MelriRia.Tests
         }
 
         [Fact]
+        public void AnAwardNoFeatureListsPlaysOnTheFirstFeaturesReelsAndSymbols()
+        {
+            // Seed 2967 lands four scatters: ten spins, which no feature lists.
+            OpenMachine("st62707", 2967);
+            spinService.spin(1, 9);
+            Assert.Equal(10, spinService.getCurrentFreeSpins());
+            int replaced = 0;
+            while (spinService.getCurrentFreeSpins() > 0)
+            {
+                replaced += spinService.spin(1, 9).resultSet.actualSymbolsArray.getResultSymbolsList()
+                    .Count(cell => cell.itemIdentifier == "NORMAL_1" && cell.sideExperiences.OfType<ConstReelsChangedDuringFreeSpinsSymbolData>().Any());
+            }
+            Assert.True(replaced > 0);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void InFreeSpinsTheWildsOfAReelHoldingTwoAreReplacedAndTheRunPlaysOn()
         {
             OpenMachine("st62707", 96);
