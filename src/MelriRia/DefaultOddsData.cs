@@ -430,8 +430,8 @@ namespace MelriRia
                 oddsData.setOddForSymbol(OddsData.SYMBOLS.BONUS, 16);
                 oddsData.setOddForSymbol(OddsData.SYMBOLS.SCATTER, 16);
                 oddsData.setOddForSymbol(OddsData.SYMBOLS.WILD, 14);
-                // The jackpot weight is always 5 here; hasJackpot is not read in this method.
-                oddsData.setOddForSymbol(OddsData.SYMBOLS.JACKPOT, 5);
+                // The jackpot weight is 5 when the machine has a jackpot, otherwise 0.
+                oddsData.setOddForSymbol(OddsData.SYMBOLS.JACKPOT, hasJackpot ? 5 : 0);
 
                 if (i == 1)
                 {
