@@ -103,7 +103,7 @@ namespace MelriRia
         /// <param name="onSuccess">On success.</param>
         public void loadData( JSONObject data, string placement, Action<IPromotionData, string> onSuccess, Action onFailure )
         {
-            // success is only logged, and nothing here calls onFailure for malformed data.
+            // success is only logged; missing coin fields do not call onFailure.
             bool success = true;
 
             // Checking that the Data JSON Object exists
@@ -148,8 +148,15 @@ namespace MelriRia
                         }
                     }
 
-                    // Runs whenever the response succeeded, even if the data object or imageUrl
-                    // check failed above; GetField may then yield nothing and str would throw.
+                    // Runs whenever the response succeeded, even if the data object check failed
+                    // above; without an imageUrl the promotion fails.
+                    if ( !data.hasFieldOfType( "imageUrl", JSONObject.Type.STRING ) )
+                    {
+                        LogManager.instance.LogError( "EmailPromotionData::loadData->No field for imageUrl" );
+                        if ( onFailure != null )
+                            onFailure();
+                        return;
+                    }
                     var promotionUrlObject = data.GetField("imageUrl");
                     promotionUrl = promotionUrlObject.str;
                     // Overrides any false set by missing fields, so the success log appears
