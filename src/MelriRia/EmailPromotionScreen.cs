@@ -62,8 +62,8 @@ public class EmailPromotionScreen : MonoBehaviour, IPromotionScreen {
 	}
 	
 	/// <summary>
-	/// doNotCloseScreen blocks a second submit while a request is in flight; only a connection
-	/// failure clears it.
+	/// doNotCloseScreen blocks a second submit while a request is in flight; a connection
+	/// failure or an empty contact reply clears it.
 	/// </summary>
 	private void OnSubmit ()
 	{
@@ -127,6 +127,7 @@ public class EmailPromotionScreen : MonoBehaviour, IPromotionScreen {
 				DialogManager.sharedManager().displayAlert("Promotion Error", "The submited email was already redeemed!", "button_ok", resourceTag);
 				screen.Close();	
 			} else if(emptyContact){
+				doNotCloseScreen = false;
 				emailMessage.SetActive(true);
 				textinputEmail.Text = string.Empty;
 			} else {

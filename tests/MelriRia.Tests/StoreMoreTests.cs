@@ -133,6 +133,13 @@ namespace MelriRia.Tests
             Assert.Equal("EMAIL_INVALID", Text("EmailMessage"));
             Assert.DoesNotContain(server.Requests, call => call.Route == "submitEmail");
 
+            // The server found the contact empty: the promotion stays for another try.
+            server.SetReply("submitEmail", "{\"validEmail\":false,\"duplicateEmail\":false,\"emptyContact\":true}");
+            TypeEmail("player@example.com");
+            Launch.Tap("EmailSubmitButton");
+            Launch.Wait(2);
+            Assert.NotNull(GameObject.Find("EmailSubmitButton"));
+
             // The server has this address already: an alert, no reward, the promotion closes.
             server.SetReply("submitEmail", "{\"validEmail\":false,\"duplicateEmail\":true,\"emptyContact\":false}");
             TypeEmail("player@example.com");
