@@ -285,8 +285,16 @@ namespace MelriRia {
 						this.showCloseButton = data.GetField("showCloseButton").b;
 					}
 					
-					// image is read whether or not it passed the type check above, so a missing
-					// image throws here.
+					// image must be a string here; otherwise the promotion cannot be shown.
+					if(!data.hasFieldOfType("image", JSONObject.Type.STRING))
+					{
+						MelriRia.LogManager.instance.LogError("Promotion requires \"image\" of type string!");
+						if(onFailure != null)
+						{
+							onFailure();
+						}
+						return;
+					}
 					JSONObject imageObject = data.GetField("image");
 					promoImageURL = imageObject.str;	
 					
