@@ -171,9 +171,6 @@ namespace MelriRia
                     stickyAdditions = new List<GameObject>( );
                 }
             }
-            // Reset before the shine-cleanup check below, so that check always sees false and the
-            // shines are never destroyed here.
-            shouldEndExperience = false;
             winFromBigAnimation = 0;
             if(instantiatedStickyWithNoTransofrmation)
             {
@@ -186,7 +183,10 @@ namespace MelriRia
                     g.GetComponent<StickySymbolSideExperienceAdditionalGraphicsScript>( ).endAnimation( );
                     Destroy(g);
                 }
+                stickyAdditions.Clear( );
             }
+            // Reset after the shine-cleanup check above, so that check sees this run's value.
+            shouldEndExperience = false;
             if (onCompletion != null && executeCompletiononEnd)
             {
                 onCompletion.Invoke( );
