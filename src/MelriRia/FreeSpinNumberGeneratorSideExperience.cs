@@ -127,7 +127,7 @@ namespace MelriRia
 
         /// <summary>
         /// Picks a number with weight oddsPerNumber[i], e.g. odds {5,3,2} give a random value in
-        /// 0..10 inclusive.
+        /// 0..9 inclusive.
         /// </summary>
         private int GetRandomFreeSpinNumber()
         {
@@ -136,14 +136,13 @@ namespace MelriRia
             {
                 sumForNumber += odds.oddsPerNumber[i];
             }
-            // The upper bound is exclusive, so the +1 lets the sum itself be drawn; 0 also lands
-            // in the first bucket, giving it one extra chance.
-            int randomNumber = UnityEngine.Random.Range(0, sumForNumber + 1);
+            // The upper bound is exclusive, so each number gets exactly its weight in draws.
+            int randomNumber = UnityEngine.Random.Range(0, sumForNumber);
             sumForNumber = 0;
             for (int i = 0; i < odds.oddsPerNumber.Length; i++)
             {
                 sumForNumber += odds.oddsPerNumber[i];
-                if (sumForNumber >= randomNumber)
+                if (sumForNumber > randomNumber)
                 {
                     // Extra odds entries beyond numbers fall back to the last number.
                     if(i >= odds.numbers.Length)
@@ -156,8 +155,8 @@ namespace MelriRia
                     }
                 }
             }
-            // Reached only when no odds are set or their sum is negative, returning a single free
-            // spin.
+            // Reached only when no odds are set or their sum is not positive, returning a single
+            // free spin.
             return 1;
         }
 
