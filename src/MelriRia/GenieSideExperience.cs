@@ -135,9 +135,9 @@ namespace MelriRia
                 }
                 resultSet.AddSideExperienceResultData(new GenieSideExperienceResultData());
                 // Each pick is removed whether or not it may change, so no symbol is tried twice.
-                // If fewer allowed symbols are visible than the chosen count, the list empties and
-                // the next pick indexes an empty list and throws.
-                while (numOfSymbolsToChange > 0)
+                // If fewer allowed symbols are visible than the chosen count, the loop stops once
+                // the list is empty.
+                while (numOfSymbolsToChange > 0 && resultSymbolsList.Count > 0)
                 {
                     var randomIndex = UnityEngine.Random.Range(0, resultSymbolsList.Count);
                     var symbol = resultSymbolsList[randomIndex];
