@@ -45,6 +45,8 @@ namespace MelriRia
         public GenieSideExperienceOdds()
         {
             Parse_Default();
+            origOdds = m_odds;
+            origSpinsCoolDown = m_spinsCoolDown;
         }
 
         /// <summary>
