@@ -149,7 +149,6 @@ namespace MelriRia
 				SoundManager.sharedManager().StopEffectLooped(waterSoundSource);
 			}
 
-			animationFinished = false;
 			addedStickyWinAmount = 0;
 
 			if(atleastOneStickyBecomesWild)
@@ -165,7 +164,10 @@ namespace MelriRia
 					obj.GetComponent<StickySymbolSideExperienceAdditionalGraphicsScript>().endAnimation();
 					GameObject.Destroy(obj);
 				}
+				otherObjectsList.Clear();
 			}
+
+			animationFinished = false;
 
 			if(onCompletion != null)
 			{
