@@ -79,10 +79,10 @@ namespace MelriRia
         void OnSpinEnded()
         {
             _spinCount++;
-            // Equality rather than >= means the pass is reported only once, on the third spin end.
+            // Equality rather than >= means the result is reported only once, on the third spin end.
             if (_spinCount == TEST_TIMES)
             {
-                ReportTestResult(true);
+                ReportTestResult(!_bTestFailed);
             }
         }
 
