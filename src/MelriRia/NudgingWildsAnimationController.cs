@@ -318,9 +318,12 @@ namespace MelriRia
                     nudgingWildsFakeReel.originalReel.addReelObject(modifiedWildAnimation);
                 }
 
-                // This line runs even when the factory returns null, so it relies on the symbol
-                // already holding an animated symbol.
-                nudgingWildsFakeReel.originalSymbolsList[i].animatedSymbol.AnimationGameObject = modifiedWildAnimation;
+                // This runs even when the factory returns null, and sets the object only when the
+                // symbol already holds an animated symbol.
+                if (nudgingWildsFakeReel.originalSymbolsList[i].animatedSymbol != null)
+                {
+                    nudgingWildsFakeReel.originalSymbolsList[i].animatedSymbol.AnimationGameObject = modifiedWildAnimation;
+                }
 
                 bool successfullyPlayed = SoundManager.sharedManager().playEffectAndBlockForInterval(wildTransformSound, machineSettings.MACHINE_TAG, 1.0f);
 
