@@ -114,7 +114,7 @@ namespace MelriRia
                     stamp.Reel.addReelObject(stamp.StampObject);
                 }
 
-                GameObject.Destroy(flutterStampInstance);
+                GameObject.Destroy(flutterStampInstance.gameObject);
 
                 if (onFinishCallback != null)
                 {
