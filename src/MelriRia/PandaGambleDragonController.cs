@@ -29,6 +29,7 @@ namespace MelriRia
         /// </summary>
         public void Shake(float duration)
         {
+            wasStopCalled = false;
             startChain = createShakeChain(duration * 0.1f, dragonStartSpeed, dragonStartRotation);
             middleChain = createShakeChain(duration * 0.8f, dragonMiddleSpeed, dragonMiddleRotation);
             endChain = createShakeChain(duration * 0.1f, dragonEndSpeed, dragonEndRotation);
