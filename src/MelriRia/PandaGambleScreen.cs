@@ -267,9 +267,9 @@ namespace MelriRia
             GoTween goTween1 = base.transform.shake (duration, new Vector3 (1.3f, 1.3f, 0), GoShakeType.Position, 1, false);
             goTween1.easeType = GoEaseType.QuadOut;
             float currentRotation = wheel.transform.localRotation.eulerAngles.z;
-            // The extra -360 forces at least one more full turn. The current angle is also part of
-            // the target, so where the wheel rests depends on when Stop is pressed.
-            var goTween2 = wheel.transform.localRotationTo (duration, new Vector3 (0f, 0f, -360f - chosenEndRotation - (currentRotation * 2f)), true);
+            // The extra -360 forces at least one more full turn. The turn is relative, so the current
+            // angle is taken off and the wheel rests on the chosen slice whenever Stop is pressed.
+            var goTween2 = wheel.transform.localRotationTo (duration, new Vector3 (0f, 0f, -360f - chosenEndRotation - currentRotation), true);
             goTween2.easeType = GoEaseType.CubicOut;
 
             goTween2.setOnCompleteHandler((AbstractGoTween tween2) => {

@@ -263,6 +263,25 @@ namespace MelriRia.Tests
 		}
 
 		[Fact]
+		public void AStopPressedMidSpinStillLandsTheWheelOnTheChosenSlice()
+		{
+			OpenTheGambleScreen();
+			Random.InitState(1);
+			Launch.Tap("GambleSpinButton");
+			Launch.Wait(3);
+			Launch.Tap("GambleSpinButton");
+			Launch.Wait(0.1f);
+			PandaGambleScreen screen = Object.FindObjectOfType<PandaGambleScreen>();
+			float chosen = (float)typeof(PandaGambleScreen).GetField("chosenEndRotation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(screen);
+			float settle = (float)typeof(PandaGambleScreen).GetField("randomWheelSpinAngle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(screen);
+			Launch.Wait(5);
+			Assert.Equal(Mathf.Repeat(settle - chosen, 360), Mathf.Repeat(screen.wheel.transform.eulerAngles.z, 360), 1);
+			Launch.Wait(4);
+			Assert.Equal("155", Text("GambleWinAmount"));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
 		public void ASwipeAcrossTheSliderMovesItToTheNextSliceAndTheOddsFollow()
 		{
 			OpenTheGambleScreen();
