@@ -108,6 +108,10 @@ namespace MelriRia {
 		private void onCollect()
 		{
 			collectButtonObject.GetComponent<tk2dUIItem>().enabled = false;
+			if (collectAndShareButtonObject != null)
+			{
+				collectAndShareButtonObject.GetComponent<tk2dUIItem>().enabled = false;
+			}
 
 			if (OnCollect != null)
 			{
@@ -127,11 +131,13 @@ namespace MelriRia {
 		}
 
 		/// <summary>
-		/// Unlike onCollect, this button is not disabled, so it can be tapped again while the close
+		/// Like onCollect, this button is disabled first so it cannot be tapped again while the close
 		/// is delayed.
 		/// </summary>
 		private void onCollectShare()
 		{
+			collectAndShareButtonObject.GetComponent<tk2dUIItem>().enabled = false;
+
 			if (OnCollectShare != null)
 			{
 				OnCollectShare();
