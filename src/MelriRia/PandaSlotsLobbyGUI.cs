@@ -334,6 +334,9 @@ namespace MelriRia {
                         machineList.Add(featured_machine);
 
                         //Add them to our machine registery for propper functionality
+                        if (!_machineButtonsByName.ContainsKey(machineConfigName)) {
+                            _machineButtonsByName.Add(machineConfigName, new List<PandaSlotsLobbyMachineButton>());
+                        }
                         _machineButtonsByName[machineConfigName].Add(machine_button);
                     }
 
