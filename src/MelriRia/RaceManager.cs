@@ -489,7 +489,7 @@ namespace MelriRia
 		private void generateSpritesForPlayers(){
 			foreach(RaceManager.PlayerInLeaderBoard playerData in _sortedListPlayerLeaderBoard){
 				if(IDToSpriteDict.ContainsKey(playerData.playerID)){
-					bool flag1 = !IDToSpriteDict[playerData.playerID].imageLink.Equals(playerData.playerImageLink) || IDToSpriteDict[playerData.playerID].currentSprite == null;
+					bool flag1 = !string.Equals(IDToSpriteDict[playerData.playerID].imageLink, playerData.playerImageLink) || IDToSpriteDict[playerData.playerID].currentSprite == null;
 					bool flag2 = false;
 					if(IDToSpriteDict[playerData.playerID].countryFlagLink != null){
 						flag2 = !IDToSpriteDict[playerData.playerID].countryFlagLink.Equals(playerData.playerCountryFlagLink) || IDToSpriteDict[playerData.playerID].countryFlagLink == null;
@@ -667,9 +667,9 @@ namespace MelriRia
 		public RaceManager.TimeFormat getTimeLeft(double timeLeftInSeconds){
 			RaceManager.TimeFormat timeFormat;
 
-			timeFormat.hours = (int) timeInSecondsUntilRaceIsOver /3600;
-				timeFormat.minutes = ((int)(timeInSecondsUntilRaceIsOver % 3600 )/60);
-				timeFormat.seconds = ((int)((timeInSecondsUntilRaceIsOver % 3600) % 60));
+			timeFormat.hours = (int) timeLeftInSeconds /3600;
+				timeFormat.minutes = ((int)(timeLeftInSeconds % 3600 )/60);
+				timeFormat.seconds = ((int)((timeLeftInSeconds % 3600) % 60));
 
 
 			return timeFormat;
