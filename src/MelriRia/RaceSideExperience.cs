@@ -59,8 +59,8 @@ namespace MelriRia
 			long winAmount,
 			long totalBet)
 		{
-			_spentTotalBet = totalBet;
-			long lineBet = (_spentTotalBet / (int)_machineSettings.NUMBER_OF_LINES);
+			_spentTotalBet = spentTotalBet;
+			long lineBet = (totalBet / (int)_machineSettings.NUMBER_OF_LINES);
 			_raceBetAllowed = false;
 			if (lineBet >= raceManager.minimalRaceBet)
 				if (lineBet <= raceManager.maximalRaceBet)
