@@ -93,13 +93,13 @@ namespace MelriRia
 		}
 
 		/// <summary>
-		/// 1 maps to 0, 2 maps to 1, and any other value, including 0 and negatives, maps to 2.
+		/// 3 maps to 0, 2 maps to 1, and any other value, including 1, 0 and negatives, maps to 2.
 		/// </summary>
 		private int WildReelIndexForMultiplier(long multiplier)
 		{
 			switch(multiplier)
 			{
-				case 1:
+				case 3:
 				{
 					return 0;
 				}
