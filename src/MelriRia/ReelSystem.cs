@@ -120,8 +120,8 @@ namespace MelriRia
 			for(int reelIndex = 0; reelIndex < m_machineTableDimensions.numOfColumns; reelIndex++) {
 				Reel reel = reelsList [reelIndex];	
 				Reel previousReel = null;
-				// The neighbour is passed only from the third reel on, so reel 1 gets none.
-				if (1 < reelIndex) {
+				// The neighbour is passed from the second reel on, so reel 0 gets none.
+				if (0 < reelIndex) {
 					previousReel = reelsList [reelIndex - 1];
 				}
 				reel.loadResultSymbols(m_symbolsArray.resultSymbols[reelIndex], previousReel);
