@@ -58,9 +58,8 @@ namespace MelriRia
 		
 		public long getWinAmount()
 		{
-			// Adds the raw free-spin field to the coins, so a negative value set and not yet read
-			// lowers the amount.
-			return _winAmount + addtionalFreeSpins;
+			// Returns the coin amount only; free-spin changes are carried separately.
+			return _winAmount;
 		}
 
 		public List<ISideExperienceResultData> SideExperienceResultData { get; set; }
