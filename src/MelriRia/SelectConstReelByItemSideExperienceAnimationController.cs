@@ -193,6 +193,7 @@ namespace MelriRia {
 							particleSystem.Stop();
 						}
 					}
+					Destroy (itemToShoot);
 
 				});
 			});
