@@ -155,7 +155,8 @@ namespace MelriRia
                 respinAdditionalGraphics = new List<GameObject>();
             }
 
-            // Cleared before the check below, so that block never runs with this flag true.
+            // Cleared here; the check below uses the value captured before clearing.
+            bool experienceEnded = respinAdditionAnimation;
             respinAdditionAnimation = false;
             winAmount = 0;
 
@@ -163,13 +164,14 @@ namespace MelriRia
             {
                 yield return StartCoroutine(delayForAnimation());
             }
-            if (stickyAdditionPrefab != null && !sideConfiguration.hasRespinSideExperience && respinAdditionAnimation)
+            if (stickyAdditionPrefab != null && !sideConfiguration.hasRespinSideExperience && experienceEnded)
             {
                 foreach (GameObject animationObject in respinAdditionalGraphics)
                 {
                     animationObject.GetComponent<StickySymbolSideExperienceAdditionalGraphicsScript>().endAnimation();
                     Destroy(animationObject);
                 }
+                respinAdditionalGraphics.Clear();
             }
             if (onCompletion != null && finalflag)
             {
