@@ -177,6 +177,12 @@ namespace MelriRia
 			{
 				// Example: 3 spins left, one used (now 2), a scatter awarding 10 leaves 12.
 				currentLeftSpins += spinResult.freeSpins;
+				if (currentLeftSpins > 0 && !(hasSwitchedToRespinning && !actualSpinResult.hasRespin))
+				{
+					// Spins were added on what would have been the last sticky spin, so the run
+					// continues.
+					shouldTurnOnExperience = false;
+				}
 				hasBecameSticky = true;
 			}
 			if (actualSpinResult.hasRespin)
