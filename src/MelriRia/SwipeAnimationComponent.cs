@@ -17,6 +17,7 @@ public class SwipeAnimationComponent : MonoBehaviour {
 	private IEnumerator swipeCoroutine;
 	private ISwipeableAnimationObject[] swipeObjectContent;
 	private AbstractGoTween swipeTween;
+	private bool animating;
 
 	/// <summary>
 	/// Advances every m_PAGE_DISPALY_DURATION seconds in the default direction, wrapping to page 0
@@ -160,6 +161,7 @@ public class SwipeAnimationComponent : MonoBehaviour {
 		// replaced.
 		StopAnimation ();
 		swipeCoroutine = null;
+		currentPage = 0;
 
 		//Reinitialize and reset members. This is in order to be able to use an object in the Pool multiple times.
 		this.m_SwipePages = contents;
@@ -213,10 +215,12 @@ public class SwipeAnimationComponent : MonoBehaviour {
 		// This also stops the timer coroutine; swipeCoroutine is kept so StartAnimating resumes
 		// the same enumerator.
 		StopAllCoroutines();
+		animating = false;
 	}
 
 	private void StartAnimating() {
-		if (null != m_SwipePages && m_SwipePages.Length > 0) {
+		if (!animating && null != m_SwipePages && m_SwipePages.Length > 0) {
+			animating = true;
 			if(swipeCoroutine == null) {
 				swipeCoroutine = slideAnimation();
 			}
