@@ -90,9 +90,10 @@ namespace MelriRia
 					{
 						// Destruction is delayed 0.5 seconds after the flow ends.
 						UnityEngine.Object.Destroy(gameObjectToDestroy, 0.5f);
-						if(onCompletion != null) {
-							onCompletion();
-						}
+					}
+					gameObjectsToDestroy.Clear();
+					if(onCompletion != null) {
+						onCompletion();
 					}
 				});
 				tweenFlow.play();
