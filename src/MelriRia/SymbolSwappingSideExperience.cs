@@ -230,7 +230,7 @@ namespace MelriRia
             const int symbol3 = 0;
             const int symbol4 = 2;
 
-            var symbolArrayInSingleColumn = resultSet.actualSymbols[symbol3].Length;
+            var symbolArrayInSingleColumn = actualSymbols[symbol3].Length;
             var itemIdentifiers = new string[symbolArrayInSingleColumn];
             var hasSameSymbol = true;
             // Run length is heightLength - 1, so heightLength must already be set from the current
@@ -239,7 +239,7 @@ namespace MelriRia
 
             for (int i = 0; i < itemIdentifiers.Length; i++)
             {
-                var itemIdentifier = resultSet.actualSymbols[symbol2][i].itemIdentifier;
+                var itemIdentifier = actualSymbols[symbol2][i].itemIdentifier;
                 itemIdentifiers[i] = itemIdentifier;
             }
 
@@ -469,11 +469,11 @@ namespace MelriRia
             else
             {
                 var hasSameSymbol = true;
-                var totalLength = resultSet.actualSymbols[0].Length - 1;
+                var totalLength = actualSymbols[0].Length - 1;
 
                 for (int i = 0; i < totalLength; i++)
                 {
-                    if (!resultSet.actualSymbols[0][i].itemIdentifier.Equals(resultSet.actualSymbols[0][i + 1].itemIdentifier))
+                    if (!actualSymbols[0][i].itemIdentifier.Equals(actualSymbols[0][i + 1].itemIdentifier))
                     {
                         hasSameSymbol = false;
                     }
