@@ -89,6 +89,7 @@ namespace MelriRia
         }
 
         public void Spin(){
+            this.performWheelSpin = true;
             this.prizeReel.gameObject.SetActive(true);
             this.blurredPrizeReel.gameObject.SetActive(true);
 
