@@ -63,7 +63,7 @@ namespace MelriRia
         /// <returns>The symbols within dimensions.</returns>
         public ResultSymbolData[][] getResultSymbolsWithinDimensions()
         {
-            ResultSymbolData[][] resultSymbols = new ResultSymbolData[this.resultSymbols.Length][];
+            ResultSymbolData[][] resultSymbols = new ResultSymbolData[machineTableDimensions.numOfColumns][];
 
             for (int row = 0; row < machineTableDimensions.numOfColumns; row++)
             {
