@@ -218,7 +218,7 @@ namespace MelriRia
 
         public override void setBalance(long balance, float duration) {
             // Stops any tween still running so two tweens never write the balance at once.
-            Go.killAllTweensWithTarget(this.balanceTween);
+            Go.killAllTweensWithTarget(this);
 
             // A drop or an unchanged value is shown at once. Only an increase counts up, easing
             // out over the given duration.
