@@ -892,7 +892,6 @@ namespace MelriRia
                 int userValue = userCard.Value == eCardValue.ACE ? 14 : (int)userCard.Value;
                 int dealerValue = m_doubleUpDealerCard.Value == eCardValue.ACE ? 14 : (int)m_doubleUpDealerCard.Value;
 
-                disableDrawButton(false);
 
                 turnCard.setOnCompleteHandler(delegate (AbstractGoTween Tween)
                 {
@@ -970,7 +969,7 @@ namespace MelriRia
                     m_winAmountText.text = Tools.getNumericFormatString(m_currentWinAmount);
                     m_winAmountLabel.SetActive(true);
                     m_winLabelText.text = "WinText";
-                    theDrawButtonController.setDisabled(false);
+                    disableDrawButton(false);
                     theDoubleUpButtonController.setDisabled(false);
                     hasButtonActionStarted = false;
                     hasDoubleUpStarted = false;

@@ -231,6 +231,8 @@ namespace MelriRia.Tests
             Launch.Wait(0.5f);
             Assert.Equal("ace_diamonds", Card(0));
             Assert.True(Launch.Tap("Card1"));
+            // A collect while the card turns over takes nothing: the draw button waits for the card.
+            Launch.Tap("DrawButton");
             Launch.Wait(1f);
             Assert.Equal("2_spades", Card(1));
             Assert.Equal("0", Text("WinAmountText"));
