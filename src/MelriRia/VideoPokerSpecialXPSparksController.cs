@@ -13,6 +13,7 @@ namespace MelriRia
 	{
 		public GameObject[] m_sparks;
 		private GoTweenFlow m_tween;
+		private bool m_flowDoneOpen;
 		public bool m_canClose;
 		public Action m_notifyClose;
 		const int SPARKS_COUNT = 5;
@@ -65,6 +66,7 @@ namespace MelriRia
 
 					m_tween.setOnCompleteHandler(forceclose);
 					m_tween.play();
+					m_flowDoneOpen = false;
 
 					// The 7 s wait covers the 6.4 s flow plus a pause; m_canClose is only checked
 					// between cycles.
@@ -73,10 +75,21 @@ namespace MelriRia
 			}
 		}
 
+		// Closing hides the screen, which stops the loop: a close between two cycles is reported here.
+		void OnDisable()
+		{
+			if (m_canClose && m_flowDoneOpen)
+			{
+				m_flowDoneOpen = false;
+				m_notifyClose();
+			}
+		}
+
 		private void forceclose(AbstractGoTween Tween)
 		{
 			// Only notifies once closing is allowed, so a cycle ending earlier just loops;
 			// m_notifyClose must then be set.
+			m_flowDoneOpen = !m_canClose;
 			if (m_canClose)
 				m_notifyClose();
 
