@@ -60,6 +60,9 @@ namespace MelriRia
 
 		public void OnSpinStartEvent()
 		{
+			resetAnimations();
+			_symbolsList.Clear();
+			_wildLinesList.Clear();
 		}
 
 
