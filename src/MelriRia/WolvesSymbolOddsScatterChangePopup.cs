@@ -79,15 +79,16 @@ namespace MelriRia
             tk2dSprite spr = selectedButton.gameObject.GetComponent<tk2dSprite>();
             bool sorad = spr.SetSprite("W_p" + ChooseSymbol.ToString());
             ShuffleList();
-            // symbolValues[i] is indexed by button position. The selected button's slot is
-            // skipped, so its id is never shown. This needs at least buttons.Count - 1 ids left in
+            // symbolValues is consumed in order, one id per non-selected button. The selected
+            // button's slot is skipped, so its id is never shown. This needs at least buttons.Count - 1 ids left in
             // the pool after removal.
+            int k = 0;
             for (int i=0; i < buttons.Count; i++)
             {
                 if (selectedButton != buttons[i])
                 {
                     tk2dSprite sprite = buttons[i].gameObject.GetComponent<tk2dSprite>();
-                    bool e=sprite.SetSprite("W_p" + symbolValues[i].ToString());
+                    bool e=sprite.SetSprite("W_p" + symbolValues[k++].ToString());
                     sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, 0.3f);
                     // Each revealed symbol is dimmed to 30% alpha, with a 0.2 s stagger between
                     // reveals.
