@@ -141,7 +141,7 @@ public class ResourceManager : MonoBehaviour {
 		{
 		// Try from resources folder
 			string path = requestTag + A.j.afs(28452) + name;
-			ResourceRequest request = Resources.LoadAsync(path);
+			ResourceRequest request = Resources.LoadAsync<GameObject>(path);
 			
 			yield return request;
 			
