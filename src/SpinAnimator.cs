@@ -542,11 +542,11 @@ public class SpinAnimator : MonoBehaviour, ISpinAnimator
 
 	private void onReelFinishAnimation(int reelIndex)
 	{
-		if(reelIndex == reelSystem.reelsList.Count-2 && hasRealReelSound)
+		haveReelsStoppedAnimating[reelIndex] = true;
+		if(this.allReelsHaveFinishedAnimation() && hasRealReelSound)
 		{
 			SoundManager.sharedManager().StopEffectLooped(reelSpinAudio);
 		}
-		haveReelsStoppedAnimating[reelIndex] = true;
 		if(this.allReelsHaveFinishedAnimation())
 		{
 			if(this.machineType == MachineType.CLASSIC)
