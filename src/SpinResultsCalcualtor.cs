@@ -434,7 +434,7 @@ public class SpinResultsCalcualtor
         List<int> alreadyCheckedSymbols = new List<int>();
         for (int column = startColumn; column < machineDimensions.numOfColumns; column++)
         {
-            for (int row = 0; row < machineDimensions.numOfRows; row++)
+            for (int row = 0; row < machineDimensions.reelLengths[column]; row++)
             {
                 List<Vector2> tempPosInidices = new List<Vector2>();
 
@@ -454,7 +454,7 @@ public class SpinResultsCalcualtor
                 else
                 {
                     alreadyCheckedSymbols.Add(symbolIndex);
-                    for (int checkRow = 0; checkRow < machineDimensions.numOfRows; checkRow++)
+                    for (int checkRow = 0; checkRow < machineDimensions.reelLengths[column]; checkRow++)
                     {
                         int potentialWinSymbolIndex = resultSet.actualSymbols[column][checkRow].symbolIdentifier;
                         if (potentialWinSymbolIndex == symbolIndex || potentialWinSymbolIndex == (int)OddsData.SYMBOLS.WILD)
@@ -489,7 +489,7 @@ public class SpinResultsCalcualtor
             for (int j1 = 0; j1 < column; j1++)
             {
                 int symbolCountPerReel2 = 0;
-                for (int i2 = 0; i2 < machineDimensions.numOfRows; i2++)
+                for (int i2 = 0; i2 < machineDimensions.reelLengths[j1]; i2++)
                 {
                     int symbolNumber = resultSet.actualSymbols[j1][i2].symbolIdentifier;
                     if (symbolNumber == (int)OddsData.SYMBOLS.WILD || symbolNumber == currSymbol)
@@ -560,7 +560,7 @@ public class SpinResultsCalcualtor
     int checkForSpecificMatch(int currSymbol, int column, ResultSet resultSet, List<Vector2> tempPosIndices)
     {
         int totalMatch = 0;
-        for (int row = 0; row < resultSet.actualSymbols[0].Length; row++)
+        for (int row = 0; row < machineDimensions.reelLengths[column]; row++)
         {
             int matchingSymbol = resultSet.actualSymbols[column][row].symbolIdentifier;
             if (matchingSymbol == currSymbol || matchingSymbol == (int)OddsData.SYMBOLS.WILD)
@@ -584,18 +584,19 @@ public class SpinResultsCalcualtor
     void checkMatchAny(ResultSet resultSet, ref SpinResult resultWin, bool checkingRowsHorizontally)
     {
         int specialSymbol = -1;
-        for (int symbolGroup = 0; symbolGroup < resultSet.actualSymbols.Length; symbolGroup++)
+        for (int symbolGroup = 0; symbolGroup < (checkingRowsHorizontally ? resultSet.actualSymbols.Length : machineDimensions.numOfRows); symbolGroup++)
         {
             int lastSymbol = specialSymbol;
             int lastIndex = -1;
             int wildStart = -1;
             int wildEnd = -1;
+            int groupLength = checkingRowsHorizontally ? resultSet.actualSymbols[symbolGroup].Length : resultSet.actualSymbols.Length;
             // Uses <= so that one extra pass with the sentinel value -1 closes any run still open
             // at the end.
-            for (int symbolOnReel = 0; symbolOnReel <= resultSet.actualSymbols[symbolGroup].Length; symbolOnReel++)
+            for (int symbolOnReel = 0; symbolOnReel <= groupLength; symbolOnReel++)
             {
                 int currentSymbol = specialSymbol;
-                if (symbolOnReel < resultSet.actualSymbols[symbolGroup].Length)
+                if (symbolOnReel < groupLength)
                 {
                     currentSymbol = checkingRowsHorizontally ? resultSet.actualSymbols[symbolGroup][symbolOnReel].symbolIdentifier : resultSet.actualSymbols[symbolOnReel][symbolGroup].symbolIdentifier;
                 }
