@@ -34,6 +34,7 @@ public class SymbolsGeneratorConstReel : ISymbolsGenerator {
             } else {
                 reelArray = ConstantReelsDefinitions.getConstantReelsDefinitions(m_MachineTag);
             }
+            setWeightArrayUniform();
         }
     }
 
@@ -224,14 +225,15 @@ public class SymbolsGeneratorConstReel : ISymbolsGenerator {
     }
 
 	/// <summary>
-	/// Replaces the active strips without rebuilding reelWeights, so the new strips must be no
-	/// longer than the old ones or getRand may pick offsets that don't fit.
+	/// Replaces the active strips and rebuilds reelWeights to their lengths.
 	/// </summary>
 	public void SetConstantReelsDefinitionsByTag(string  Tag ){
         reelArray = ConstantReelsDefinitions.getConstantReelsDefinitions(Tag);
+        setWeightArrayUniform();
     }
 
 	public void resetReelToOriginalReel(){
 		reelArray = ConstantReelsDefinitions.getConstantReelsDefinitions(m_MachineTag);
+        setWeightArrayUniform();
     }
 }
