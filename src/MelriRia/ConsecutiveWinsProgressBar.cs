@@ -110,9 +110,8 @@ namespace MelriRia
         /// </summary>
         public void AddProgress(System.Action onComplete)
         {
-            // This is worked out from the displayed count, so repeated calls before it changes all
-            // aim at the same next step.
-            TargetAnimationCount = consecutiveWinsCollected + 1;
+            // While a grow runs, this adds to its target, and the bar catches up when it ends.
+            TargetAnimationCount = (animationInProgress ? TargetAnimationCount : consecutiveWinsCollected) + 1;
             TargetProgress = (float) TargetAnimationCount / Target;
               
 
@@ -166,6 +165,8 @@ namespace MelriRia
                 animationInProgress = false;
                 if (onComplete != null)
                     onComplete.Invoke();
+                if (!animationInProgress && consecutiveWinsCollected != TargetAnimationCount)
+                    tryStartingGrowingAnimtion(null);
             });
             flow.play();
         }
