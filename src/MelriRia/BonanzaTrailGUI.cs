@@ -156,10 +156,10 @@ namespace MelriRia
 
 		public override void onStageDownloadStarted(string stageName)
 		{
-			// The button's overload without arguments starts its download sequence.
+			// The button starts its download sequence.
 			if (machineButtonsByName.ContainsKey(stageName))
 			{
-				machineButtonsByName[stageName].onStageDownloadCompleted();
+				machineButtonsByName[stageName].onStageDownloadStarted();
 			}
 		}
 

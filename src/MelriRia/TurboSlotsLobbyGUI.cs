@@ -252,7 +252,7 @@ namespace MelriRia {
 
         public override void onStageDownloadStarted(string stageName)
         {
-            _machineToButtonMap [stageName].onStageDownloadCompleted ();
+            _machineToButtonMap [stageName].onStageDownloadStarted ();
         }
 
         public override void SetUIStatus(bool enabled){

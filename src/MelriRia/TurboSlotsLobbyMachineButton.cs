@@ -96,7 +96,7 @@ public class TurboSlotsLobbyMachineButton : MonoBehaviour {
         this._downloadProgress.FinishDownloadSequence ();
     }
 
-    public void onStageDownloadCompleted()
+    public void onStageDownloadStarted()
     {
         // Input is blocked while the download sequence runs.
         button.enabled = false;
@@ -106,7 +106,7 @@ public class TurboSlotsLobbyMachineButton : MonoBehaviour {
     public void setStageDownloadStatus(bool isDownloading) {
         // Only the start of a download is acted on; false leaves the current state.
         if (isDownloading) {
-            onStageDownloadCompleted();
+            onStageDownloadStarted();
         }
     }
 
