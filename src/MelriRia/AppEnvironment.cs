@@ -231,10 +231,7 @@ public class AppEnvironment : MonoBehaviour {
 						StageRequirements stageRequirements = GameConfig.data.getStageRequirements(stageConfig.name);
 						AssetBundleManager.instance.DownloadAssetBundlesForStage(stageRequirements, delegate(string name, AssetBundleManager.DownloadCompletionInfo info) {
 							if (info.result == AssetBundleManager.DownloadCompletionResult.DownloadSucceeded) {
-								// Reading the pending data here removes it from the dictionary, so
-								// it is stored again for the scene init to apply it later.
-								IStageData data = getPendingStageData(stageName);
-								setPendingStageData(stageName, data);
+								// The pending data stays for the scene init to apply.
 								ReplaceCurrentStageWithStageScene(stageName, false, delegate {
 									// The callback and endTransition only run when a callback was
 									// passed; without one, the transition started by
