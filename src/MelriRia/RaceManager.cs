@@ -169,7 +169,7 @@ namespace MelriRia
 			raceManagerObject.name = raceManagerPrefab.name;
 			RaceManager raceInstance = raceManagerObject.GetComponent<RaceManager> ();
 			raceInstance.setPlayer (player);
-			raceInstance.frequencyOfPollIntervals = 8;
+			raceInstance.frequencyOfPollIntervals = kLoadPlayerRaceInformationDefaultTimeInSeconds;
 			return raceInstance;
 		}
 
