@@ -57,7 +57,7 @@ public class DeucesWildPayTable : MonoBehaviour
 
 		// -1 means nothing is selected yet, so the first click skips the reset flip.
 		_currentSelection = -1;
-		_payTableAttributes = new VideoPokerPayTableAttributeData[10];
+		_payTableAttributes = new VideoPokerPayTableAttributeData[BUTTON_COUNT];
 		// The array index is the button index. This order, from royal flush down to three of a
 		// kind, must match the button layout.
 		_payTableAttributes[0] = payTable[ePokerResult.POKER_RESULT_ROYALFLUSH];

@@ -231,7 +231,7 @@ public class VideoPokerHand : MonoBehaviour
 		
 		//FLUSH
 		//all cards the same type (num od wins == 5)
-		if(numOfWinningCards == 5)
+		if(numOfWinningCards == cardsInHand)
 		{
 			// A flush only replaces a lower-ranked result, relying on the enum order.
 			result = (int)result < (int)ePokerResult.POKER_RESULT_FLUSH ? ePokerResult.POKER_RESULT_FLUSH : (ePokerResult)result;
@@ -265,7 +265,7 @@ public class VideoPokerHand : MonoBehaviour
 		
 		
 		//winnings
-		winningCards = new bool[5];
+		winningCards = new bool[cardsInHand];
 		if(result == ePokerResult.POKER_RESULT_NONE)
 		{
 			return result;
@@ -273,7 +273,7 @@ public class VideoPokerHand : MonoBehaviour
 		
 		if(result == ePokerResult.POKER_RESULT_JACKORHIGHER)
 		{
-			for(int i=0; i < 5; i++)
+			for(int i=0; i < cardsInHand; i++)
 			{
 				if(hand[i].Value == eCardValue.JACK && jacks == 2 ||
 				   hand[i].Value == eCardValue.QUEEN && queen == 2|| 
@@ -288,7 +288,7 @@ public class VideoPokerHand : MonoBehaviour
 		{
 			if(result == ePokerResult.POKER_RESULT_FOURDUCES)
 			{
-				for(int i=0; i < 5; i++)
+				for(int i=0; i < cardsInHand; i++)
 				{
 					if(hand[i].Value == eCardValue.TWO_WILD)
 					{
@@ -298,7 +298,7 @@ public class VideoPokerHand : MonoBehaviour
 			}
 			else if(((int)result > (int)ePokerResult.POKER_RESULT_JACKORHIGHER && (int)result < (int)ePokerResult.POKER_RESULT_STRAIGHT) || result == ePokerResult.POKER_RESULT_FOUROFAKIND)
 			{
-				for(int i=0; i < 5; i++)
+				for(int i=0; i < cardsInHand; i++)
 				{
 					if(hand[i].Value == eCardValue.TWO_WILD)
 					{
@@ -323,7 +323,7 @@ public class VideoPokerHand : MonoBehaviour
 				// Two wilds plus a single: the highest card is the one made into three of a kind.
 				if(result == ePokerResult.POKER_RESULT_THREEOFAKIND && numOfTwoWilds == 2)
 				{
-					for(int i=0; i < 5; i++)
+					for(int i=0; i < cardsInHand; i++)
 					{
 						if(hand[i].Value == (eCardValue)highestCard)
 						{
