@@ -6,10 +6,10 @@ using Xunit;
 namespace MelriRia.Tests
 {
     /// <summary>
-    /// Side experiences, part 2, each switched on in a shipped machine of its own (bet 1 on 9
+    /// Side experiences, each switched on in a shipped machine of its own (bet 1 on 9
     /// lines), from a tap on the spin button with Random seeded so that the feature triggers.
     /// </summary>
-    public class SideExperiencesPart2Tests : SpinTest
+    public class FreeSpinStampAndWildPathTests : SpinTest
     {
         private static void Spin(float seconds = 12)
         {

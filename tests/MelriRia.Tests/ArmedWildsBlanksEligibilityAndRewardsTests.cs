@@ -7,11 +7,11 @@ using Xunit;
 namespace MelriRia.Tests
 {
     /// <summary>
-    /// Side experiences, part 2 (the rest), each switched on in a shipped machine of its own (bet 1
+    /// Side experiences, each switched on in a shipped machine of its own (bet 1
     /// on 9 lines), from a tap on the spin button with Random seeded so that the feature triggers;
     /// the cascade machines' challenge on the trail's Avalanche_SingleLine.
     /// </summary>
-    public class SideExperiencesPart2LastTests : SpinTest
+    public class ArmedWildsBlanksEligibilityAndRewardsTests : SpinTest
     {
         private static void Spin(float seconds = 6)
         {

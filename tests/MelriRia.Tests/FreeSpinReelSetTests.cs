@@ -8,11 +8,11 @@ using Xunit;
 namespace MelriRia.Tests
 {
     /// <summary>
-    /// Side experiences, part 2 (the last): the reel set chosen by collected items on the fixed-strip
+    /// Side experiences: the reel set chosen by collected items on the fixed-strip
     /// machine st63679, and constant reels changed during free spins on st62707 (each tag is the opaque key of
     /// a strip set of ConstantReelsDefinitions).
     /// </summary>
-    public class SideExperiencesPart2FinalTests : SpinTest
+    public class FreeSpinReelSetTests : SpinTest
     {
         private static int FullSlots()
         {

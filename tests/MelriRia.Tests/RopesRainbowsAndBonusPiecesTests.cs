@@ -10,7 +10,7 @@ namespace MelriRia.Tests
 	/// spin that launches it (seed 16 draws three bonus symbols, score 75, multiplier 2, bet 1) to
 	/// the bonus win added to the balance; then the pieces of other bonus games, each in a view.
 	/// </summary>
-	public class BonusGames2Tests : SpinTest
+	public class RopesRainbowsAndBonusPiecesTests : SpinTest
 	{
 		private static void SpinIntoTheBonus()
 		{

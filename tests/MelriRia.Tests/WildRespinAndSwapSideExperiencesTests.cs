@@ -11,7 +11,7 @@ namespace MelriRia.Tests
     /// Side experiences, each switched on in a machine of its own (Wolves' reels, bet 1 on 9 lines),
     /// spun from the machine's spin button with Random seeded so that the feature triggers.
     /// </summary>
-    public class SideExperiences2Tests : SpinTest
+    public class WildRespinAndSwapSideExperiencesTests : SpinTest
     {
         /// <summary>
         /// Taps spin and lets the spin run to its end; gives the result the view showed.
