@@ -140,8 +140,8 @@ namespace MelriRia.Tests
 		}
 
 		/// <summary>
-		/// Runs the machine's jackpot display for the win (the machine view that raises it is
-		/// another issue) until its screen shows.
+		/// Runs the machine's jackpot display for the win, as the machine view raises it, until its
+		/// screen shows.
 		/// </summary>
 		private void ShowJackpotWin(ISpinResult result)
 		{
