@@ -28,26 +28,26 @@ namespace MelriRia
 
 		public long BronzeJackpot
 		{
-			get{ return (playerData as GameData).bronzeJackpot; } 
+			get{ return playerData.bronzeJackpot; } 
 			set{
-				(playerData as GameData).bronzeJackpot = value;
-				(playerData as GameData).save();
+				playerData.bronzeJackpot = value;
+				playerData.save();
 			}
 		}
 		public long SilverJackpot
 		{
-			get{ return (playerData as GameData).silverJackpot; } 
+			get{ return playerData.silverJackpot; } 
 			set{
-				(playerData as GameData).silverJackpot = value;
-				(playerData as GameData).save();
+				playerData.silverJackpot = value;
+				playerData.save();
 			}
 		}
 		public long GoldJackpot
 		{
-			get{ return (playerData as GameData).goldJackpot; } 
+			get{ return playerData.goldJackpot; } 
 			set{
-				(playerData as GameData).goldJackpot = value;
-				(playerData as GameData).save();
+				playerData.goldJackpot = value;
+				playerData.save();
 			}
 		}
 
@@ -68,8 +68,8 @@ namespace MelriRia
 		/// </summary>
 		public void addBalance (long change)
 		{
-			(playerData as GameData).balance += change;
-			(playerData as GameData).save ();
+			playerData.balance += change;
+			playerData.save ();
 
 			if(_onBalanceChanged != null)
 				_onBalanceChanged();
@@ -80,14 +80,14 @@ namespace MelriRia
 		/// </summary>
 		public void addPremiumBalance(long change)
 		{
-			(playerData as GameData).premiumBalance += change;
-			(playerData as GameData).save ();
+			playerData.premiumBalance += change;
+			playerData.save ();
 		}
 
 		public void addScore (long change)
 		{
-			(playerData as GameData).score += change;
-			(playerData as GameData).save ();
+			playerData.score += change;
+			playerData.save ();
 		}
 
 		/// <summary>
@@ -95,7 +95,7 @@ namespace MelriRia
 		/// </summary>
 		public bool canBet (int bet)
 		{
-			if (bet <= (playerData as GameData).balance)
+			if (bet <= playerData.balance)
 				return true;
 
 			return false;
@@ -103,7 +103,7 @@ namespace MelriRia
 
 		public bool canPremiumBet(int bet)
 		{
-			if (bet <= (playerData as GameData).premiumBalance)
+			if (bet <= playerData.premiumBalance)
 				return true;
 
 			return false;
@@ -111,22 +111,22 @@ namespace MelriRia
 
 		public DateTime getNextCollectDate()
 		{
-			return (playerData as GameData).nextCollectDate;
+			return playerData.nextCollectDate;
 		}
 
 		public DateTime getNextCoinStoreCollectDate()
 		{
-			return (playerData as GameData).nextCoinStoreCollectDate;            
+			return playerData.nextCoinStoreCollectDate;            
 		}
 
 		public DateTime getLastPlayedDate()
 		{
-			return (playerData as GameData).lastPlayedDate;
+			return playerData.lastPlayedDate;
 		}
 
 		public int getConcurrentDaysPlayed()
 		{
-			return (playerData as GameData).concurrentDaysPlayed;
+			return playerData.concurrentDaysPlayed;
 		}
 
 		/// <summary>
@@ -141,96 +141,96 @@ namespace MelriRia
 
 		public bool hasJackpotSet()
 		{
-			return (playerData as GameData).hasKey(GameData.JACKPOT_ENTRY_TAG);
+			return playerData.hasKey(GameData.JACKPOT_ENTRY_TAG);
 		}
 
 		public void setNextCollectDate(DateTime nextCollectDate)
 		{
-			(playerData as GameData).nextCollectDate = nextCollectDate;
-			(playerData as GameData).save();
+			playerData.nextCollectDate = nextCollectDate;
+			playerData.save();
 		}
 
 		public void setNextCollectCoinStoreDate(DateTime nextCollectDate)
 		{
-			(playerData as GameData).nextCoinStoreCollectDate = nextCollectDate;
-			(playerData as GameData).save();
+			playerData.nextCoinStoreCollectDate = nextCollectDate;
+			playerData.save();
 		}
 
 		public void setLastPlayedDate(DateTime lastPlayedDate)
 		{
-			(playerData as GameData).lastPlayedDate = lastPlayedDate;
-			(playerData as GameData).save();
+			playerData.lastPlayedDate = lastPlayedDate;
+			playerData.save();
 		}
 
 		public void setConcurrentDaysPlayed(int concurrentDaysPlayed)
 		{
-			(playerData as GameData).concurrentDaysPlayed = concurrentDaysPlayed;
-			(playerData as GameData).save();
+			playerData.concurrentDaysPlayed = concurrentDaysPlayed;
+			playerData.save();
 		}
 
 		public long getBalance ()
 		{
-			return (playerData as GameData).balance;
+			return playerData.balance;
 		}		
 
 		public long getPremiumBalance()
 		{
-			return (playerData as GameData).premiumBalance;
+			return playerData.premiumBalance;
 		}
 
 		public int getLevel ()
 		{
-			return (playerData as GameData).level;
+			return playerData.level;
 		}
 
 		public void addLevel (int levels)
 		{
-			(playerData as GameData).level += levels;
-			(playerData as GameData).save ();
+			playerData.level += levels;
+			playerData.save ();
 		}
 
 		public int getLastBetIndex ()
 		{
-			return (playerData as GameData).lastBet;
+			return playerData.lastBet;
 		}
 
 		public int getLastPremiumBetIndex()
 		{
-			return (playerData as GameData).lastPremiumBet;
+			return playerData.lastPremiumBet;
 		}
 
 		public void setLastBetIndex (int lastBetIndex)
 		{
-			(playerData as GameData).lastBet = lastBetIndex;
-			(playerData as GameData).save ();
+			playerData.lastBet = lastBetIndex;
+			playerData.save ();
 		}
 
 		public void setLastPremiumBetIndex(int lastBetIndex)
 		{
-			(playerData as GameData).lastPremiumBet = lastBetIndex;
-			(playerData as GameData).save ();
+			playerData.lastPremiumBet = lastBetIndex;
+			playerData.save ();
 		}
 
 		public long getScore ()
 		{
-			return (playerData as GameData).score;
+			return playerData.score;
 		}
 
 		public long Jackpot {
 			get {
-				return (playerData as GameData).jackpot;
+				return playerData.jackpot;
 			}
 		}
 
 		public bool hasSeenBonus ()
 		{
-			return (playerData as GameData).hasSeenBonus;
+			return playerData.hasSeenBonus;
 		}
 
 		public void setHasSeenBonus (bool hasSeenBonus)
 		{
-			(playerData as GameData).hasSeenBonus = hasSeenBonus;
-			(playerData as GameData).save ();
+			playerData.hasSeenBonus = hasSeenBonus;
+			playerData.save ();
 		}
 
 		/// <summary>
@@ -242,14 +242,14 @@ namespace MelriRia
 			double requiredScore = LevelComponent.getLevelUpNeededScore (getLevel ());
 			if (requiredScore <= getScore ())
 			{
-				(playerData as GameData).score = 0;
+				playerData.score = 0;
 				addLevel (1);
 			}
 		}
 
 		public string getDeviceId()
 		{
-			return (playerData as GameData).deviceId;
+			return playerData.deviceId;
 		}
 
 		#endregion
@@ -285,18 +285,18 @@ namespace MelriRia
 
 		public void increaseEventCounter ()
 		{
-			(playerData as GameData).eventsCounter++;
-			(playerData as GameData).save ();
+			playerData.eventsCounter++;
+			playerData.save ();
 		}
 
 		public long getEventCounter ()
 		{
-			return (playerData as GameData).eventsCounter;
+			return playerData.eventsCounter;
 		}
 
 		public string getLastPlayedVersion() 
 		{
-			return (playerData as GameData).lastPlayedAppVersion;
+			return playerData.lastPlayedAppVersion;
 		}
 
 		/// <summary>
@@ -304,31 +304,31 @@ namespace MelriRia
 		/// </summary>
 		public void hasSeenWhatsNew() 
 		{
-			(playerData as GameData).lastPlayedAppVersion = GameConfig.data.APP_VERSION;
-			(playerData as GameData).save();
+			playerData.lastPlayedAppVersion = GameConfig.data.APP_VERSION;
+			playerData.save();
 		}
 
 		public void setNotificationState(bool notificationState)
 		{
-			(playerData as GameData).isNotificationOn = notificationState;
-			(playerData as GameData).save();
+			playerData.isNotificationOn = notificationState;
+			playerData.save();
 		}
 
 		public bool getNotificationState()
 		{
-			return (playerData as GameData).isNotificationOn;
+			return playerData.isNotificationOn;
 		}
 
 		public float musicVolume
 		{
 			get
 			{
-				return (playerData as GameData).musicVolume;
+				return playerData.musicVolume;
 			}
 			set
 			{
-				(playerData as GameData).musicVolume = Mathf.Clamp01(value);
-				(playerData as GameData).save();
+				playerData.musicVolume = Mathf.Clamp01(value);
+				playerData.save();
 			}
 		}
 
@@ -336,12 +336,12 @@ namespace MelriRia
 		{
 			get
 			{
-				return (playerData as GameData).seenCollectIndiciation; 
+				return playerData.seenCollectIndiciation; 
 			}
 			set
 			{
-				(playerData as GameData).seenCollectIndiciation = value;
-				(playerData as GameData).save();
+				playerData.seenCollectIndiciation = value;
+				playerData.save();
 			}
 		}
 
@@ -349,12 +349,12 @@ namespace MelriRia
 		{
 			get
 			{
-				return (playerData as GameData).hasTakenCoinStoreBonus;
+				return playerData.hasTakenCoinStoreBonus;
 			}
 			set
 			{
-				(playerData as GameData).hasTakenCoinStoreBonus = value;
-				(playerData as GameData).save();
+				playerData.hasTakenCoinStoreBonus = value;
+				playerData.save();
 			}
 		}
 
@@ -362,13 +362,13 @@ namespace MelriRia
 		{
 			get
 			{
-				return (playerData as GameData).soundEffectVolume;
+				return playerData.soundEffectVolume;
 			}
 
 			set
 			{
-				(playerData as GameData).soundEffectVolume = Mathf.Clamp01(value);
-				(playerData as GameData).save();
+				playerData.soundEffectVolume = Mathf.Clamp01(value);
+				playerData.save();
 			}
 		}
 
@@ -376,12 +376,12 @@ namespace MelriRia
 		{
 			get
 			{
-				return (playerData as GameData).seenPremiumMachineIndication;
+				return playerData.seenPremiumMachineIndication;
 			}
 			set
 			{
-				(playerData as GameData).seenPremiumMachineIndication = value;
-				(playerData as GameData).save();
+				playerData.seenPremiumMachineIndication = value;
+				playerData.save();
 			}
 		}
 
@@ -389,12 +389,12 @@ namespace MelriRia
 		{
 			get
 			{
-				return (playerData as GameData).seenPremiumCoinsSpinIndication;
+				return playerData.seenPremiumCoinsSpinIndication;
 			}
 			set
 			{
-				(playerData as GameData).seenPremiumCoinsSpinIndication = value;
-				(playerData as GameData).save();
+				playerData.seenPremiumCoinsSpinIndication = value;
+				playerData.save();
 			}
 		}
 
