@@ -528,7 +528,7 @@ public class Machine : AbstractStage {
         if (LevelComponent.shouldLevelUp(player)) {
             player.levelUp();
             machineGUI.setScore(player.getScore(), player.getLevel());
-            machineGUI.setLevel((long)player.getLevel());
+            machineGUI.setLevel(player.getLevel());
             if (spinService.getCurrentFreeSpins() <= 0) {
                 if (LevelComponent.hasBetUnlock(player.getLevel())) {
                     if (isAutoRaiseBetOn) {
@@ -711,9 +711,9 @@ public class Machine : AbstractStage {
 
     private void OnSyncFromServer() {
         if (machineGUI != null) {
-            machineGUI.setLevel((long)this.player.getLevel());
-            machineGUI.setBalance((long)this.player.getBalance());
-            machineGUI.setPremiumBalance((long)this.player.getPremiumBalance());
+            machineGUI.setLevel(this.player.getLevel());
+            machineGUI.setBalance(this.player.getBalance());
+            machineGUI.setPremiumBalance(this.player.getPremiumBalance());
             machineGUI.setScore(player.getScore(), player.getLevel());
         }
     }
@@ -840,7 +840,7 @@ public class Machine : AbstractStage {
         machineGUI.setBalanceImmediate(player.getBalance());
         machineGUI.setPremiumBalanceImmediate(player.getPremiumBalance());                
         machineGUI.setScore(player.getScore(), player.getLevel());
-        machineGUI.setLevel((long)player.getLevel());
+        machineGUI.setLevel(player.getLevel());
         isLineControlEnabled = machineSettings.ENABLE_LINE_CONTROL;
         activeLines = (int)machineSettings.NUMBER_OF_LINES;
         if (GameConfig.data.HAS_LOBBY) {
@@ -1173,7 +1173,7 @@ public class Machine : AbstractStage {
                 player.addBalance(specialGift.Coins);
                 player.addLevel(specialGift.Levels);
                 player.addPremiumBalance(specialGift.PremiumCoins);
-                machineGUI.setLevel((long) player.getLevel());
+                machineGUI.setLevel(player.getLevel());
                 machineGUI.setBalance(player.getBalance());
                 machineGUI.setPremiumBalance(player.getPremiumBalance());
             });
@@ -1181,7 +1181,7 @@ public class Machine : AbstractStage {
             player.addBalance(specialGift.Coins);
             player.addLevel(specialGift.Levels);
             player.addPremiumBalance(specialGift.PremiumCoins);
-            machineGUI.setLevel((long) player.getLevel());
+            machineGUI.setLevel(player.getLevel());
             machineGUI.setBalance(player.getBalance());
             machineGUI.setPremiumBalance(player.getPremiumBalance());
         });
@@ -2144,9 +2144,9 @@ public class Machine : AbstractStage {
                 // The displayed balance is reduced before spinService.spin runs, so the label
                 // drops as the reels start. The player's stored balance is read again from the
                 // player in spinEnded.
-                machineGUI.setPremiumBalance((long)(this.player.getPremiumBalance() - bet));
+                machineGUI.setPremiumBalance(this.player.getPremiumBalance() - bet);
             } else {
-                machineGUI.setBalance((long)(this.player.getBalance() - bet * getLines()));
+                machineGUI.setBalance(this.player.getBalance() - bet * getLines());
             }
             ISpinResult result = spinService.spin(bet, getLines());
             // Resets the running win total for this spin. Every later win path (line wins,
