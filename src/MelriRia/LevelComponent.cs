@@ -59,8 +59,7 @@ namespace MelriRia {
 		public static int getMaxBetIndexForLevel(int level){
 			List<int> bets = LevelComponent.getBetsUnlockedForLevel(level);
 			
-			int sdfs = bets.Count;
-			return sdfs-1;
+			return bets.Count - 1;
 		}
 		
 		public static bool hasBetUnlock(int level){
