@@ -299,18 +299,18 @@ namespace MelriRia
             HourlyCoinStoreLevelRise = 20;
             // A config value of zero or below means unset; intervals fall back to 3 hours for the
             // hourly bonus and 6 for the coin store.
-            float num = GameConfig.data.collectHoursDuration;
-            if ((double)num <= 0.0)
+            float collectHours = GameConfig.data.collectHoursDuration;
+            if (collectHours <= 0f)
             {
-                num = 3f;
+                collectHours = 3f;
             }
-            HourlyBonusCollectInterval = num;
-            float num2 = GameConfig.data.collectCoinStoreHoursDuration;
-            if ((double)num2 <= 0.0)
+            HourlyBonusCollectInterval = collectHours;
+            float coinStoreCollectHours = GameConfig.data.collectCoinStoreHoursDuration;
+            if (coinStoreCollectHours <= 0f)
             {
-                num2 = 6f;
+                coinStoreCollectHours = 6f;
             }
-            HourlyCoinStoreBonusCollectInterval = num2;
+            HourlyCoinStoreBonusCollectInterval = coinStoreCollectHours;
             LevelUpBaseNeededScoreFactor = 200;
             LevelUpNeededScorePow = 3;
             LevelUpBaseReward = 300;
@@ -318,12 +318,12 @@ namespace MelriRia
             LevelUpRewardDivider = 100;
             // The config value is a float but the property is an int; the cast truncates, so 1.9
             // becomes 1.
-            float num3 = GameConfig.data.MULTIPLIER_OF_BASE_SCORE_FACTOR_FOR_LEVELING;
-            if ((double)num3 <= 0.0)
+            float scoreFactorMultiplier = GameConfig.data.MULTIPLIER_OF_BASE_SCORE_FACTOR_FOR_LEVELING;
+            if (scoreFactorMultiplier <= 0f)
             {
-                num3 = 1f;
+                scoreFactorMultiplier = 1f;
             }
-            MultiplierOfBaseScoreFactorForLeveling = (int)num3;
+            MultiplierOfBaseScoreFactorForLeveling = (int)scoreFactorMultiplier;
             CompleteBetUnlockSortedDictionary = createDefaultBetUnlockList();
             CompletePremiumBetList = createDefaultPremiumBetList();
         }
@@ -401,85 +401,85 @@ namespace MelriRia
         {
             try
             {
-                JSONObject jSONObject = new JSONObject(response.text, false);
+                JSONObject json = new JSONObject(response.text, false);
                 LogManager.sharedManager.Log("[AppSettingsManager] getModifiersFromServer: Update AppSettings " + response.text);
-                JSONObject field = jSONObject.GetField("success");
-                JSONObject field2 = jSONObject.GetField("appModifiersInfo");
-                JSONObject field3 = jSONObject.GetField("completeBetUnlockDictionary");
-                JSONObject field4 = jSONObject.GetField("completePremiumBetList");
-                if (field != null && field.b)
+                JSONObject success = json.GetField("success");
+                JSONObject modifiers = json.GetField("appModifiersInfo");
+                JSONObject betUnlocks = json.GetField("completeBetUnlockDictionary");
+                JSONObject premiumBetList = json.GetField("completePremiumBetList");
+                if (success != null && success.b)
                 {
-                    if (field2 != null)
+                    if (modifiers != null)
                     {
                         // Numbers arrive as doubles and are truncated by the int casts, e.g. 2.7
                         // becomes 2.
-                        for (int i = 0; i < field2.keys.Count; i++)
+                        for (int i = 0; i < modifiers.keys.Count; i++)
                         {
-                            if (field2.keys[i] == "hourly_bonus_base_amount_value")
+                            if (modifiers.keys[i] == "hourly_bonus_base_amount_value")
                             {
-                                HourlyBonusBaseAmountValue = (int)field2[i].n;
+                                HourlyBonusBaseAmountValue = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "hourly_bonus_level_rise")
+                            if (modifiers.keys[i] == "hourly_bonus_level_rise")
                             {
-                                HourlyBonusLevelRise = (int)field2[i].n;
+                                HourlyBonusLevelRise = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "hourly_bonus_collect_interval")
+                            if (modifiers.keys[i] == "hourly_bonus_collect_interval")
                             {
-                                HourlyBonusCollectInterval = (float)field2[i].n;
+                                HourlyBonusCollectInterval = (float)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "hourly_coin_store_bonus_base_amount_value")
+                            if (modifiers.keys[i] == "hourly_coin_store_bonus_base_amount_value")
                             {
-                                HourlyCoinStoreBaseAmountValue = (int)field2[i].n;
+                                HourlyCoinStoreBaseAmountValue = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "hourly_coin_store_bonus_level_rise")
+                            if (modifiers.keys[i] == "hourly_coin_store_bonus_level_rise")
                             {
-                                HourlyCoinStoreLevelRise = (int)field2[i].n;
+                                HourlyCoinStoreLevelRise = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "hourly_coin_store_bonus_collect_interval")
+                            if (modifiers.keys[i] == "hourly_coin_store_bonus_collect_interval")
                             {
-                                HourlyCoinStoreBonusCollectInterval = (float)field2[i].n;
+                                HourlyCoinStoreBonusCollectInterval = (float)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "level_up_base_needed_score_factor")
+                            if (modifiers.keys[i] == "level_up_base_needed_score_factor")
                             {
-                                LevelUpBaseNeededScoreFactor = (int)field2[i].n;
+                                LevelUpBaseNeededScoreFactor = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "level_up_needed_score_pow")
+                            if (modifiers.keys[i] == "level_up_needed_score_pow")
                             {
-                                LevelUpNeededScorePow = (int)field2[i].n;
+                                LevelUpNeededScorePow = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "level_up_base_reward")
+                            if (modifiers.keys[i] == "level_up_base_reward")
                             {
-                                LevelUpBaseReward = (int)field2[i].n;
+                                LevelUpBaseReward = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "level_up_reward_rise")
+                            if (modifiers.keys[i] == "level_up_reward_rise")
                             {
-                                LevelUpRewardRise = (int)field2[i].n;
+                                LevelUpRewardRise = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "level_up_reward_divider")
+                            if (modifiers.keys[i] == "level_up_reward_divider")
                             {
-                                LevelUpRewardDivider = (int)field2[i].n;
+                                LevelUpRewardDivider = (int)modifiers[i].n;
                             }
-                            if (field2.keys[i] == "multiplier_of_base_score_factor_for_leveling")
+                            if (modifiers.keys[i] == "multiplier_of_base_score_factor_for_leveling")
                             {
-                                MultiplierOfBaseScoreFactorForLeveling = (int)field2[i].n;
+                                MultiplierOfBaseScoreFactorForLeveling = (int)modifiers[i].n;
                             }
                         }
                     }
-                    if (field3 != null)
+                    if (betUnlocks != null)
                     {
                         List<KeyValuePair<int, int>> list = new List<KeyValuePair<int, int>>();
                         // Each entry is expected to be a one-field object whose key is a numeric
                         // string, for example {"13": 500} gives (13, 500). Entries with a
                         // non-numeric key are dropped; an entry with no fields throws and resets
                         // to defaults.
-                        for (int j = 0; j < field3.Count; j++)
+                        for (int j = 0; j < betUnlocks.Count; j++)
                         {
-                            string key = field3[j].keys[0];
-                            int value = (int)field3[j][0].n;
-                            int key2 = 0;
-                            if (int.TryParse(key, out key2))
+                            string key = betUnlocks[j].keys[0];
+                            int value = (int)betUnlocks[j][0].n;
+                            int level = 0;
+                            if (int.TryParse(key, out level))
                             {
-                                list.Add(new KeyValuePair<int, int>(key2, value));
+                                list.Add(new KeyValuePair<int, int>(level, value));
                             }
                         }
                         // An empty or fully unparsable list keeps the current table rather than
@@ -489,19 +489,19 @@ namespace MelriRia
                             CompleteBetUnlockSortedDictionary = list;
                         }
                     }
-                    if (field4 != null)
+                    if (premiumBetList != null)
                     {
-                        List<int> list2 = new List<int>();
-                        int num = 0;
-                        while (num < field4.Count)
+                        List<int> premiumBets = new List<int>();
+                        int index = 0;
+                        while (index < premiumBetList.Count)
                         {
-                            list2.Add((int)field4[num].n);
-                            num++;
+                            premiumBets.Add((int)premiumBetList[index].n);
+                            index++;
                         }
                         // Same rule as the unlock table: an empty list from the server is ignored.
-                        if (list2.Count > 0)
+                        if (premiumBets.Count > 0)
                         {
-                            CompletePremiumBetList = list2;
+                            CompletePremiumBetList = premiumBets;
                         }
                     }
                 }
