@@ -203,15 +203,15 @@ public class CascadingSpinService : ISpinService
         IGambleResult gambleResult = new GambleResult();
         // Payout factor is the constant payout divided by the win chance, e.g. 2.0 / 0.5 means a
         // win returns 4x the bet.
-        double num = machineSettings.CONSTANT_GAMBLE_PAYOUT / odds;
+        double payoutFactor = machineSettings.CONSTANT_GAMBLE_PAYOUT / odds;
         gambleResult.bet = bet;
         // The bet is always taken first; a win pays the full payout on top, so the net gain is
         // payout minus bet.
         player.addBalance(-gambleResult.bet);
-        float num2 = UnityEngine.Random.value;
-        if (num2 < odds)
+        float roll = UnityEngine.Random.value;
+        if (roll < odds)
         {
-            gambleResult.winAmount = (long)(num * (double)bet);
+            gambleResult.winAmount = (long)(payoutFactor * (double)bet);
             player.addBalance(gambleResult.winAmount);
         }
         foreach (ISideExperience sideExperience in sideExperiences)
@@ -270,12 +270,12 @@ public class CascadingSpinService : ISpinService
             bet = (int)(machineSettings.data.premiumCoinConfigurations.ConvertPremiumCoinsToRegularCoins(bet) / lines);
         }
         List<ResultSymbolData> list = new List<ResultSymbolData>();
-        bool flag;
+        bool isFirstDraw;
         CascadingSpinResult cascadingSpinResult;
         ResultSet resultSet;
         if (!lastSpinCascaded)
         {
-            flag = true;
+            isFirstDraw = true;
             totalWinAmount = 0L;
             cascadeLogic.reset();
             if (updateBalance)
@@ -326,7 +326,7 @@ public class CascadingSpinService : ISpinService
         }
         else
         {
-            flag = false;
+            isFirstDraw = false;
             // Cascade step: no stake is taken, counters are left alone and no free spin is used;
             // winning cells from the previous step are removed and the remaining symbols collapse
             // before the gaps are refilled.
@@ -384,9 +384,9 @@ public class CascadingSpinService : ISpinService
         }
         foreach (ISideExperience sideExperience2 in sideExperiences)
         {
-            // flag is true only for the first draw of a sequence: side experiences then see the
+            // isFirstDraw is true only for the first draw of a sequence: side experiences then see the
             // full calculated result; on cascade steps they only see the newly dropped symbols.
-            if (flag)
+            if (isFirstDraw)
             {
                 sideExperience2.ModifyResultSetAfterCalculation(cascadingSpinResult.resultSet, lastBet, false, cascadingSpinResult.winAmount, lastTotalBetAmount);
                 if (sideExperience2.canCompleteExperience())
@@ -484,17 +484,17 @@ public class CascadingSpinService : ISpinService
     /// </summary>
     private void calculateBigWin(int bet, int lines, CascadingSpinResult result)
     {
-        float num = bet * lines;
-        float num2 = ((float)result.winAmount / num);
-        if (24f <= num2)
+        float totalBet = bet * lines;
+        float winFactor = ((float)result.winAmount / totalBet);
+        if (24f <= winFactor)
         {
             result.bigWinType = BIG_WIN_TYPE.ULTRA_WIN;
         }
-        else if (16f <= num2)
+        else if (16f <= winFactor)
         {
             result.bigWinType = BIG_WIN_TYPE.MEGA_WIN;
         }
-        else if (8f <= (float)result.winAmount / num)
+        else if (8f <= (float)result.winAmount / totalBet)
         {
             result.bigWinType = BIG_WIN_TYPE.BIG_WIN;
         }

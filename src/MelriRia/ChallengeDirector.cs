@@ -58,23 +58,23 @@ namespace MelriRia
 				// Big, mega and ultra challenges show after the big-win display. Symbol collection
 				// shows before the lines, and flying sack or diamond after them. Any other type
 				// shows at every position it is asked for.
-				bool flag = challengeResultData.challengeType == eChallengeType.BIG_WIN_CHALLENGE || challengeResultData.challengeType == eChallengeType.MEGA_WIN_CHALLENGE || challengeResultData.challengeType == eChallengeType.ULTRA_WIN_CHALLENGE;
-				bool flag2 = challengeResultData.challengeType == eChallengeType.SYMBOL_COLLECTION_CHALLENGE;
-				bool flag3 = challengeResultData.challengeType == eChallengeType.FLYING_SACK_CHALLENGE || challengeResultData.challengeType == eChallengeType.FLYING_DIAMOND_CHALLENGE;
-				bool flag4 = true;
-				if (flag && winPosition != SideExperienceWinPosition.AFTER_BIG_WIN_DISPLAY)
+				bool isBigWinType = challengeResultData.challengeType == eChallengeType.BIG_WIN_CHALLENGE || challengeResultData.challengeType == eChallengeType.MEGA_WIN_CHALLENGE || challengeResultData.challengeType == eChallengeType.ULTRA_WIN_CHALLENGE;
+				bool isSymbolCollection = challengeResultData.challengeType == eChallengeType.SYMBOL_COLLECTION_CHALLENGE;
+				bool isFlyingSackType = challengeResultData.challengeType == eChallengeType.FLYING_SACK_CHALLENGE || challengeResultData.challengeType == eChallengeType.FLYING_DIAMOND_CHALLENGE;
+				bool showsHere = true;
+				if (isBigWinType && winPosition != SideExperienceWinPosition.AFTER_BIG_WIN_DISPLAY)
 				{
-					flag4 = false;
+					showsHere = false;
 				}
-				else if (flag2 && winPosition != SideExperienceWinPosition.BEFORE_LINE_DISPLAY)
+				else if (isSymbolCollection && winPosition != SideExperienceWinPosition.BEFORE_LINE_DISPLAY)
 				{
-					flag4 = false;
+					showsHere = false;
 				}
-				else if (flag3 && winPosition != SideExperienceWinPosition.AFTER_LINE_DISPLAY)
+				else if (isFlyingSackType && winPosition != SideExperienceWinPosition.AFTER_LINE_DISPLAY)
 				{
-					flag4 = false;
+					showsHere = false;
 				}
-				if (flag4)
+				if (showsHere)
 				{
 					if (0 < challengeSymbols.Count)
 					{

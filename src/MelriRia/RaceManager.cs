@@ -489,12 +489,12 @@ namespace MelriRia
 		private void generateSpritesForPlayers(){
 			foreach(RaceManager.PlayerInLeaderBoard playerData in _sortedListPlayerLeaderBoard){
 				if(IDToSpriteDict.ContainsKey(playerData.playerID)){
-					bool flag1 = !string.Equals(IDToSpriteDict[playerData.playerID].imageLink, playerData.playerImageLink) || IDToSpriteDict[playerData.playerID].currentSprite == null;
-					bool flag2 = false;
+					bool imageChanged = !string.Equals(IDToSpriteDict[playerData.playerID].imageLink, playerData.playerImageLink) || IDToSpriteDict[playerData.playerID].currentSprite == null;
+					bool flagChanged = false;
 					if(IDToSpriteDict[playerData.playerID].countryFlagLink != null){
-						flag2 = !IDToSpriteDict[playerData.playerID].countryFlagLink.Equals(playerData.playerCountryFlagLink) || IDToSpriteDict[playerData.playerID].countryFlagLink == null;
+						flagChanged = !IDToSpriteDict[playerData.playerID].countryFlagLink.Equals(playerData.playerCountryFlagLink) || IDToSpriteDict[playerData.playerID].countryFlagLink == null;
 					}
-					if(flag1 || flag2)
+					if(imageChanged || flagChanged)
 						getSpritesFromLink(playerData.playerImageLink,playerData.playerCountryFlagLink,playerData.playerID);
 				}else{
 					RaceManager.PlayerImageDetails imageDetails;
