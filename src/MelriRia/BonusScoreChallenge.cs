@@ -21,16 +21,16 @@ namespace MelriRia
 		{
 			get
 			{
-				int num;
+				int progress;
 				if (this._progressionData.isChallengeComplete)
 				{
-					num = 1;
+					progress = 1;
 				}
 				else
 				{
-					num = 0;
+					progress = 0;
 				}
-				return num;
+				return progress;
 			}
 		}
 

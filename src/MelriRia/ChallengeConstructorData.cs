@@ -137,16 +137,16 @@ namespace MelriRia
 			// BIG_WIN_TYPE
 			if (parameters.ContainsKey(ChallengeConstructorData.BIG_WIN_TYPE))
 			{
-				int num;
-				bool parsed = int.TryParse(parameters[ChallengeConstructorData.BIG_WIN_TYPE], out num);
-				this._bigWinType = (BIG_WIN_TYPE)num;
+				int bigWinType;
+				int.TryParse(parameters[ChallengeConstructorData.BIG_WIN_TYPE], out bigWinType);
+				this._bigWinType = (BIG_WIN_TYPE)bigWinType;
 			}
 			// SACK_WIN_TYPE
 			if (parameters.ContainsKey(ChallengeConstructorData.SACK_WIN_TYPE))
 			{
-				int num2;
-				bool parsed2 = int.TryParse(parameters[ChallengeConstructorData.SACK_WIN_TYPE], out num2);
-				this._sackWinType = (SackWinType)num2;
+				int sackWinType;
+				int.TryParse(parameters[ChallengeConstructorData.SACK_WIN_TYPE], out sackWinType);
+				this._sackWinType = (SackWinType)sackWinType;
 			}
 		}
 		

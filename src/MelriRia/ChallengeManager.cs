@@ -125,16 +125,16 @@ namespace MelriRia
 			if (PlayerPreferencesWriter.HasKey(SUFFIX(machineTag, challengeData.ChallengeType)))
 			{
 				// Parsing JSON as data and passing to challengeProgressData
-				JSONObject jSONObject = new JSONObject(PlayerPreferencesWriter.GetString(SUFFIX(machineTag, challengeData.ChallengeType)), false);
-				if (jSONObject != null && !jSONObject.IsNull)
+				JSONObject json = new JSONObject(PlayerPreferencesWriter.GetString(SUFFIX(machineTag, challengeData.ChallengeType)), false);
+				if (json != null && !json.IsNull)
 				{
-					LogManager.sharedManager.Log("JSON Readout " + jSONObject.ToString());
-					bool v = bool.TryParse(jSONObject.GetField("isChallengeComplete").str, out challengeProgressionData.isChallengeComplete);
-					int num;
-					bool num0 = int.TryParse(jSONObject.GetField(ChallengeConstructorData.SYMBOL_TO_COLLECT).str, out num);
-					challengeProgressionData.symbolToCollect = (OddsData.SYMBOLS)num;
-					bool num1 = int.TryParse(jSONObject.GetField(ChallengeConstructorData.TARGET).str, out challengeProgressionData.target);
-					bool num2 = int.TryParse(jSONObject.GetField(ChallengeConstructorData.ACCUMULATED).str, out challengeProgressionData.accumulated);
+					LogManager.sharedManager.Log("JSON Readout " + json.ToString());
+					bool.TryParse(json.GetField("isChallengeComplete").str, out challengeProgressionData.isChallengeComplete);
+					int symbol;
+					int.TryParse(json.GetField(ChallengeConstructorData.SYMBOL_TO_COLLECT).str, out symbol);
+					challengeProgressionData.symbolToCollect = (OddsData.SYMBOLS)symbol;
+					int.TryParse(json.GetField(ChallengeConstructorData.TARGET).str, out challengeProgressionData.target);
+					int.TryParse(json.GetField(ChallengeConstructorData.ACCUMULATED).str, out challengeProgressionData.accumulated);
 				}
 			}
 			return challengeProgressionData;

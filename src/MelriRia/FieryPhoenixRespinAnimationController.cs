@@ -303,7 +303,7 @@ namespace MelriRia
 				tk2dSprite sprite = symbolList[i].GetComponentInChildren<tk2dSprite>();
                 // Swaps the first column's symbol sprites to the bonus background and fades them
                 // back to full opacity.
-                bool flag = sprite.SetSprite(BONUS_BACKGROUND);
+                sprite.SetSprite(BONUS_BACKGROUND);
                 Go.addTween(sprite.Fade(1, 1));
 			}
 			removePhoenix();

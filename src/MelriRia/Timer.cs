@@ -76,12 +76,12 @@ namespace MelriRia {
 		/// Formats as h:mm:ss, with hours not padded, e.g. 3725 seconds gives "1:02:05".
 		/// </summary>
 		public string ToString() {
-			int value = (int)(leftTime / 3600f);
-			int num = (int)(leftTime/60f) % 60;
-			int remainder = (int)(leftTime%60f);
+			int hours = (int)(leftTime / 3600f);
+			int minutes = (int)(leftTime/60f) % 60;
+			int seconds = (int)(leftTime%60f);
 
 			string timeString;
-			timeString = string.Format("{0}:{1}:{2}",value.ToString(),(num >= 10)? num.ToString() : "0" + num.ToString(),(remainder >= 10)? remainder.ToString() : "0" + remainder.ToString());
+			timeString = string.Format("{0}:{1}:{2}",hours.ToString(),(minutes >= 10)? minutes.ToString() : "0" + minutes.ToString(),(seconds >= 10)? seconds.ToString() : "0" + seconds.ToString());
 			return timeString;
 
 		}

@@ -174,11 +174,11 @@ namespace MelriRia.Bonuses
                     winItemsToSpawn.RemoveAt(winItemsToSpawn.Count - 1);
                     bool foundSpecialCase = false;
 
-                    int num = possibleWins[randomItemIndex];
+                    int pickedWin = possibleWins[randomItemIndex];
 
-                    if (num == WIN_LVL_3)
+                    if (pickedWin == WIN_LVL_3)
                     {
-                        num = WIN_LVL_2;
+                        pickedWin = WIN_LVL_2;
 
                         score += WIN_LVL_3;
 
@@ -187,7 +187,7 @@ namespace MelriRia.Bonuses
                         foundSpecialCase = true;
 
                     }
-                    if(score < 0 && num == WIN_LVL_2)
+                    if(score < 0 && pickedWin == WIN_LVL_2)
                     {
                         score += WIN_LVL_2;
                         if (foundSpecialCase)
