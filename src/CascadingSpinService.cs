@@ -133,8 +133,8 @@ public class CascadingSpinService : ISpinService
         }
         if (machineSettings.data.sideExperiencesConfiguration.hasStickySymbolsSideExperience)
         {
-            StickySymbolsSideExperience item2 = new StickySymbolsSideExperience(machineSettings, spinResultsCalculator);
-            sideExperiences.Add(item2);
+            StickySymbolsSideExperience stickySymbolsSideExperience = new StickySymbolsSideExperience(machineSettings, spinResultsCalculator);
+            sideExperiences.Add(stickySymbolsSideExperience);
         }
         if (machineSettings.data.sideExperiencesConfiguration.hasSymbolSwappingSideExperience)
         {
@@ -150,8 +150,8 @@ public class CascadingSpinService : ISpinService
         }
         if (machineSettings.data.sideExperiencesConfiguration.consecutiveWinsSideExperienceConfiguration.hasConsecutiveWinsSideExperience)
         {
-            ConsecutiveWinsSideExperience item3 = new ConsecutiveWinsSideExperience(spinResultsCalculator, machineSettings);
-            sideExperiences.Add(item3);
+            ConsecutiveWinsSideExperience consecutiveWinsSideExperience = new ConsecutiveWinsSideExperience(spinResultsCalculator, machineSettings);
+            sideExperiences.Add(consecutiveWinsSideExperience);
         }
     }
 
@@ -382,24 +382,24 @@ public class CascadingSpinService : ISpinService
             lastCascadedResult = cascadingSpinResult;
             hasWildBetweenResult = lastCascadedResult.hasBonus;
         }
-        foreach (ISideExperience sideExperience2 in sideExperiences)
+        foreach (ISideExperience sideExperience in sideExperiences)
         {
             // isFirstDraw is true only for the first draw of a sequence: side experiences then see the
             // full calculated result; on cascade steps they only see the newly dropped symbols.
             if (isFirstDraw)
             {
-                sideExperience2.ModifyResultSetAfterCalculation(cascadingSpinResult.resultSet, lastBet, false, cascadingSpinResult.winAmount, lastTotalBetAmount);
-                if (sideExperience2.canCompleteExperience())
+                sideExperience.ModifyResultSetAfterCalculation(cascadingSpinResult.resultSet, lastBet, false, cascadingSpinResult.winAmount, lastTotalBetAmount);
+                if (sideExperience.canCompleteExperience())
                 {
-                    AddSideExperienceWinResult(sideExperience2, ref cascadingSpinResult);
+                    AddSideExperienceWinResult(sideExperience, ref cascadingSpinResult);
                 }
             }
             else
             {
-                sideExperience2.ModifyResultSetAfterCascade(cascadingSpinResult.resultSet, list);
-                if (sideExperience2.canCompleteExperience())
+                sideExperience.ModifyResultSetAfterCascade(cascadingSpinResult.resultSet, list);
+                if (sideExperience.canCompleteExperience())
                 {
-                    AddSideExperienceWinResult(sideExperience2, ref cascadingSpinResult);
+                    AddSideExperienceWinResult(sideExperience, ref cascadingSpinResult);
                 }
             }
         }

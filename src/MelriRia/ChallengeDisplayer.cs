@@ -52,9 +52,9 @@ namespace MelriRia
 			this._parent = parent;
 			this._onChallengeComplete = onChallengeComplete;
 			GameObject gameObject = ResourceManager.sharedManager.LoadPrefab("ChallengeProgressBar", "ChallengeBar");
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-			gameObject2.transform.parent = parent.transform;
-			this._progressBar = gameObject2.GetComponent<ChallengeProgressBar>();
+			GameObject progressBarObject = UnityEngine.Object.Instantiate<GameObject>(gameObject);
+			progressBarObject.transform.parent = parent.transform;
+			this._progressBar = progressBarObject.GetComponent<ChallengeProgressBar>();
 			ChallengeProgressionData challengeProgressionData = ChallengeManager.loadChallengeProgressionData(challengeConstructorData, machineTag);
 			this._challengeCompleted = challengeProgressionData.isChallengeComplete;
 			this._challengeData = challengeConstructorData;
