@@ -543,12 +543,12 @@ public class SpinAnimator : MonoBehaviour, ISpinAnimator
 	private void onReelFinishAnimation(int reelIndex)
 	{
 		haveReelsStoppedAnimating[reelIndex] = true;
-		if(this.allReelsHaveFinishedAnimation() && hasRealReelSound)
-		{
-			SoundManager.sharedManager().StopEffectLooped(reelSpinAudio);
-		}
 		if(this.allReelsHaveFinishedAnimation())
 		{
+			if(hasRealReelSound)
+			{
+				SoundManager.sharedManager().StopEffectLooped(reelSpinAudio);
+			}
 			if(this.machineType == MachineType.CLASSIC)
 			{
 				// Classic reels keep timer tweens on their transforms. These are killed once every
