@@ -114,8 +114,7 @@ namespace MelriRia.Tests
             int replaced = 0;
             while (spinService.getCurrentFreeSpins() > 0)
             {
-                replaced += spinService.spin(1, 9).resultSet.actualSymbolsArray.getResultSymbolsList()
-                    .Count(cell => cell.itemIdentifier == "NORMAL_1" && cell.sideExperiences.OfType<ConstReelsChangedDuringFreeSpinsSymbolData>().Any());
+                replaced += ReplacedWilds(spinService.spin(1, 9));
             }
             Assert.True(replaced > 0);
             Assert.Empty(EngineHost.Exceptions);
@@ -139,12 +138,18 @@ namespace MelriRia.Tests
                 Launch.Tap("BigWinCloseButton");
                 shown.Add((ISpinResult)spinResult.GetValue(Object.FindObjectOfType<SpinDirector>()));
             }
-            Assert.Equal(4, shown.Sum(result => result.resultSet.actualSymbolsArray.getResultSymbolsList()
-                .Count(cell => cell.itemIdentifier == "NORMAL_1" && cell.sideExperiences.OfType<ConstReelsChangedDuringFreeSpinsSymbolData>().Any())));
+            Assert.Equal(4, shown.Sum(ReplacedWilds));
             Assert.Equal(0, spinService.getCurrentFreeSpins());
             Launch.Tap("SpinButton");
             Launch.Wait(6);
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        /// <summary>The wilds of a result that the feature turned into its symbol (P3, item NORMAL_1).</summary>
+        private static int ReplacedWilds(ISpinResult result)
+        {
+            return result.resultSet.actualSymbolsArray.getResultSymbolsList()
+                .Count(cell => cell.itemIdentifier == "NORMAL_1" && cell.sideExperiences.OfType<ConstReelsChangedDuringFreeSpinsSymbolData>().Any());
         }
 
         private static T Field<T>(object owner, string name)
