@@ -59,7 +59,7 @@ namespace MelriRia {
 					GameObject currentDescriptionPrefab = null;
 					int numberOfPayingLinesForSymbol = getNumberOfPayingLinesForSymbol(symbolsArray[i], paytable);
 					// Only symbols paying on exactly 3 or 4 line counts get a description; any
-					// other count leaves the prefab null.
+					// other count is logged and its item stays empty.
 					if (numberOfPayingLinesForSymbol == 3){
 						currentDescriptionPrefab = (GameObject) Instantiate(descriptionThreeLinesPrefab, new Vector3(0,0,0), Quaternion.identity);
 					}
@@ -68,6 +68,7 @@ namespace MelriRia {
 					}
 					else {
 						LogManager.sharedManager.LogError("onSetPayValues : wrong symbol number - "+symbolsArray[i]);
+						continue;
 					}
 
 					currentDescriptionPrefab.transform.SetParent(itemsArray[i].transform, false);

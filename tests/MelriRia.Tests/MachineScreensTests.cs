@@ -100,6 +100,16 @@ namespace MelriRia.Tests
             Launch.Tap("InfoCloseButton");
             Launch.Wait(1);
             Assert.Null(Object.FindObjectOfType<BonanzaSlotsInfoScreen>());
+
+            // A symbol that pays on two counts only (four and five of a kind) has no description to
+            // show: its item stays empty and the others are filled.
+            ISpinService spinService = (ISpinService)typeof(Machine).GetField("spinService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<Machine>());
+            spinService.getPayTable.tableData[OddsData.SYMBOLS.NORMAL_8][0] = new PayTableValue(PayTableValue.PayTableValueType.BET_MULTIPLIER, new[] { 0, 0, 0, 4, 15, 0 });
+            Launch.Tap("PayTableButton");
+            Launch.Wait(1);
+            info = Object.FindObjectOfType<BonanzaSlotsInfoScreen>();
+            Assert.Null(info.itemsArray[7].GetComponentInChildren<TextMeshPro>());
+            Assert.Equal("300\n/80\n/20", info.itemsArray[0].GetComponentInChildren<TextMeshPro>().text);
             Assert.Empty(EngineHost.Exceptions);
         }
     }
