@@ -120,11 +120,12 @@ namespace MelriRia
 						});
 
 						GoTween fadeInTween = symbolSprite.Fade(0.75f, 1);
-						fadeInTween.setOnCompleteHandler ((tween) => {
-							// Runs for each symbol, so onCompletion fires once per entry in the
-							// list.
-							StartCoroutine (delayGivingBackControlRoutine (onCompletion));
-						});
+						// All fades run together, so control goes back once, when the last one ends.
+						if (data == symbolsList[symbolsList.Count - 1]) {
+							fadeInTween.setOnCompleteHandler ((tween) => {
+								StartCoroutine (delayGivingBackControlRoutine (onCompletion));
+							});
+						}
 
 						tweenChain.append(fadeOutTween).append(fadeInTween);
 

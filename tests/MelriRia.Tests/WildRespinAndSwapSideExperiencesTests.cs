@@ -151,6 +151,18 @@ namespace MelriRia.Tests
             Assert.All(swapped, cell => Assert.True(cell.swappingSymbol == null));
             Assert.All(swapped, cell => Assert.Equal(1f, cell.symbol.sprite.GetComponent<tk2dSprite>().color.a));
             Assert.Equal("49,991", Text("BalanceLabel"));
+
+            // A singular swap of the same two symbols gives control back once, when their fades end.
+            List<SymbolSwappingSideExperienceSymbolData> singular = swapped.Select(cell =>
+            {
+                var data = new SymbolSwappingSideExperienceSymbolData(true, cell.originalItemIdentifier, cell.originalSymbolIdentifier, e_swappingMethod.SINGULAR) { symbol = cell.symbol };
+                data.setSymbolToGoBackToAfterTransition("NORMAL_1");
+                return data;
+            }).ToList();
+            int completions = 0;
+            Object.FindObjectOfType<SymbolSwappingAnimationController>().RunSymbolSwappingAnimation(singular, () => completions++);
+            Launch.Wait(2);
+            Assert.Equal(1, completions);
             Assert.Empty(EngineHost.Exceptions);
         }
 
