@@ -138,17 +138,16 @@ namespace MelriRia
 			// enabled means now off.
 			bool notificationsEnabled = ((Player)m_player).getNotificationState();
 			((Player)m_player).setNotificationState(!notificationsEnabled);
-			// Turning off sets the scheduled collection notifications and turning on cancels them,
-			// the reverse of the player flag; keep both branches in step if either changes.
+			// Turning off cancels the scheduled collection notifications and turning on sets them.
 			if (notificationsEnabled)
 			{
 				m_oneSignalHelper.setNotificationState(NOTIFICATIONS_DISABLED);
-				AppEnvironment.instance.setAllCollectionNotifications();
+				NotificationManager.CancelRegularCollectNotifications((Player)m_player);
 			}
 			else
 			{
 				m_oneSignalHelper.setNotificationState(NOTIFICATIONS_ENABLED);
-				NotificationManager.CancelRegularCollectNotifications((Player)m_player);
+				AppEnvironment.instance.setAllCollectionNotifications();
 			}
 			setCorrectNotificationImage();
 		}

@@ -34,6 +34,12 @@ namespace MelriRia.Tests
             Launch.Tap("NotificationsButton");
             Assert.Equal("BTN-Off", Sprite("NotificationsIcon"));
             Assert.Equal("disabled", GameObject.Find("NotificationsManager").GetComponent<OneSignalHelper>().notificationState);
+            // Turning them on again schedules the five collection reminders.
+            var log = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            Launch.Tap("NotificationsButton");
+            Assert.Equal("BTN-On", Sprite("NotificationsIcon"));
+            Assert.Equal(5, log.Count(line => line.StartsWith("Notification ")));
 
             Launch.Tap("ContactUsButton");
             Assert.Contains("Level 1", Text("ContactDetails"));
