@@ -266,8 +266,7 @@ public class LuckyRainbowsController : AbstractBonus
 		GoTweenConfig config = new GoTweenConfig()
 			.setEaseType(GoEaseType.Linear)
 			.setDelay(0.0f)
-			.addTweenProperty(new ColorTweenProperty(new Color(1, 1, 1, 0), false))
-			.setEaseType(GoEaseType.Punch);
+			.addTweenProperty(new ColorTweenProperty(new Color(1, 1, 1, 0), false));
 		var instructionsText = this._instructionsObject.GetComponent<tk2dTextMesh>();
 		GoTween fadeOutTween = new GoTween(instructionsText, 0.2f, config, (AbstractGoTween tween) =>
 		{

@@ -104,6 +104,7 @@ namespace MelriRia.Tests
 
 			Assert.True(Launch.Tap("Rainbow1"));
 			Launch.Wait(1);
+			Assert.Equal(0f, GameObject.Find("RainbowInstructions").GetComponent<tk2dTextMesh>().color.a);
 			Assert.Equal(GameObject.Find("PotPlaceholders/Placeholder1").transform.position, GameObject.Find("Pot").transform.position);
 			Launch.Wait(4);
 			// Three coins of 25, one a second; the next catch ends the game with the leprechaun.
