@@ -54,28 +54,27 @@ namespace MelriRia
                     {
                         succesFullParsed = false;
                     }
-                }
 
-
-                if (jsonObject.hasFieldOfType(A.j.afs(65874), JSONObject.Type.ARRAY))
-                {
-                    JSONObject sideExperienceValue = jsonObject.GetField(A.j.afs(65874));
-                    if (sideExperienceValue.Count > 0)
+                    if (jsonObject.hasFieldOfType(A.j.afs(65874), JSONObject.Type.ARRAY))
                     {
-                        NumberOfFreeSpins = new int[sideExperienceValue.Count];
-                        for (int i = 0; i < sideExperienceValue.Count; i++)
+                        JSONObject sideExperienceValue = jsonObject.GetField(A.j.afs(65874));
+                        if (sideExperienceValue.Count > 0)
                         {
-                            NumberOfFreeSpins[i] = (int) sideExperienceValue[i].f;
+                            NumberOfFreeSpins = new int[sideExperienceValue.Count];
+                            for (int i = 0; i < sideExperienceValue.Count; i++)
+                            {
+                                NumberOfFreeSpins[i] = (int) sideExperienceValue[i].f;
+                            }
+                        }
+                        else
+                        {
+                            succesFullParsed = false;
                         }
                     }
                     else
                     {
                         succesFullParsed = false;
                     }
-                }
-                else
-                {
-                    succesFullParsed = false;
                 }
             }
 
